@@ -2,7 +2,6 @@ namespace Server.Data
 {
     using Server.Tools;
     using ProtoBuf;
-    using UI;
     [ProtoContract]
     public class BufferData
     {

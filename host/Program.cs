@@ -1,0 +1,119 @@
+// The host does Unity's part: it makes the first scene's object carrying MainGame and runs the frame
+// loop. It is also the device stand-in: it reads commands from standard input (click NAME,
+// type NAME TEXT, show, quit) and prints the active UI tree.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+static class Program
+{
+    static int Main()
+    {
+        Console.OutputEncoding = Encoding.UTF8;
+        var commands = new ConcurrentQueue<string>();
+        var reader = new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null) commands.Enqueue(line);
+        }) { IsBackground = true };
+        reader.Start();
+
+        new GameObject("MainGame").AddComponent<MainGame>();
+
+        const float frame = 1f / 30f;
+        var clock = Stopwatch.StartNew();
+        double last = 0;
+        while (!Application.isQuitting)
+        {
+            double now = clock.Elapsed.TotalSeconds;
+            EngineLoop.Frame((float)(now - last));
+            last = now;
+            while (commands.TryDequeue(out var cmd))
+            {
+                if (!Run(cmd.Trim())) return 0;
+            }
+            int wait = (int)((frame - (clock.Elapsed.TotalSeconds - now)) * 1000);
+            if (wait > 0) Thread.Sleep(wait);
+        }
+        return 0;
+    }
+
+    /// <summary>Runs one command; false for quit.</summary>
+    static bool Run(string cmd)
+    {
+        if (cmd.Length == 0) return true;
+        string[] parts = cmd.Split(' ', 3);
+        switch (parts[0])
+        {
+            case "quit":
+                return false;
+            case "show":
+                var sb = new StringBuilder();
+                foreach (var root in EngineLoop.Roots) Show(root.transform, 0, sb);
+                Console.Write(sb.ToString());
+                Console.WriteLine("--");
+                break;
+            case "click":
+                var target = parts.Length > 1 ? FindActive(cmd.Substring(6).Trim()) : null;
+                if (target == null) Console.WriteLine("no active object " + (parts.Length > 1 ? cmd.Substring(6).Trim() : ""));
+                else UICamera.Notify(target, "OnClick", null);
+                break;
+            case "type":
+                var field = parts.Length > 2 ? FindActive(parts[1]) : null;
+                var input = field?.GetComponentInChildren<UIInput>();
+                if (input == null) Console.WriteLine("no input " + (parts.Length > 1 ? parts[1] : ""));
+                else input.text = parts[2];
+                break;
+            default:
+                Console.WriteLine("commands: click NAME, type NAME TEXT, show, quit");
+                break;
+        }
+        return true;
+    }
+
+    static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    }
+
+    /// <summary>The active object whose path ends with the given name or path A/B/C.</summary>
+    static GameObject FindActive(string path)
+    {
+        var found = new List<GameObject>();
+        foreach (var root in EngineLoop.Roots) Collect(root.transform, found);
+        var match = found.Where(g => PathOf(g.transform) == path || PathOf(g.transform).EndsWith("/" + path)).ToList();
+        if (match.Count > 1) Console.WriteLine(match.Count + " objects match " + path + "; took " + PathOf(match[0].transform));
+        return match.FirstOrDefault();
+    }
+
+    static void Collect(Transform t, List<GameObject> found)
+    {
+        if (!t.gameObject.activeInHierarchy) return;
+        found.Add(t.gameObject);
+        foreach (Transform c in t) Collect(c, found);
+    }
+
+    static void Show(Transform t, int depth, StringBuilder sb)
+    {
+        var go = t.gameObject;
+        if (!go.activeInHierarchy) return;
+        sb.Append(' ', depth * 2).Append(go.name);
+        foreach (var c in go.GetComponents<Component>())
+        {
+            switch (c)
+            {
+                case UILabel l when l.enabled: sb.Append(" [label \"").Append(l.text).Append("\"]"); break;
+                case UISprite s when s.enabled: sb.Append(" [sprite ").Append(s.spriteName).Append(']'); break;
+                case UIInput i: sb.Append(" [input \"").Append(i.text).Append("\"]"); break;
+                case UICheckbox b: sb.Append(b.isChecked ? " [x]" : " [ ]"); break;
+            }
+        }
+        sb.AppendLine();
+        foreach (Transform c in t) Show(c, depth + 1, sb);
+    }
+}
