@@ -1,23 +1,8 @@
 using System.Collections.Generic;
-using Server.CmdProcesser;
-using Server.Interface;
-using Server.Protocol;
-using Server.Connections;
 using Server.Tools;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network.Protocol;
-using AldaRix.GameEngine.Network.Animation;
-using uTools;
 using UnityEngine;
-using AldaRix.Tools.AI;
-using AldaRix.GameEngine.Network.PictureChat;
-using AldaRix.GameEngine.Network.IconChat;
-using AldaRix.Tools.ActivityLook;
-using AldaRix.Tools.TargetList;
-using AldaRix.Protocol;
-using AldaRix.GUIView;
-using AldaRix.Tools.Mentoring;
-using AldaRix.Tools.SecretTreasuresActivity;
 
 namespace AldaRix.GameEngine.Network
 {
@@ -848,7 +833,7 @@ namespace AldaRix.GameEngine.Network
             Global.Data.TW_PAY_ProductID = productID;
             Global.Data.TW_PAY_ProductDest = productDest;
             Global.Data.TW_PAY_ProductAmounat = amount;
-            Global.Data.TW_pay_googleSku = productID;
+            Global.Data.TW_pay_googleSku = googleSku;
         }
 
 

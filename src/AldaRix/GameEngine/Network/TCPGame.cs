@@ -3,21 +3,13 @@ using S_Xml = System.Xml;
 
 using ProtoBuf;
 
-using Server.CmdProcesser;
-using Server.Protocol;
 using Server.Tools;
 using Server.Data;
-using AldaRix.GameEngine.AI;
-using AldaRix.GameEngine.Network.SocketProxy;
 using AldaRix.GameEngine.Network.Protocol;
 using AldaRix.GameEngine.Network.Tools;
 
-using AldaRix.GameEngine.Network.NetworkInterface;
 using AldaRix.GameEngine.Logic;
 using ProtoBuf.Meta;
-using AldaRix.Tools.AStarPathFinding;
-using AldaRix.GameEngine.Scene;
-using AldaRix.GameEngine.Logic.ProcessCmdID;
 
 
 namespace AldaRix.GameEngine.Network

@@ -1,0 +1,17 @@
+namespace AldaRix.Drawing
+{
+    /// <summary>
+    /// A map position in pixels.
+    /// </summary>
+    public struct Point
+    {
+        public int X;
+        public int Y;
+
+        public Point(int x, int y)
+        {
+            X = x;
+            Y = y;
+        }
+    }
+}

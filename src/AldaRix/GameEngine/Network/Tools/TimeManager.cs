@@ -1,0 +1,28 @@
+using System;
+
+namespace AldaRix.GameEngine.Network.Tools
+{
+    /// <summary>
+    /// The server's clock as seen from here.
+    /// </summary>
+    public static class TimeManager
+    {
+        private static long offset;
+
+        /// <summary>
+        /// Milliseconds since 1970, corrected by the server's time.
+        /// </summary>
+        public static long GetCorrectLocalTime()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + offset;
+        }
+
+        /// <summary>
+        /// Takes the server's time from a reply that was pingMs on the way there and back.
+        /// </summary>
+        public static void SetServerTime(long serverTime, long pingMs)
+        {
+            offset = serverTime + pingMs / 2 - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        }
+    }
+}

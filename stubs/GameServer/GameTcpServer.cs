@@ -1,0 +1,110 @@
+// Stand-in for the game server: TCP on 127.0.0.1 with the client's frame layout. It logs each
+// request (command name and text) and answers from the data file.
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using AldaRix.GameEngine.Network.Protocol;
+using ProtoBuf;
+
+namespace GameServer
+{
+    public class GameTcpServer
+    {
+        readonly ServerData data;
+        readonly ServerEntry server;
+        /// <summary>Login tokens issued by the login server: token → uid.</summary>
+        public static readonly ConcurrentDictionary<string, string> Tokens = new ConcurrentDictionary<string, string>();
+        static int nextRandToken = 1000;
+
+        public GameTcpServer(ServerData data, ServerEntry server)
+        {
+            this.data = data;
+            this.server = server;
+        }
+
+        public void Start()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, server.port);
+            listener.Start();
+            Console.WriteLine("game server " + server.id + " on 127.0.0.1:" + server.port);
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    var client = listener.AcceptTcpClient();
+                    new Thread(() => Serve(client)) { IsBackground = true }.Start();
+                }
+            }) { IsBackground = true }.Start();
+        }
+
+        class Connection
+        {
+            public NetworkStream Stream;
+            public Account Account;
+            public Role Role;
+            public void Reply(TCPGameServerCmds cmd, byte[] body)
+            {
+                var p = new TCPOutPacket { PacketCmdID = (short)cmd };
+                p.FinalWriteData(body, 0, body.Length);
+                var bytes = p.GetPacketBytes();
+                lock (this) Stream.Write(bytes, 0, bytes.Length);
+            }
+            public void Reply(TCPGameServerCmds cmd, string text) { Reply(cmd, Encoding.UTF8.GetBytes(text)); }
+        }
+
+        void Serve(TcpClient client)
+        {
+            var conn = new Connection { Stream = client.GetStream() };
+            var reader = new TCPInPacket();
+            var buf = new byte[8192];
+            try
+            {
+                int n;
+                while ((n = conn.Stream.Read(buf, 0, buf.Length)) > 0)
+                    reader.WriteData(buf, 0, n, (cmd, body) => Handle(conn, (TCPGameServerCmds)cmd, Encoding.UTF8.GetString(body)));
+            }
+            catch (Exception e) when (e is IOException || e is InvalidOperationException) { }
+            client.Close();
+        }
+
+        void Handle(Connection conn, TCPGameServerCmds cmd, string text)
+        {
+            Console.WriteLine("game " + server.id + " " + cmd + " " + text);
+            string[] f = text.Split(':');
+            switch (cmd)
+            {
+                case TCPGameServerCmds.CMD_SPR_HEART:
+                    conn.Reply(cmd, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString());
+                    break;
+                case TCPGameServerCmds.CMD_ROLE_LIST:
+                    // userID:userName:token:serverID
+                    if (f.Length < 3 || !Tokens.TryGetValue(f[2], out var uid) || uid != f[0])
+                    {
+                        conn.Reply(cmd, "-1");
+                        break;
+                    }
+                    conn.Account = data.AccountByUid(uid);
+                    var roles = conn.Account.roles.Where(r => r.serverID == server.id).Select(r => r.roleID + "$" + r.name);
+                    conn.Reply(cmd, string.Join(":", roles));
+                    break;
+                case TCPGameServerCmds.CMD_INIT_GAME:
+                    // userID:roleID
+                    conn.Role = conn.Account?.roles.FirstOrDefault(r => f.Length > 1 && r.roleID.ToString() == f[1] && r.serverID == server.id);
+                    if (conn.Role == null) break;
+                    var ms = new MemoryStream();
+                    Serializer.Serialize(ms, new Server.Data.RoleData { RoleID = conn.Role.roleID, MapCode = conn.Role.mapCode, Faction = conn.Role.faction });
+                    conn.Reply(cmd, ms.ToArray());
+                    break;
+                case TCPGameServerCmds.CMD_PLAY_GAME:
+                    if (conn.Role == null) break;
+                    conn.Reply(cmd, conn.Role.roleID + ":" + Interlocked.Increment(ref nextRandToken));
+                    break;
+            }
+        }
+    }
+}
