@@ -61,13 +61,16 @@ static class Program
             case "click":
                 var target = parts.Length > 1 ? FindActive(cmd.Substring(6).Trim()) : null;
                 if (target == null) Console.WriteLine("no active object " + (parts.Length > 1 ? cmd.Substring(6).Trim() : ""));
+                else if (target.GetComponents<Collider>().Any(c => !c.enabled)) Console.WriteLine(target.name + " takes no clicks now");
                 else UICamera.Notify(target, "OnClick", null);
                 break;
             case "type":
                 var field = parts.Length > 2 ? FindActive(parts[1]) : null;
                 var input = field?.GetComponentInChildren<UIInput>();
-                if (input == null) Console.WriteLine("no input " + (parts.Length > 1 ? parts[1] : ""));
-                else input.text = parts[2];
+                var label = field?.GetComponentInChildren<UILabel>();
+                if (input != null) input.text = parts[2];
+                else if (label != null) label.text = parts[2];
+                else Console.WriteLine("no input " + (parts.Length > 1 ? parts[1] : ""));
                 break;
             default:
                 Console.WriteLine("commands: click NAME, type NAME TEXT, show, quit");
@@ -107,13 +110,14 @@ static class Program
         {
             switch (c)
             {
-                case UILabel l when l.enabled: sb.Append(" [label \"").Append(l.text).Append("\"]"); break;
+                case UILabel l when l.enabled: sb.Append(" [label \"").Append(l.password ? new string('*', l.text.Length) : l.text).Append("\"]"); break;
                 case UISprite s when s.enabled: sb.Append(" [sprite ").Append(s.spriteName).Append(']'); break;
-                case UIInput i: sb.Append(" [input \"").Append(i.text).Append("\"]"); break;
+                case UIInput i: sb.Append(" [input \"").Append(i.label != null && i.label.password ? new string('*', i.text.Length) : i.text).Append("\"]"); break;
                 case UICheckbox b: sb.Append(b.isChecked ? " [x]" : " [ ]"); break;
             }
         }
         sb.AppendLine();
+        if (go.GetComponents<UIInput>().Length > 0) return;
         foreach (Transform c in t) Show(c, depth + 1, sb);
     }
 }

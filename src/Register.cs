@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Security.Cryptography;
 using AldaRix.GameEngine.SilverLight;
-using SoldeDex.Logic;
-using AldaRix.GameFramework;
 using AldaRix.GameFramework.Logic;
 using System.Collections.Generic;
-using LanviTra;
 using System;
 using System.Text.RegularExpressions;
 using LitJson;
@@ -108,7 +105,29 @@ public class Register : UserControl {
 		Dictionary<string,string> header = new Dictionary<string, string>();
         header.Add("userId", userid);
         header.Add("pwd", userpwd);
-		
+		StartCoroutine(SendRegister(header));
+	}
+
+	/// <summary>
+	/// Sends the account to the platform beside its login; RegWndRegSuccess is raised when it is taken.
+	/// </summary>
+	private System.Collections.IEnumerator SendRegister(Dictionary<string, string> header)
+	{
+		string url = string.Format("http://{0}/GameLogin/register.jsp?userId={1}&pwd={2}", Global.ReadXmlConfigStr(Global.NetVersionXML, "Login_Server_Address", "value"), WWW.EscapeURL(header["userId"]), WWW.EscapeURL(header["pwd"]));
+		WWW www = new WWW(url);
+		yield return www;
+		JsonData reply = www.error == null ? JsonMapper.ToObject(www.text) : null;
+		if (reply != null && (string)reply["result"] == "ok")
+		{
+			if (this.RegWndRegSuccess != null)
+			{
+				this.RegWndRegSuccess(this, EventArgs.Empty);
+			}
+		}
+		else
+		{
+			Super.ShowMessageBoxEx(Global.MainStage, 0, Global.GetLang(Global.GetLanguagesByName("Public_Prompt")), Global.GetLang(Global.GetLanguagesByName("Register_Failed")));
+		}
 	}
 		
     /// <summary>

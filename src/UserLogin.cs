@@ -57,6 +57,10 @@ public class UserLogin : UserControl
 		{
 			this.WeiHuContainer.gameObject.SetActive(false);
 		};
+		UIEventListener.Get(this.label1.gameObject).onClick += delegate(UnityEngine.GameObject s)
+		{
+			this.ShowRegister();
+		};
 		this.UserControl_Loaded();
 		this.StartCoroutine(this.GetData());
 		if (Global.BackgroundAudio43D != null)
@@ -106,6 +110,29 @@ public class UserLogin : UserControl
 		{
 			this.LoginPlayPwd.text = userPwd;
 		}
+	}
+	
+	/// <summary>
+	/// The register window takes this window's place until it is closed or has registered.
+	/// </summary>
+	public void ShowRegister()
+	{
+		Register register = U3DUtils.NEW<Register>();
+		Super.MainWindowRoot.Children.Add(register);
+		this.gameObject.SetActive(false);
+		register.RegWndClose = register.RegWndRegSuccess = delegate(object s, EventArgs e)
+		{
+			register.Destroy();
+			this.gameObject.SetActive(true);
+		};
+	}
+	/// <summary>
+	/// Fills in the account that was typed in the register window.
+	/// </summary>
+	public void ReceiveUserInfo(string userName, string userPwd)
+	{
+		this.LoginPlatName.text = userName;
+		this.LoginPlayPwd.text = userPwd;
 	}
 	
 	protected IEnumerator httpPlatformRequest()
@@ -572,7 +599,7 @@ public class UserLogin : UserControl
 				Global.GlobalLightEnabled = true;
 				Global.MainCamera.gameObject.transform.localPosition = UnityEngine.Vector3.zero;
 				Global.MainCamera.gameObject.transform.localRotation = UnityEngine.Quaternion.Euler(45f, 45f, 0f);
-				Global.MainCamera.far = 35f;
+				Global.MainCamera.farClipPlane = 35f;
 				Global.MainCamera.fieldOfView = 30f;
 				Global.MainCamera.backgroundColor = UnityEngine.Color.black;
 				UnityEngine.RenderSettings.ambientLight = new UnityEngine.Color(1f, 1f, 1f);
@@ -657,8 +684,8 @@ public class UserLogin : UserControl
 		{
 			this.tcpClient.Disconnect();
 			this.tcpClient.Destroy();
-			this.tcpClient = new TCPClient(2);
 		}
+		this.tcpClient = new TCPClient(2);
 	}
 	protected void UserControl_Loaded()
 	{

@@ -31,7 +31,7 @@ namespace GameServer
         {
             var listener = new TcpListener(IPAddress.Loopback, server.port);
             listener.Start();
-            Console.WriteLine("game server " + server.id + " on 127.0.0.1:" + server.port);
+            Console.WriteLine("login and game server " + server.id + " on 127.0.0.1:" + server.port);
             new Thread(() =>
             {
                 while (true)
@@ -57,6 +57,17 @@ namespace GameServer
             public void Reply(TCPGameServerCmds cmd, string text) { Reply(cmd, Encoding.UTF8.GetBytes(text)); }
         }
 
+        /// <summary>serverID:uid:token:appID:channel:platform:engine → "uid:userName:token", -1 for a token
+        /// that is not the account's, -2 for an older client (fewer fields), -3:text for a refused account.</summary>
+        string Login(string[] f)
+        {
+            if (f.Length < 7) return "-2";
+            if (!Tokens.TryGetValue(f[2], out var uid) || uid != f[1] || f[0] != server.id.ToString()) return "-1";
+            var account = data.AccountByUid(uid);
+            if (account.refused != null) return "-3:" + account.refused;
+            return account.uid + ":" + account.name + ":" + f[2];
+        }
+
         void Serve(TcpClient client)
         {
             var conn = new Connection { Stream = client.GetStream() };
@@ -72,10 +83,19 @@ namespace GameServer
             client.Close();
         }
 
+        /// <summary>The login server's one command, on the same port as the game.</summary>
+        const int CMD_LOGIN_ON1 = 1;
+
         void Handle(Connection conn, TCPGameServerCmds cmd, string text)
         {
-            Console.WriteLine("game " + server.id + " " + cmd + " " + text);
             string[] f = text.Split(':');
+            if ((int)cmd == CMD_LOGIN_ON1)
+            {
+                Console.WriteLine("login " + server.id + " CMD_LOGIN_ON1 " + text);
+                conn.Reply(cmd, Login(f));
+                return;
+            }
+            Console.WriteLine("game " + server.id + " " + cmd + " " + text);
             switch (cmd)
             {
                 case TCPGameServerCmds.CMD_SPR_HEART:

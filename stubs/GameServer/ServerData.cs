@@ -8,7 +8,10 @@ namespace GameServer
 {
     public class ServerData
     {
+        /// <summary>The platform web service's port (server list, account login, register, notice).</summary>
+        public int httpPort { get; set; } = 8880;
         public List<ServerEntry> servers { get; set; } = new List<ServerEntry>();
+        public List<Notice> notices { get; set; } = new List<Notice>();
         public List<Account> accounts { get; set; } = new List<Account>();
 
         public static ServerData Load(string path)
@@ -19,12 +22,22 @@ namespace GameServer
         public Account AccountByUid(string uid) { return accounts.FirstOrDefault(a => a.uid == uid); }
     }
 
-    /// <summary>One game server of the list: its game port is served here.</summary>
+    /// <summary>One server of the list: its login and game port is served here. status: 1 recommended,
+    /// 2 open, 4 in maintenance (maintainText), 6 hidden.</summary>
     public class ServerEntry
     {
         public int id { get; set; }
         public string name { get; set; } = "";
         public int port { get; set; }
+        public int order { get; set; }
+        public int status { get; set; } = 2;
+        public string maintainText { get; set; } = "";
+    }
+
+    public class Notice
+    {
+        public string title { get; set; } = "";
+        public string content { get; set; } = "";
     }
 
     public class Account
@@ -32,6 +45,8 @@ namespace GameServer
         public string name { get; set; } = "";
         public string password { get; set; } = "";
         public string uid { get; set; } = "";
+        /// <summary>Set to refuse the account at the login server, with this text.</summary>
+        public string refused { get; set; }
         public List<Role> roles { get; set; } = new List<Role>();
     }
 

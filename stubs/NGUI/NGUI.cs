@@ -26,6 +26,8 @@ public class UILabel : UIWidget
     public Effect effectStyle = Effect.None;
     public int maxLineCount;
     public int lineWidth;
+    /// <summary>Shown as asterisks.</summary>
+    public bool password;
     public string text { get { return mText; } set { mText = value ?? ""; } }
 }
 
@@ -68,6 +70,18 @@ public class UIInput : MonoBehaviour
         set { mText = value ?? ""; if (label != null) label.text = mText; }
     }
     public string value { get { return text; } set { text = value; } }
+
+    /// <summary>An input always shows its text through a label: the one below it, else a new one.</summary>
+    void Awake()
+    {
+        if (label != null) return;
+        label = GetComponentInChildren<UILabel>();
+        if (label != null) return;
+        var go = new GameObject("Label");
+        go.transform.parent = transform;
+        label = go.AddComponent<UILabel>();
+        label.text = mText;
+    }
 }
 
 public class UICheckbox : MonoBehaviour

@@ -44,3 +44,36 @@ namespace UnityEngine
         public Vector3 size = Vector3.one;
     }
 }
+
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public float length;
+    }
+
+    /// <summary>Plays nothing: a played clip is isPlaying until it is stopped or its length is over.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        public float volume = 1f;
+        float startedAt = -1f;
+        public bool isPlaying
+        {
+            get { return startedAt >= 0 && clip != null && (loop || Time.time - startedAt < clip.length); }
+        }
+        public void Play() { startedAt = Time.time; }
+        public void Stop() { startedAt = -1f; }
+    }
+
+    public class AudioListener : Behaviour
+    {
+    }
+
+    public static class RenderSettings
+    {
+        public static Color ambientLight = Color.white;
+        public static bool fog;
+    }
+}

@@ -16,6 +16,13 @@ namespace AldaRix.GameEngine.Logic
         public RoleData roleData = new RoleData();
 
         /// <summary>
+        /// The server list of the login.
+        /// </summary>
+        public XuanFuServerData ServerData;
+
+        public SysSettingData SysSetting = new SysSettingData();
+
+        /// <summary>
         /// A request to leave the map is on its way and the new map is not entered yet.
         /// </summary>
         public bool WaitingForMapChange;

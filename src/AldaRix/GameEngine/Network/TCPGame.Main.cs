@@ -28,7 +28,7 @@ namespace AldaRix.GameEngine.Network
 
         public string StringReplaceAll(string s, string oldValue, string newValue)
         {
-            return s == null ? string.Empty : s.Replace(oldValue, newValue);
+            return Global.StringReplaceAll(s, oldValue, newValue);
         }
 
         private void Send(string strcmd, TCPGameServerCmds cmd)

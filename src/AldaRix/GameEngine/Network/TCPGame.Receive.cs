@@ -2,6 +2,7 @@ using System.IO;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network.Protocol;
 using AldaRix.GameEngine.Network.Tools;
+using AldaRix.GameEngine.Scene;
 using ProtoBuf;
 using Server.Data;
 using Server.Tools;
@@ -44,7 +45,7 @@ namespace AldaRix.GameEngine.Network
                     }
                     break;
                 case 3:
-                    Global.Data.PlayGame = false;
+                    GScene.ServerStopGame();
                     break;
                 case 4:
                     ProcessCmd((TCPGameServerCmds)e.CmdID, e);
