@@ -98,6 +98,17 @@ public class LoginTests
         PlayerPrefs.DeleteAll();
     }
 
+    /// <summary>The register window, opened from a login window by its register link.</summary>
+    static Register OpenRegister(out UserLogin login)
+    {
+        Loopback.Pump(() => true);
+        CloseMessages();
+        login = U3DUtils.NEW<UserLogin>();
+        Super.AppLoginWnd = login;
+        UICamera.Notify(login.label1.gameObject, "OnClick", null);
+        return UnityEngine.Object.FindObjectOfType<Register>();
+    }
+
     [Theory]
     [InlineData(false, "abc123", "abc123", "请先同意新动用户协议")]
     [InlineData(true, "abcdef", "abc123", "The account must be letters and digits, with at least one of each.")]
@@ -105,32 +116,31 @@ public class LoginTests
     [InlineData(true, "abc123", "abcdef", "The password must be letters and digits, with at least one of each.")]
     public void RegisterRefusesWhatBreaksItsRules(bool agreed, string name, string password, string message)
     {
-        Loopback.Pump(() => true);
-        CloseMessages();
-        var register = U3DUtils.NEW<Register>();
+        var register = OpenRegister(out var login);
         register.ProtoSelect.isChecked = agreed;
         register.UserName.text = name;
         register.UserPassword.text = password;
         UICamera.Notify(register.RegisterBtn.gameObject, "OnClick", null);
         Assert.Equal(new[] { message }, MessageTexts());
         register.Destroy();
+        login.Destroy();
     }
 
     [Fact]
     public void RegisterSendsTheAccountToThePlatformAndReportsSuccess()
     {
-        Loopback.Pump(() => true);
         using var platform = new Platform();
         platform.Answers["/GameLogin/register.jsp"] = "{\"result\":\"ok\"}";
-        var register = U3DUtils.NEW<Register>();
-        bool registered = false;
-        register.RegWndRegSuccess = (s, e) => registered = true;
+        var register = OpenRegister(out var login);
+        Assert.False(login.gameObject.activeSelf);
         register.ProtoSelect.isChecked = true;
         register.UserName.text = "abc123";
         register.UserPassword.text = "pass99";
         UICamera.Notify(register.RegisterBtn.gameObject, "OnClick", null);
-        Loopback.Pump(() => registered);
+        Loopback.Pump(() => login.gameObject.activeSelf);
         Assert.Contains("/GameLogin/register.jsp?userId=abc123&pwd=pass99", platform.Requests);
-        register.Destroy();
+        Assert.Equal(("abc123", "pass99"), (login.LoginPlatName.text, login.LoginPlayPwd.text));
+        Assert.True(register == null);
+        login.Destroy();
     }
 }

@@ -19,6 +19,17 @@ public class NetworkTests
         return game;
     }
 
+    /// <summary>A game connected through TCPGame.Connect, its role list request already read.</summary>
+    static TCPGame Entering(Loopback server)
+    {
+        Global.Data = new GData();
+        var game = new TCPGame();
+        game.Connect("127.0.0.1", server.Port);
+        Loopback.Pump(() => server.Received.Count > 0);
+        server.Next();
+        return game;
+    }
+
     [Fact]
     public void ASenderPutsItsCommandAndExactTextOnTheWire()
     {
@@ -75,11 +86,7 @@ public class NetworkTests
     public void AnAccountWithoutARoleDoesNotEnter()
     {
         using var server = new Loopback();
-        Global.Data = new GData();
-        var game = new TCPGame();
-        game.Connect("127.0.0.1", server.Port);
-        Loopback.Pump(() => server.Received.Count > 0);
-        server.Next();
+        var game = Entering(server);
         server.Reply(TCPGameServerCmds.CMD_ROLE_LIST, "-1");
         Thread.Sleep(200);
         Loopback.Pump(() => true);
@@ -89,14 +96,20 @@ public class NetworkTests
     }
 
     [Fact]
+    public void TheServerClosingTheConnectionStopsPlay()
+    {
+        var server = new Loopback();
+        Entering(server);
+        Global.Data.PlayGame = true;
+        server.Dispose();
+        Loopback.Pump(() => !Global.Data.PlayGame);
+    }
+
+    [Fact]
     public void TheHeartbeatReplyClosesThePingRoundTrip()
     {
         using var server = new Loopback();
-        Global.Data = new GData();
-        var game = new TCPGame();
-        game.Connect("127.0.0.1", server.Port);
-        Loopback.Pump(() => server.Received.Count > 0);
-        server.Next();
+        var game = Entering(server);
         TCPPing.LastPing = -1;
         game.SpriteHeart();
         Assert.Equal(TCPGameServerCmds.CMD_SPR_HEART, server.Next().cmd);

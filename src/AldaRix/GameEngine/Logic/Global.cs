@@ -21,7 +21,7 @@ namespace AldaRix.GameEngine.Logic
 
         private static Dictionary<string, string> languages;
 
-        private static Dictionary<int, int> fuBenTypes;
+        private static Dictionary<string, string> fuBenTypes;
 
         /// <summary>
         /// Loads an XML file of the Resources folder; null when it is not there.
@@ -33,21 +33,30 @@ namespace AldaRix.GameEngine.Logic
         }
 
         /// <summary>
+        /// The key and value attributes of each element of an XML file of the Resources folder.
+        /// </summary>
+        private static Dictionary<string, string> LoadTable(string path, string element, string key, string value)
+        {
+            Dictionary<string, string> table = new Dictionary<string, string>();
+            XElement xml = LoadXml(path);
+            if (xml != null)
+            {
+                foreach (XElement item in xml.Elements(element))
+                {
+                    table[(string)item.Attribute(key)] = (string)item.Attribute(value);
+                }
+            }
+            return table;
+        }
+
+        /// <summary>
         /// The text of a language entry (Config/Language.xml); the name itself when there is none.
         /// </summary>
         public static string GetLanguagesByName(string name)
         {
             if (languages == null)
             {
-                languages = new Dictionary<string, string>();
-                XElement xml = LoadXml("Config/Language");
-                if (xml != null)
-                {
-                    foreach (XElement item in xml.Elements("Item"))
-                    {
-                        languages[(string)item.Attribute("Name")] = (string)item.Attribute("Value");
-                    }
-                }
+                languages = LoadTable("Config/Language", "Item", "Name", "Value");
             }
             string text;
             return languages.TryGetValue(name, out text) ? text : name;
@@ -68,18 +77,10 @@ namespace AldaRix.GameEngine.Logic
         {
             if (fuBenTypes == null)
             {
-                fuBenTypes = new Dictionary<int, int>();
-                XElement xml = LoadXml("Config/FuBen");
-                if (xml != null)
-                {
-                    foreach (XElement item in xml.Elements("FuBen"))
-                    {
-                        fuBenTypes[(int)item.Attribute("MapCode")] = (int)item.Attribute("Type");
-                    }
-                }
+                fuBenTypes = LoadTable("Config/FuBen", "FuBen", "MapCode", "Type");
             }
-            int type;
-            return fuBenTypes.TryGetValue(mapCode, out type) ? type : int.MaxValue;
+            string type;
+            return fuBenTypes.TryGetValue(mapCode.ToString(), out type) ? int.Parse(type) : int.MaxValue;
         }
 
         /// <summary>

@@ -12,8 +12,7 @@ namespace AldaRix.GameEngine.Network
     /// </summary>
     public class TCPClient
     {
-        private Socket socket;
-        private volatile bool closedByClient;
+        private volatile Socket socket;
         private readonly object sendLock = new object();
 
         public TCPClient(int poolSize)
@@ -33,7 +32,6 @@ namespace AldaRix.GameEngine.Network
         public void Connect(string ip, int port)
         {
             Disconnect();
-            closedByClient = false;
             Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             socket = s;
             new Thread(() => Run(s, ip, port)) { IsBackground = true, Name = "TCPClient" }.Start();
@@ -79,7 +77,8 @@ namespace AldaRix.GameEngine.Network
             catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
             {
             }
-            if (!closedByClient)
+            // Disconnect takes the socket away first, so only a close by the other side is reported.
+            if (socket == s)
             {
                 Raise(new SocketConnectEventArgs { NetSocketType = 3, Error = "Disconnected" });
             }
@@ -117,7 +116,6 @@ namespace AldaRix.GameEngine.Network
         /// </summary>
         public void Disconnect()
         {
-            closedByClient = true;
             Socket s = socket;
             socket = null;
             if (s != null)
