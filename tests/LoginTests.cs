@@ -17,6 +17,7 @@ public class LoginTests
         public void PlatformAnswered(string uid, string token) { jsonData = new Hashtable { ["uid"] = uid, ["token"] = token }; }
     }
 
+    /// <summary>The texts of the open message boxes (the game's own may be among them).</summary>
     static string[] MessageTexts()
     {
         return UnityEngine.Object.FindObjectsOfType<GChildWindow>().Select(w => w.transform.Find("Text").GetComponent<UILabel>().text).ToArray();
@@ -45,8 +46,7 @@ public class LoginTests
         Loopback.Pump(() => server.Received.Count > 0);
         Assert.Equal("1:1001:tok:APP_ID_PLACEHOLDER:tw:unity:unity", server.Next().text);
         server.Reply((TCPGameServerCmds)1, reply);
-        Loopback.Pump(() => MessageTexts().Length > 0);
-        Assert.Equal(new[] { message }, MessageTexts());
+        Loopback.Pump(() => MessageTexts().Contains(message));
         login.Destroy();
     }
 
@@ -121,7 +121,7 @@ public class LoginTests
         register.UserName.text = name;
         register.UserPassword.text = password;
         UICamera.Notify(register.RegisterBtn.gameObject, "OnClick", null);
-        Assert.Equal(new[] { message }, MessageTexts());
+        Assert.Contains(message, MessageTexts());
         register.Destroy();
         login.Destroy();
     }
