@@ -1,5 +1,3 @@
-using ICSharpCode.SharpZipLib.BZip2;
-using ICSharpCode.SharpZipLib.Checksums;
 using System;
 using AldaRix.GameEngine;
 using AldaRix.GameEngine.Data;
