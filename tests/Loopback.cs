@@ -45,9 +45,7 @@ sealed class Loopback : IDisposable
 
     public void Reply(TCPGameServerCmds cmd, byte[] body)
     {
-        var p = new TCPOutPacket { PacketCmdID = (short)cmd };
-        p.FinalWriteData(body, 0, body.Length);
-        var bytes = p.GetPacketBytes();
+        var bytes = TCPOutPacket.MakeTCPOutPacket(null, body, 0, body.Length, (int)cmd).GetPacketBytes();
         stream.Write(bytes, 0, bytes.Length);
     }
 

@@ -49,9 +49,7 @@ namespace GameServer
             public Role Role;
             public void Reply(TCPGameServerCmds cmd, byte[] body)
             {
-                var p = new TCPOutPacket { PacketCmdID = (short)cmd };
-                p.FinalWriteData(body, 0, body.Length);
-                var bytes = p.GetPacketBytes();
+                var bytes = TCPOutPacket.MakeTCPOutPacket(null, body, 0, body.Length, (int)cmd).GetPacketBytes();
                 lock (this) Stream.Write(bytes, 0, bytes.Length);
             }
             public void Reply(TCPGameServerCmds cmd, string text) { Reply(cmd, Encoding.UTF8.GetBytes(text)); }

@@ -1,4 +1,3 @@
-using System;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network.Protocol;
 using Server.Tools;

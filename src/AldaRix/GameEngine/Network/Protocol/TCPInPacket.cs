@@ -17,10 +17,7 @@ namespace AldaRix.GameEngine.Network.Protocol
         /// </summary>
         public void WriteData(byte[] data, int offset, int count, Action<int, byte[]> onFrame)
         {
-            for (int i = 0; i < count; i++)
-            {
-                buffer.Add(data[offset + i]);
-            }
+            buffer.AddRange(new ArraySegment<byte>(data, offset, count));
             while (buffer.Count >= TCPOutPacket.HeaderSize)
             {
                 byte[] head = buffer.GetRange(0, TCPOutPacket.HeaderSize).ToArray();
