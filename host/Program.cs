@@ -1,12 +1,15 @@
 // The host does Unity's part: it makes the first scene's object carrying MainGame and runs the frame
 // loop. It is also the device stand-in: it reads commands from standard input (click NAME,
-// type NAME TEXT, show, quit) and prints the active UI tree.
+// click NAME X Z, type NAME TEXT, show, quit), taps world objects on the screen and prints the
+// active UI tree.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 
@@ -59,8 +62,18 @@ static class Program
                 Console.WriteLine("--");
                 break;
             case "click":
-                var target = parts.Length > 1 ? FindActive(cmd.Substring(6).Trim()) : null;
-                if (target == null) Console.WriteLine("no active object " + (parts.Length > 1 ? cmd.Substring(6).Trim() : ""));
+                var m = Regex.Match(cmd, @"^click (.+?)(?: (-?\d+(?:\.\d+)?) (-?\d+(?:\.\d+)?))?$");
+                string name = m.Groups[1].Value.Trim();
+                var target = m.Success ? FindActive(name) : null;
+                var box = target?.GetComponents<BoxCollider>().FirstOrDefault(c => c.enabled);
+                if (target == null) Console.WriteLine("no active object " + name);
+                else if (box != null && target.GetComponentInParent<UIRoot>() == null)
+                {
+                    var t = box.transform;
+                    TapWorld(name, !m.Groups[2].Success ? t.TransformPoint(box.center)
+                        : new Vector3(float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture), t.TransformPoint(box.center + Vector3.up * box.size.y / 2).y,
+                                      float.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture)));
+                }
                 else if (target.GetComponents<Collider>().Any(c => !c.enabled)) Console.WriteLine(target.name + " takes no clicks now");
                 else UICamera.Notify(target, "OnClick", null);
                 break;
@@ -73,10 +86,20 @@ static class Program
                 else Console.WriteLine("no input " + (parts.Length > 1 ? parts[1] : ""));
                 break;
             default:
-                Console.WriteLine("commands: click NAME, type NAME TEXT, show, quit");
+                Console.WriteLine("commands: click NAME, click NAME X Z (a point on the ground), type NAME TEXT, show, quit");
                 break;
         }
         return true;
+    }
+
+    /// <summary>A world object is tapped on the screen where the main camera sees it; the game's own
+    /// per-frame code reads the tap.</summary>
+    static void TapWorld(string name, Vector3 point)
+    {
+        var cam = Camera.main;
+        var s = cam != null ? cam.WorldToScreenPoint(point) : Vector3.zero;
+        if (s.z <= 0 || s.x < 0 || s.y < 0 || s.x >= Screen.width || s.y >= Screen.height) Console.WriteLine(name + " is not in front of the camera");
+        else Input.Tap(s);
     }
 
     static string PathOf(Transform t)

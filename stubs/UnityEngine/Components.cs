@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's built-in components and assets: state only, nothing is drawn,
-// heard or simulated.
+// heard or simulated; cameras compute their projection from their pose.
 using System.Linq;
 
 namespace UnityEngine
@@ -26,6 +26,38 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public Color backgroundColor = Color.black;
         public float[] layerCullDistances = new float[32];
+        public int pixelWidth { get { return Screen.width; } }
+        public int pixelHeight { get { return Screen.height; } }
+        public float aspect { get { return (float)pixelWidth / pixelHeight; } }
+
+        /// <summary>Half the view's width and height at distance 1 (perspective) or in world units (orthographic).</summary>
+        Vector2 HalfView
+        {
+            get
+            {
+                float h = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+                return new Vector2(h * aspect, h);
+            }
+        }
+        /// <summary>z is the distance from the camera along its forward; the screen's origin is its bottom left.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            var v = HalfView * (orthographic ? 1f : p.z);
+            var local = new Vector3((2 * p.x / pixelWidth - 1) * v.x, (2 * p.y / pixelHeight - 1) * v.y, p.z);
+            return transform.position + transform.rotation * local;
+        }
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            var local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+            var v = HalfView * (orthographic ? 1f : local.z);
+            return new Vector3((local.x / v.x + 1) / 2 * pixelWidth, (local.y / v.y + 1) / 2 * pixelHeight, local.z);
+        }
+        /// <summary>From the near plane, through the screen point.</summary>
+        public Ray ScreenPointToRay(Vector3 p)
+        {
+            var origin = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
+            return new Ray(origin, orthographic ? transform.forward : origin - transform.position);
+        }
         /// <summary>The first enabled camera tagged "MainCamera".</summary>
         public static Camera main
         {

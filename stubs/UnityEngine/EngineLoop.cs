@@ -24,10 +24,11 @@ namespace UnityEngine
         /// <summary>The objects at the top of the scene's hierarchy.</summary>
         public static GameObject[] Roots { get { return objects.Where(g => !g.destroyed && g.transform.parent == null).ToArray(); } }
 
-        /// <summary>Runs one frame: Start, Update, invokes, coroutines, LateUpdate, then the destroys that are due.</summary>
+        /// <summary>Runs one frame: the next tap, Start, Update, invokes, coroutines, LateUpdate, then the destroys that are due.</summary>
         public static void Frame(float deltaTime)
         {
             Time.Advance(deltaTime);
+            Input.NextFrame();
             var live = ActiveBehaviours();
             foreach (var b in live)
             {

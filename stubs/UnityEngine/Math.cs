@@ -152,10 +152,23 @@ namespace UnityEngine
             set { this = Euler(value); }
         }
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
+        /// <summary>Its z axis along forward and its y axis as near up as it can be; when up is along
+        /// forward, no roll.</summary>
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)
         {
             var f = forward.normalized;
             if (f.sqrMagnitude == 0) return identity;
+            var r = Vector3.Cross(up, f).normalized;
+            if (r.sqrMagnitude > 0)
+            {
+                var u = Vector3.Cross(f, r);
+                float tr = r.x + u.y + f.z, k;
+                if (tr > 0) { k = Mathf.Sqrt(tr + 1) * 2; return new Quaternion((u.z - f.y) / k, (f.x - r.z) / k, (r.y - u.x) / k, k / 4); }
+                if (r.x > u.y && r.x > f.z) { k = Mathf.Sqrt(1 + r.x - u.y - f.z) * 2; return new Quaternion(k / 4, (u.x + r.y) / k, (f.x + r.z) / k, (u.z - f.y) / k); }
+                if (u.y > f.z) { k = Mathf.Sqrt(1 + u.y - r.x - f.z) * 2; return new Quaternion((u.x + r.y) / k, k / 4, (f.y + u.z) / k, (f.x - r.z) / k); }
+                k = Mathf.Sqrt(1 + f.z - r.x - u.y) * 2;
+                return new Quaternion((f.x + r.z) / k, (f.y + u.z) / k, k / 4, (r.y - u.x) / k);
+            }
             float yaw = (float)Math.Atan2(f.x, f.z) * Mathf.Rad2Deg;
             float pitch = -(float)Math.Asin(Mathf.Clamp(f.y, -1f, 1f)) * Mathf.Rad2Deg;
             return Euler(pitch, yaw, 0);

@@ -26,7 +26,7 @@ namespace UnityEngine
         public static bool isDebugBuild { get { return true; } }
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { WindowsPlayer = 2, IPhonePlayer = 8, Android = 11 }
 
     public static class Application
     {
@@ -48,7 +48,8 @@ namespace UnityEngine
         public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/'); } }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
         public static string temporaryCachePath { get { return persistentDataPath; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        /// <summary>The host is a desktop player.</summary>
+        public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
         public static int targetFrameRate = 30;
