@@ -6,5 +6,15 @@ namespace AldaRix.GameEngine.Logic
     public class SysSettingData
     {
         public bool CloseGameMusic;
+
+        /// <summary>
+        /// Other players' roles are not drawn.
+        /// </summary>
+        public bool HideOtherRoles;
+
+        /// <summary>
+        /// The names of dropped goods packs are always shown.
+        /// </summary>
+        public bool ShowGoodsPackName;
     }
 }

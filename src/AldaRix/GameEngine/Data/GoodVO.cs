@@ -1,0 +1,32 @@
+namespace AldaRix.GameEngine.Data
+{
+    /// <summary>
+    /// A kind of goods of Config/Goods.xml.
+    /// </summary>
+    public class GoodVO
+    {
+        public int ID;
+
+        /// <summary>
+        /// 0 to 30 are equipment.
+        /// </summary>
+        public int Categoriy;
+
+        /// <summary>
+        /// The rebirth count and level needed to use it, and the base occupation (-1 any).
+        /// </summary>
+        public int ToZhuanSheng;
+        public int ToLevel;
+        public int ToOccupation;
+
+        /// <summary>
+        /// Its cooldown after a use, in ms.
+        /// </summary>
+        public int CDTime;
+
+        /// <summary>
+        /// The 3D model worn with it; empty for goods that change no look.
+        /// </summary>
+        public string ResName;
+    }
+}

@@ -1,0 +1,41 @@
+namespace AldaRix.GameEngine.Logic
+{
+    /// <summary>
+    /// The player's auto-fight settings and whether it is running.
+    /// </summary>
+    public class LocalAutoFightData
+    {
+        /// <summary>
+        /// Auto-fight is running.
+        /// </summary>
+        public bool Fighting;
+
+        /// <summary>
+        /// How far (in grids) targets are sought; 8 or less casts straight at the locked one.
+        /// </summary>
+        public int FightRadius;
+
+        /// <summary>
+        /// Below LifeLessThanX percent of life (when LifeLessThanXDo), leave with scroll LifeLessThanXAutoUse
+        /// (0 the town scroll, 1 the other); the same for mana.
+        /// </summary>
+        public bool LifeLessThanXDo;
+        public int LifeLessThanX;
+        public int LifeLessThanXAutoUse;
+        public bool MagicLessThanXDo;
+        public int MagicLessThanX;
+        public int MagicLessThanXAutoUse;
+
+        /// <summary>
+        /// Go back to town when the life or mana potions run out.
+        /// </summary>
+        public bool AutoGoBackWhenNoLifeDrugs;
+        public bool AutoGoBackWhenNoMagicDrugs;
+
+        /// <summary>
+        /// Pick up dropped equipment (goods categories 0 to 30) and other things while fighting.
+        /// </summary>
+        public bool AutoGetEquips;
+        public bool AutoGetThings;
+    }
+}

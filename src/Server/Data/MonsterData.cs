@@ -1,0 +1,30 @@
+using ProtoBuf;
+
+namespace Server.Data
+{
+    /// <summary>
+    /// A monster on the map, as the game server sends it.
+    /// </summary>
+    [ProtoContract]
+    public class MonsterData
+    {
+        [ProtoMember(1)]
+        public double LifeV;
+        [ProtoMember(2)]
+        public double MaxLifeV;
+        [ProtoMember(3)]
+        public double MagicV;
+        [ProtoMember(4)]
+        public double MaxMagicV;
+        [ProtoMember(5)]
+        public int PosX;
+        [ProtoMember(6)]
+        public int PosY;
+        [ProtoMember(7)]
+        public int RoleDirection;
+        [ProtoMember(8)]
+        public long ZhongDuStart;
+        [ProtoMember(9)]
+        public int ZhongDuSeconds;
+    }
+}

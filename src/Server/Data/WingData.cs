@@ -1,0 +1,12 @@
+using ProtoBuf;
+
+namespace Server.Data
+{
+    /// <summary>
+    /// The wing a role wears.
+    /// </summary>
+    [ProtoContract]
+    public class WingData
+    {
+    }
+}
