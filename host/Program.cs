@@ -139,6 +139,8 @@ static class Program
                 case UICheckbox b: sb.Append(b.isChecked ? " [x]" : " [ ]"); break;
             }
         }
+        if (go.GetComponents<BoxCollider>().Length > 0 && go.GetComponentInParent<UIRoot>() == null)
+            sb.Append(" at ").Append(t.position.x.ToString("0.##")).Append(',').Append(t.position.z.ToString("0.##"));
         sb.AppendLine();
         if (go.GetComponents<UIInput>().Length > 0) return;
         foreach (Transform c in t) Show(c, depth + 1, sb);

@@ -73,6 +73,10 @@ public class MainGame : MonoBehaviour
             userLogin = null;
             Super.AppLoginWnd = null;
         }
+        if (Global.Data.PlayGame && Global.Data.GameScene != null)
+        {
+            Global.Data.GameScene.Tick(Time.deltaTime);
+        }
         while (true)
         {
             Action action;

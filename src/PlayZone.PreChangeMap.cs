@@ -1,6 +1,6 @@
 using AldaRix.GameEngine.Logic;
 
-public partial class PlayZone
+public partial class PlayZone : BasePlayZone
 {
     /// <summary>
     /// Asked before a request that leaves the map; true cancels the request. A change of map

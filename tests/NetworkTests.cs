@@ -70,12 +70,12 @@ public class NetworkTests
         Assert.Equal((TCPGameServerCmds.CMD_INIT_GAME, "u1:7"), server.Next());
 
         var ms = new MemoryStream();
-        Serializer.Serialize(ms, new RoleData { RoleID = 7, MapCode = 3 });
+        Serializer.Serialize(ms, new RoleData { RoleID = 7, MapCode = 1 });
         server.Reply(TCPGameServerCmds.CMD_INIT_GAME, ms.ToArray());
         Loopback.Pump(() => server.Received.Count > 0);
         Assert.Equal((TCPGameServerCmds.CMD_PLAY_GAME, "7"), server.Next());
         Assert.Same(Global.Data.roleData, game.CurrentSession.roleData);
-        Assert.Equal(3, Global.Data.roleData.MapCode);
+        Assert.Equal(1, Global.Data.roleData.MapCode);
 
         server.Reply(TCPGameServerCmds.CMD_PLAY_GAME, "7:1234");
         Loopback.Pump(() => Global.Data.PlayGame);

@@ -17,6 +17,7 @@ namespace GameServer
     {
         readonly ServerData data;
         readonly ServerEntry server;
+        readonly World world;
         /// <summary>Login tokens issued by the login server: token → uid.</summary>
         public static readonly ConcurrentDictionary<string, string> Tokens = new ConcurrentDictionary<string, string>();
         static int nextRandToken = 1000;
@@ -25,6 +26,7 @@ namespace GameServer
         {
             this.data = data;
             this.server = server;
+            world = new World(data);
         }
 
         public void Start()
@@ -42,7 +44,7 @@ namespace GameServer
             }) { IsBackground = true }.Start();
         }
 
-        class Connection
+        public class Connection
         {
             public NetworkStream Stream;
             public Account Account;
@@ -78,6 +80,7 @@ namespace GameServer
                     reader.WriteData(buf, 0, n, (cmd, body) => Handle(conn, (TCPGameServerCmds)cmd, Encoding.UTF8.GetString(body)));
             }
             catch (Exception e) when (e is IOException || e is InvalidOperationException) { }
+            world.Leave(conn);
             client.Close();
         }
 
@@ -115,12 +118,16 @@ namespace GameServer
                     conn.Role = conn.Account?.roles.FirstOrDefault(r => f.Length > 1 && r.roleID.ToString() == f[1] && r.serverID == server.id);
                     if (conn.Role == null) break;
                     var ms = new MemoryStream();
-                    Serializer.Serialize(ms, new Server.Data.RoleData { RoleID = conn.Role.roleID, MapCode = conn.Role.mapCode, Faction = conn.Role.faction });
+                    Serializer.Serialize(ms, World.ToRoleData(conn.Role));
                     conn.Reply(cmd, ms.ToArray());
                     break;
                 case TCPGameServerCmds.CMD_PLAY_GAME:
                     if (conn.Role == null) break;
                     conn.Reply(cmd, conn.Role.roleID + ":" + Interlocked.Increment(ref nextRandToken));
+                    world.Enter(conn);
+                    break;
+                default:
+                    world.Handle(conn, cmd, f);
                     break;
             }
         }

@@ -13,6 +13,7 @@ namespace GameServer
         public List<ServerEntry> servers { get; set; } = new List<ServerEntry>();
         public List<Notice> notices { get; set; } = new List<Notice>();
         public List<Account> accounts { get; set; } = new List<Account>();
+        public List<MapEntry> maps { get; set; } = new List<MapEntry>();
 
         public static ServerData Load(string path)
         {
@@ -57,5 +58,57 @@ namespace GameServer
         public int serverID { get; set; }
         public int mapCode { get; set; }
         public int faction { get; set; }
+        public int posX { get; set; }
+        public int posY { get; set; }
+        public int occupation { get; set; }
+        public int level { get; set; } = 1;
+        public int lifeV { get; set; } = 100;
+        public int magicV { get; set; } = 100;
+        /// <summary>The life a hit of this role takes from a monster.</summary>
+        public int attack { get; set; } = 10;
+        public List<Goods> goods { get; set; } = new List<Goods>();
+    }
+
+    public class Goods
+    {
+        public int dbID { get; set; }
+        public int goodsID { get; set; }
+        public int count { get; set; }
+    }
+
+    /// <summary>What stands on a map when the server starts.</summary>
+    public class MapEntry
+    {
+        public int code { get; set; }
+        public List<MonsterEntry> monsters { get; set; } = new List<MonsterEntry>();
+        public List<NpcEntry> npcs { get; set; } = new List<NpcEntry>();
+        public List<PackEntry> goodsPacks { get; set; } = new List<PackEntry>();
+    }
+
+    public class MonsterEntry
+    {
+        public int id { get; set; }
+        public string name { get; set; } = "";
+        public int x { get; set; }
+        public int y { get; set; }
+        public int life { get; set; } = 100;
+        public int maxLife { get; set; } = 100;
+    }
+
+    public class NpcEntry
+    {
+        public int id { get; set; }
+        public string name { get; set; } = "";
+        public int x { get; set; }
+        public int y { get; set; }
+    }
+
+    public class PackEntry
+    {
+        public int autoID { get; set; }
+        public int goodsID { get; set; }
+        public int num { get; set; } = 1;
+        public int x { get; set; }
+        public int y { get; set; }
     }
 }

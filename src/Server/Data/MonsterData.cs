@@ -26,5 +26,19 @@ namespace Server.Data
         public long ZhongDuStart;
         [ProtoMember(9)]
         public int ZhongDuSeconds;
+        [ProtoMember(10)]
+        public int RoleID;
+        [ProtoMember(11)]
+        public string RoleName;
+        /// <summary>
+        /// The monster's kind in the monster table.
+        /// </summary>
+        [ProtoMember(12)]
+        public int ExtensionID;
+        /// <summary>
+        /// A MonsterTypes value.
+        /// </summary>
+        [ProtoMember(13)]
+        public int MonsterType;
     }
 }

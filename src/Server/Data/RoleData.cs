@@ -99,5 +99,15 @@ namespace Server.Data
         public List<SkillData> SkillDataList;
         [ProtoMember(45)]
         public WingData MyWingData;
+        /// <summary>
+        /// The name of the role's stall, empty when it keeps none.
+        /// </summary>
+        [ProtoMember(46)]
+        public string StallName;
+        /// <summary>
+        /// Levels kept by index (RoleCommonUseIntParamsIndexs): achievement, meridians, martial arts …
+        /// </summary>
+        [ProtoMember(47)]
+        public List<int> RoleCommonUseIntPamams;
     }
 }

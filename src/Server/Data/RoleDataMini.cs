@@ -16,5 +16,9 @@ namespace Server.Data
         public int RoleDirection;
         [ProtoMember(4)]
         public int LifeV;
+        [ProtoMember(5)]
+        public int RoleID;
+        [ProtoMember(6)]
+        public string RoleName;
     }
 }

@@ -39,6 +39,7 @@ namespace AldaRix.GameEngine.Data
                         vo.TargetDecoration = (int?)item.Attribute("TargetDecoration") ?? -1;
                         vo.CDTime = (int?)item.Attribute("CDTime") ?? 0;
                         vo.PubCDTime = (int?)item.Attribute("PubCDTime") ?? 0;
+                        vo.NeedMagicV = (int?)item.Attribute("NeedMagicV") ?? 0;
                         magics[vo.ID] = vo;
                     }
                 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using AldaRix.Drawing;
 using System.Xml.Linq;
 using AldaRix.GameEngine.Logic;
 
@@ -26,6 +28,21 @@ namespace AldaRix.GameEngine.Data
         public MapGrid _MapGrid;
 
         /// <summary>
+        /// The safe region's x, y, width and height in map pixels, where no one fights.
+        /// </summary>
+        public int[] SafeRegion = new int[4];
+
+        /// <summary>
+        /// The skills and goods that cannot be used on this map.
+        /// </summary>
+        public List<int> ForbidMagics = new List<int>(), ForbidGoods = new List<int>();
+
+        public bool InSafeRegion(Point p)
+        {
+            return p.X >= SafeRegion[0] && p.Y >= SafeRegion[1] && p.X < SafeRegion[0] + SafeRegion[2] && p.Y < SafeRegion[1] + SafeRegion[3];
+        }
+
+        /// <summary>
         /// Reads Resources/Map/{mapCode}.xml: the map's attributes and one Obstruction row of 0/1 per grid row.
         /// Null when there is no such map.
         /// </summary>
@@ -42,6 +59,12 @@ namespace AldaRix.GameEngine.Data
             map.GridSizeX = (int)xml.Attribute("GridSizeX");
             map.GridSizeY = (int)xml.Attribute("GridSizeY");
             map.PKMode = (int)xml.Attribute("PKMode");
+            map.ForbidMagics.AddRange(Global.String2IntArray((string)xml.Attribute("ForbidMagics") ?? "", ','));
+            map.ForbidGoods.AddRange(Global.String2IntArray((string)xml.Attribute("ForbidGoods") ?? "", ','));
+            if (xml.Attribute("SafeRegion") != null)
+            {
+                map.SafeRegion = Global.String2IntArray((string)xml.Attribute("SafeRegion"), ',');
+            }
             int cols = (map.MapWidth + map.GridSizeX - 1) / map.GridSizeX;
             int rows = (map.MapHeight + map.GridSizeY - 1) / map.GridSizeY;
             map.fixedObstruction = new byte[cols, rows];

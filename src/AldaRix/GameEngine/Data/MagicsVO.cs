@@ -56,5 +56,10 @@ namespace AldaRix.GameEngine.Data
         /// </summary>
         public int CDTime;
         public int PubCDTime;
+
+        /// <summary>
+        /// The magic a cast takes.
+        /// </summary>
+        public int NeedMagicV;
     }
 }

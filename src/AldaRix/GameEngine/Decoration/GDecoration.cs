@@ -1,5 +1,6 @@
 using System;
 using AldaRix.GameEngine.Interface;
+using AldaRix.GameEngine.Logic;
 using UnityEngine;
 
 namespace AldaRix.GameEngine.Decoration
@@ -12,7 +13,23 @@ namespace AldaRix.GameEngine.Decoration
         private int x;
         private int y;
 
-        public string Name { get; set; }
+        private string name;
+
+        /// <summary>
+        /// Its name, also its model's.
+        /// </summary>
+        public string Name
+        {
+            get { return name; }
+            set
+            {
+                name = value;
+                if (The3DGameObject != null)
+                {
+                    The3DGameObject.name = value;
+                }
+            }
+        }
 
         /// <summary>
         /// The map point in pixels; setting it moves the model there.
@@ -95,6 +112,18 @@ namespace AldaRix.GameEngine.Decoration
         private class DecorationEnd : MonoBehaviour
         {
             internal GDecoration Owner;
+
+            /// <summary>
+            /// A decoration with a life ends when it is over.
+            /// </summary>
+            private void Update()
+            {
+                if (Owner.LifeTicks > 0 && Global.GetCorrectLocalTime() >= Owner.LifeTicks)
+                {
+                    ObjectsManager.Remove(Owner);
+                    Destroy(gameObject);
+                }
+            }
 
             private void OnDestroy()
             {

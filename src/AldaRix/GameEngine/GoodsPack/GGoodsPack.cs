@@ -43,6 +43,7 @@ namespace AldaRix.GameEngine.GoodsPack
             set { x = value.X; y = value.Y; Place(); }
         }
 
+        public int GoodsID;
         public int Lucky;
         public int ExcellenceInfo;
         public int AppendPropLev;
@@ -67,6 +68,9 @@ namespace AldaRix.GameEngine.GoodsPack
                 return;
             }
             The3DGameObject = new GameObject(Name);
+            // Taps find it on the "Sprites" layer.
+            The3DGameObject.layer = LayerMask.NameToLayer("Sprites");
+            The3DGameObject.AddComponent<BoxCollider>().center = new Vector3(0f, 0.5f, 0f);
             Place();
         }
 

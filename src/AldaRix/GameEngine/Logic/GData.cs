@@ -57,6 +57,7 @@ namespace AldaRix.GameEngine.Logic
         public List<RoadItem> AutoRoadItemsList;
         public int AutoRoadCancelNum;
         public int AutoRoadOffset;
+        public ExtActionTypes AutoRoadExtActionType;
 
         /// <summary>
         /// The NPC that the leader walks to, to talk with it on arrival.
@@ -97,6 +98,13 @@ namespace AldaRix.GameEngine.Logic
         /// When each role last talked (ms), by role id.
         /// </summary>
         public Dictionary<int, long> TalkDict = new Dictionary<int, long>();
+
+        public GRadarMap GameRadarMap;
+
+        /// <summary>
+        /// Each NPC's task state, by NPC ID, as the server last sent it.
+        /// </summary>
+        public Dictionary<int, NPCTaskState> NPCTaskStates = new Dictionary<int, NPCTaskState>();
 
         public string TW_PAY_ProductID;
         public string TW_PAY_ProductDest;

@@ -11,6 +11,11 @@ namespace AldaRix.GameEngine.Logic
         public bool Fighting;
 
         /// <summary>
+        /// The player has turned auto fight on: it starts again after a walk or a skipped story.
+        /// </summary>
+        public bool IsStartAutoFight;
+
+        /// <summary>
         /// How far (in grids) targets are sought; 8 or less casts straight at the locked one.
         /// </summary>
         public int FightRadius;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using AldaRix.GameEngine.Interface;
 using UnityEngine;
 
 namespace AldaRix.GameEngine.Logic
@@ -39,6 +40,65 @@ namespace AldaRix.GameEngine.Logic
                 }
             }
             return skeleton;
+        }
+   
+        /// <summary>
+        /// Milliseconds since the program started.
+        /// </summary>
+        public static int GetTimer()
+        {
+            return (int)(Time.realtimeSinceStartup * 1000);
+        }
+
+        /// <summary>
+        /// The size of the model: its collider's box, scaled.
+        /// </summary>
+        public static Vector3 GetMeshSize(Transform transform)
+        {
+            BoxCollider box = transform.GetComponent<BoxCollider>();
+            Vector3 size = null == box ? Vector3.one : box.size;
+            return Vector3.Scale(size, transform.lossyScale);
+        }
+
+        /// <summary>
+        /// The nearest object of the layers in mask under the screen point, seen by the main camera.
+        /// </summary>
+        public static GameObject HitTest(Vector3 screenPosition, int mask)
+        {
+            RaycastHit hit;
+            if (null != Camera.main && Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out hit, Camera.main.farClipPlane, mask))
+            {
+                return hit.collider.gameObject;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The scene object whose model this is or holds.
+        /// </summary>
+        public static IObject GetGameObjectOwnerObject(GameObject go)
+        {
+            for (Transform t = go.transform; null != t; t = t.parent)
+            {
+                IObject obj = ObjectsManager.FindSprite(t.gameObject.name);
+                if (null != obj && obj.The3DGameObject == t.gameObject)
+                {
+                    return obj;
+                }
+            }
+            return null;
+        }
+
+        public static GameObject FindGameObjectByName(GameObject parent, string name)
+        {
+            foreach (Transform t in parent.GetComponentsInChildren<Transform>(true))
+            {
+                if (t.name == name)
+                {
+                    return t.gameObject;
+                }
+            }
+            return null;
         }
     }
 }

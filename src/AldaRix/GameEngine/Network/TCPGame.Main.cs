@@ -175,11 +175,31 @@ namespace AldaRix.GameEngine.Network
             Send(StringUtil.substitute("{0}:{1}:{2}:{3}:{4}:{5}:{6}:{7}", CurrentSession.RoleID, modType, dbID, goodsID, isUsing, site, gcount, bagIndex), TCPGameServerCmds.CMD_SPR_MOD_GOODS);
         }
 
+        /// <summary>
+        /// Casts the skill in the direction toward the point, at the enemy when one is there (-1 when not).
+        /// </summary>
+        public void SpriteMagicCode(int magicCode, int direction, AldaRix.Drawing.Point target, int enemyID)
+        {
+            if (!Global.Data.PlayGame)
+                return;
+            Send(StringUtil.substitute("{0}:{1}:{2}:{3}:{4}:{5}:{6}", CurrentSession.RoleID, Global.Data.roleData.MapCode, magicCode, direction, target.X, target.Y, enemyID), TCPGameServerCmds.CMD_SPR_MAGICCODE);
+        }
+
         public void SpriteMoveTo2(int roleID, AldaRix.Drawing.Point from, AldaRix.Drawing.Point to, int action, int extAction, int moveCost, string pathString)
         {
             if (!Global.Data.PlayGame)
                 return;
             Send(StringUtil.substitute("{0}:{1}:{2}:{3}:{4}:{5}:{6}:{7}:{8}:{9}", roleID, Global.Data.roleData.MapCode, from.X, from.Y, to.X, to.Y, action, extAction, moveCost, pathString), TCPGameServerCmds.CMD_SPR_MOVE2);
+        }
+
+        /// <summary>
+        /// Uses the goods of the bag that has this DB ID.
+        /// </summary>
+        public void SpriteUseGoods(int dbID, int goodsID)
+        {
+            if (!Global.Data.PlayGame)
+                return;
+            Send(StringUtil.substitute("{0}:{1}:{2}", CurrentSession.RoleID, dbID, goodsID), TCPGameServerCmds.CMD_SPR_USEGOODS);
         }
 
         public void SpriteNewTask(int npcID, int taskID)

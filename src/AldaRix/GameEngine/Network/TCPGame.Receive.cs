@@ -94,6 +94,82 @@ namespace AldaRix.GameEngine.Network
                     // "roleID:randToken"
                     CurrentSession.RoleRandToken = int.Parse(fields[1]);
                     Global.Data.PlayGame = true;
+                    Global.Data.GameScene = new GScene();
+                    Global.Data.GameScene.LoadMap(Global.Data.roleData.MapCode);
+                    break;
+                default:
+                    if (null != Global.Data.GameScene)
+                        ProcessSceneCmd(Global.Data.GameScene, cmd, fields, e);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// What happens on the map: text replies are ':'-separated fields in the handler's order.
+        /// </summary>
+        private void ProcessSceneCmd(GScene scene, TCPGameServerCmds cmd, string[] fields, SocketConnectEventArgs e)
+        {
+            int[] n = null;
+            if (cmd != TCPGameServerCmds.CMD_SPR_CHGCODE && cmd != TCPGameServerCmds.CMD_SPR_NEWNPC && cmd != TCPGameServerCmds.CMD_OTHER_ROLE && cmd != TCPGameServerCmds.CMD_SYSTEM_MONSTER && cmd != TCPGameServerCmds.CMD_SPR_NEWFAKEROLE)
+                n = System.Array.ConvertAll(fields, f => int.TryParse(f, out int v) ? v : 0);
+            switch (cmd)
+            {
+                case TCPGameServerCmds.CMD_SPR_INJURE:
+                    scene.ServerInjured(n[0], n[1], n[2], n[3], double.Parse(fields[4]), n[5], n[6], n[7]);
+                    break;
+                case TCPGameServerCmds.CMD_SPR_MAGICCODE:
+                    scene.ServerMagicCode(n[0], n[1], n[2]);
+                    break;
+                case TCPGameServerCmds.CMD_SPR_HITED:
+                    scene.ServerHited(n[0], n[1], n[2], n[3], n[4]);
+                    break;
+                case TCPGameServerCmds.CMD_SPR_REALIVE:
+                    scene.ServerRealive(n[0], n[1], n[2], n[3]);
+                    break;
+                case TCPGameServerCmds.CMD_SPR_RELIFE:
+                    scene.ServerRealife(n[0], n[1], n[2], n[3], double.Parse(fields[4]), double.Parse(fields[5]), n[6]);
+                    break;
+                case TCPGameServerCmds.CMD_SPR_LEAVE:
+                    scene.ServerRoleLeave(n[0], n[1]);
+                    break;
+                case TCPGameServerCmds.CMD_SPR_CHGCODE:
+                    scene.ServerChangeCode(Decode<ChangeEquipData>(e));
+                    break;
+                case TCPGameServerCmds.CMD_SPR_EXPCHANGE:
+                    scene.ServerExpChange(n[0], long.Parse(fields[1]), n[2], long.Parse(fields[3]));
+                    break;
+                case TCPGameServerCmds.CMD_SPR_NEWGOODSPACK:
+                    scene.ServerNewGoodsPack(n[0], fields[1], n[2], n[3], n[4], n[5], n[6], n[7], long.Parse(fields[8]), n[9], fields[10], n[11], n[12], n[13], n[14]);
+                    break;
+                case TCPGameServerCmds.CMD_SPR_DELGOODSPACK:
+                    scene.ServerDelGoodsPack(n[0], n[1], n[2]);
+                    break;
+                case TCPGameServerCmds.CMD_SPR_PICKUPGOODSPACK:
+                    scene.ServerPickUpGoodsPack(n[0], n[1]);
+                    break;
+                case TCPGameServerCmds.CMD_SPR_NEWNPC:
+                    scene.ServerNewNPC(Decode<NPCRole>(e));
+                    break;
+                case TCPGameServerCmds.CMD_SPR_DELNPC:
+                    scene.ServerDelNPC(n[0], n[1]);
+                    break;
+                case TCPGameServerCmds.CMD_SPR_UPDATENPCSTATE:
+                    scene.ServerUpdateNPCTaskState(n[0], n[1]);
+                    break;
+                case TCPGameServerCmds.CMD_OTHER_ROLE:
+                    RoleData roleData = Decode<RoleData>(e);
+                    Global.Data.OtherRoles[roleData.RoleID] = roleData;
+                    scene.ToLoadOtherRole(roleData, roleData.PosX, roleData.PosY, roleData.RoleDirection, false);
+                    break;
+                case TCPGameServerCmds.CMD_SPR_NEWFAKEROLE:
+                    FakeRoleData fakeRoleData = Decode<FakeRoleData>(e);
+                    Global.Data.FakeRoles[fakeRoleData.FakeRoleID] = fakeRoleData;
+                    scene.LoadFakeRole(fakeRoleData, true);
+                    break;
+                case TCPGameServerCmds.CMD_SYSTEM_MONSTER:
+                    MonsterData monsterData = Decode<MonsterData>(e);
+                    Global.Data.SystemMonsters[monsterData.RoleID] = monsterData;
+                    scene.ToLoadMonster(monsterData, monsterData.PosX, monsterData.PosY, monsterData.RoleDirection, false);
                     break;
             }
         }

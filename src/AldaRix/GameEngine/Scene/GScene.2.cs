@@ -4,24 +4,13 @@ using System.Collections.Generic;
 using AldaRix.Drawing;
 using AldaRix.GameEngine.Data;
 using Server.Data;
-using Server.Protocol;
 using Server.Tools;
 using UnityEngine;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Interface;
 using AldaRix.GameEngine.Sprite;
 using AldaRix.GameEngine.GoodsPack;
-using AldaRix.GameEngine.NPC;
-using AldaRix.GameEngine.Monster;
-using AldaRix.GameEngine.Skill;
-using AldaRix.GameEngine.GIcons;
 using AldaRix.GameEngine.Decoration;
-using AldaRix.GameEngine.UIEffect;
-using uSequencerDemoScripts;
-using uSequencerDemoScripts.Fights;
-using AldaRix.Network;
-using ProtoBuf;
-using Server.Controls;
 
 namespace AldaRix.GameEngine.Scene
 {
@@ -366,7 +355,7 @@ namespace AldaRix.GameEngine.Scene
 
             GSprite otherRole = new GSprite();
             otherRole.BattleWhichSide = roleData.BattleWhichSide;
-            otherRole.FakeRoleType = (FakeRoleTypes)fakeRoleData.FakeRoleType;
+            otherRole.FakeRoleType = (FakeRoleType)fakeRoleData.FakeRoleType;
             otherRole.SpriteType = GSpriteTypes.FakeRole;
             otherRole.CoordinateChanged += new CoordinateEventHandler((sender) =>
             {
@@ -761,7 +750,7 @@ namespace AldaRix.GameEngine.Scene
                 // Any hit on the interface layer whose tag is not "Non-Barrier" ends the click
                 // here, so taps on interface elements never reach the map. The ray starts at z =
                 // -10 and runs forward through the interface layer.
-                if (null != hits || hits.Length > 0)
+                if (null != hits && hits.Length > 0)
                 {
                     foreach (RaycastHit hit in hits)
                     {

@@ -1,27 +1,17 @@
 using System;
 
-using AldaRix;
 using AldaRix.Drawing;
 using AldaRix.GameEngine.Data;
-using AldaRix.GameEngine.Graphics;
 using AldaRix.GameEngine.Interface;
 using AldaRix.GameEngine.Logic;
-using AldaRix.GameEngine.Logic.Magic;
 using AldaRix.GameEngine.Network;
-using AldaRix.GameEngine.Network.RPCModel;
-using AldaRix.GameEngine.Network.RPCModel.PbTypes;
-using AldaRix.GameEngine.Skill;
 using AldaRix.GameEngine.Sprite;
 using AldaRix.GameEngine.Story;
-using AldaRix.GameEngine.XMLData;
-using AldaRix.GameEngine.XMLData.Battle;
-using AldaRix.GameEngine.XMLData.Sprite;
 using AldaRix.GameFramework.Logic;
 using AldaRix.GameFramework.Story;
 using AldaRix.GameEngine.GoodsPack;
 using Server.Data;
 using UnityEngine;
-using AldaRix.GameEngine.AR;
 namespace AldaRix.GameEngine.Scene
 {
 	public partial class GScene

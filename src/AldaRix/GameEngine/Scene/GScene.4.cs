@@ -1,23 +1,17 @@
 namespace AldaRix.GameEngine.Scene
 {
     using AldaRix.Drawing;
-    using AldaRix.GameEngine;
-    using AldaRix.GameEngine.Arithmetic;
-    using AldaRix.GameEngine.Core;
     using AldaRix.GameEngine.Data;
     using AldaRix.GameEngine.GoodsPack;
-    using AldaRix.GameEngine.Highlighting;
     using AldaRix.GameEngine.Logic;
     using AldaRix.GameEngine.Sprite;
     using AldaRix.GameEngine.SilverLight;
-    using AldaRix.GameEngine.Util;
     using Server.Data;
     using Server.Tools;
     using System;
     using System.Collections.Generic;
     using System.Xml.Linq;
     using UnityEngine;
-    using uSequencer;
 
     public partial class GScene
     {
@@ -825,7 +819,7 @@ namespace AldaRix.GameEngine.Scene
                 {
                     return;
                 }
-                this.UpdateNPCTaskState(npc, (NPCTaskStates)nPCTaskState.TaskState);
+                this.UpdateNPCTaskState(npc, (NPCTaskStates)state);
                 this.UpdateNaviDeco(npc);
             }
             catch (Exception exception)

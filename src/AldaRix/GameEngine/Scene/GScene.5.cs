@@ -5,12 +5,10 @@ using AldaRix.Drawing;
 using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameEngine.Sprite;
-using AldaRix.GameEngine.Drawing;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Decoration;
 using AldaRix.GameEngine.GoodsPack;
 using AldaRix.GameEngine.Interface;
-using AldaRix.GameEngine.Sprite.Monster;
 using AldaRix.GameFramework.Story;
 using U3D = UnityEngine;
 
@@ -300,9 +298,9 @@ namespace AldaRix.GameEngine.Scene
         }
 
 
-        private void SetLockDeco(GSprite sprite, bool locked)
+        private void SetLockDeco(GSprite sprite, bool bLock)
         {
-            if (locked)
+            if (bLock)
             {
                 // The name check keeps at most one "lockedDeco" per sprite. Decoration 31 marks an
                 // opponent under the map's PK mode, 30 anyone else.
@@ -332,11 +330,11 @@ namespace AldaRix.GameEngine.Scene
             }
         }
 
-        private void SetLockTargetDeco(GSprite sprite, bool locked)
+        private void SetLockTargetDeco(GSprite sprite, bool bLock)
         {
             if (sprite != null)
             {
-                if (locked)
+                if (bLock)
                 {
                     // Only shown outside the safe region and for opponents. Removal below ignores
                     // both conditions, so a mark added earlier is still cleared.
@@ -405,7 +403,7 @@ namespace AldaRix.GameEngine.Scene
                 sprite.LifeWidth = Math.Max(0, (double)(sprite.VLife) / sprite.VLifeMax * sprite.LifeTotalWidth);
             }
 
-            if (sprite.RoleID == Leader.RoleID &&
+            if (null != PlayZone.GlobalPlayZone && sprite.RoleID == Leader.RoleID &&
                 sprite.VLife >= 0 &&
                 sprite.VLife <= sprite.VLifeMax)
             {

@@ -2,22 +2,13 @@ using System;
 using System.Collections.Generic;
 using AldaRix.Drawing;
 using AldaRix.GameEngine.Sprite;
-using AldaRix.GameEngine.Animation;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Data;
-using Server.ProtoBuf;
 using AldaRix.GameEngine.Network;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameEngine.Interface;
-using Server.CmdHelper;
-using AldaRix.GameEngine.Network.ProtocolProcess;
-using Server.CmdProcesser;
 using Server.Tools;
-using ProtoBuf;
-using Server.Protocol;
-using Server.AutoCSer.CommandService;
 using Server.Data;
-using Server.Tools.Pattern;
 
 namespace AldaRix.GameEngine.Scene
 {
@@ -776,7 +767,7 @@ namespace AldaRix.GameEngine.Scene
                 sprite.VOtherName = otherName;
             }
             sprite.VSName = sname;
-            sprite.ShowName = Global.FormatShowName(Global.Data.roleData);
+            sprite.ShowName = sname;
             sprite.Occupation = occupation;
             sprite.ExtensionID = extensionID;
             sprite.FactionBrush = new SolidColorBrush(factionColor);
@@ -889,6 +880,7 @@ namespace AldaRix.GameEngine.Scene
             {
                 if (!_SectionCenter.Equals(value))
                 {
+                    _SectionCenter = value;
                 }
             }
 

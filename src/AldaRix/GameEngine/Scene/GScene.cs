@@ -1,32 +1,16 @@
 using System;
 using System.Linq;
 using AldaRix.Drawing;
-using ProtoBuf;
 
 using Server.Data;
-using Server.Protocol;
-using Server.CmdProcesser;
 using Server.Tools;
 
-using AldaRix.GameFramework;
-using AldaRix.GameFramework.Factory;
-using AldaRix.GameFramework.ScreenManager;
 using AldaRix.GameFramework.Logic;
-using AldaRix.GameFramework.ResouceManager;
-using AldaRix.GameFramework.AudioManager;
-using AldaRix.GameFramework.Engine;
-using AldaRix.GameFramework.Mathematics;
-using AldaRix.LoadingResources;
 
-using AldaRix.GameEngine.UIWidget;
 using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.Sprite;
 using AldaRix.GameEngine.Logic;
-using AldaRix.GameEngine.Scene;
-using AldaRix.GameEngine.UIWidget.Widget;
 using AldaRix.GameEngine.Network;
-using AldaRix.Debug;
-using AldaRix.GameEngine;
 
 namespace AldaRix.GameEngine.Scene
 {

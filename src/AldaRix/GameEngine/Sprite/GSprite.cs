@@ -112,6 +112,7 @@ namespace AldaRix.GameEngine.Sprite
         public GPKModes PKMode;
         public GSkillMoveType SkillMoveType;
         public ExtActionTypes ExtAction;
+        public NPCTaskStates TaskState;
 
         /// <summary>
         /// Taken off while the sprite is in a safe region (see ChangeWeaponsPosition).
@@ -235,6 +236,7 @@ namespace AldaRix.GameEngine.Sprite
             {
                 bool dies = vLife > 0 && value <= 0;
                 vLife = value;
+                UpdateHead();
                 if (dies)
                 {
                     Action = GActions.Death;
@@ -252,15 +254,21 @@ namespace AldaRix.GameEngine.Sprite
 
         /// <summary>
         /// What the sprite does; a change keeps the one before in LastAction and plays the new one.
+        /// A dead sprite stays in the death pose until its life comes back.
         /// </summary>
         public GActions Action
         {
             get { return action; }
             set
             {
+                if (action == GActions.Death && vLife <= 0)
+                {
+                    return;
+                }
                 if (value != action)
                 {
                     LastAction = action;
+                    LastActionTicks = Global.GetCorrectLocalTime();
                 }
                 action = value;
                 AnimationMgr.Play(value);
@@ -279,10 +287,29 @@ namespace AldaRix.GameEngine.Sprite
                 return;
             }
             The3DGameObject = new GameObject(Name);
+            // Taps find it on the "Sprites" layer.
+            The3DGameObject.layer = LayerMask.NameToLayer("Sprites");
+            The3DGameObject.AddComponent<BoxCollider>().center = new Vector3(0f, 0.5f, 0f);
             Trans.rotation = rotation;
             Place();
             CurrentObjectState = true;
             Root.Attach();
+            UpdateHead();
+        }
+
+        /// <summary>
+        /// The name plate over the sprite: its name and life.
+        /// </summary>
+        private void UpdateHead()
+        {
+            if (The3DGameObject == null)
+            {
+                return;
+            }
+            Transform head = Trans.Find("Head");
+            UILabel label = head != null ? head.GetComponent<UILabel>() : new GameObject("Head").AddComponent<UILabel>();
+            label.transform.parent = Trans;
+            label.text = ShowName + " " + vLife + "/" + VLifeMax;
         }
 
         public void ShowObject()

@@ -1,0 +1,130 @@
+// Stand-in for the game server's maps: what stands on them (from the data file), and the moves,
+// casts and pick-ups of the roles that play there. Monsters do not move or fight back.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using AldaRix.GameEngine.Network.Protocol;
+using ProtoBuf;
+using Server.Data;
+
+namespace GameServer
+{
+    public class World
+    {
+        readonly Dictionary<int, MapEntry> maps;
+        readonly List<GameTcpServer.Connection> players = new List<GameTcpServer.Connection>();
+
+        public World(ServerData data)
+        {
+            // A copy: kills and pick-ups change the map, not the data file.
+            maps = data.maps.ToDictionary(m => m.code, m => System.Text.Json.JsonSerializer.Deserialize<MapEntry>(System.Text.Json.JsonSerializer.Serialize(m)));
+        }
+
+        static byte[] Proto<T>(T value)
+        {
+            var ms = new MemoryStream();
+            Serializer.Serialize(ms, value);
+            return ms.ToArray();
+        }
+
+        public static RoleData ToRoleData(Role r)
+        {
+            return new RoleData
+            {
+                RoleID = r.roleID, RoleName = r.name, MapCode = r.mapCode, Faction = r.faction, PosX = r.posX, PosY = r.posY,
+                Occupation = r.occupation, Level = r.level, LifeV = r.lifeV, MaxLifeV = r.lifeV, MagicV = r.magicV, MaxMagicV = r.magicV,
+                GoodsDataList = r.goods.Select(g => new GoodsData { Id = g.dbID, GoodsID = g.goodsID, GCount = g.count }).ToList(),
+            };
+        }
+
+        static MonsterData ToMonsterData(MonsterEntry m)
+        {
+            return new MonsterData { RoleID = m.id, RoleName = m.name, PosX = m.x, PosY = m.y, LifeV = m.life, MaxLifeV = m.maxLife };
+        }
+
+        static string PackText(PackEntry p)
+        {
+            // owner:ownerName:autoID:packID:x:y:goodsID:num:productTicks:teamID:teamRoleIDs:lucky:excellence:appendPropLev:forgeLevel
+            return string.Join(":", -1, "", p.autoID, p.autoID, p.x, p.y, p.goodsID, p.num, 0, 0, "", 0, 0, 0, 0);
+        }
+
+        /// <summary>After the go-ahead to play: the map's contents to the role, the role to the others there.</summary>
+        public void Enter(GameTcpServer.Connection conn)
+        {
+            MapEntry map;
+            lock (this)
+            {
+                if (!maps.TryGetValue(conn.Role.mapCode, out map)) return;
+                foreach (var m in map.monsters.Where(m => m.life > 0))
+                    conn.Reply(TCPGameServerCmds.CMD_SYSTEM_MONSTER, Proto(ToMonsterData(m)));
+                foreach (var n in map.npcs)
+                    conn.Reply(TCPGameServerCmds.CMD_SPR_NEWNPC, Proto(new NPCRole { RoleString = new System.Xml.Linq.XElement("NPC", new System.Xml.Linq.XAttribute("ID", n.id), new System.Xml.Linq.XAttribute("SName", n.name)).ToString(), PosX = n.x, PosY = n.y, MapCode = map.code }));
+                foreach (var p in map.goodsPacks)
+                    conn.Reply(TCPGameServerCmds.CMD_SPR_NEWGOODSPACK, PackText(p));
+                foreach (var other in players.Where(o => o.Role.mapCode == conn.Role.mapCode))
+                {
+                    conn.Reply(TCPGameServerCmds.CMD_OTHER_ROLE, Proto(ToRoleData(other.Role)));
+                    other.Reply(TCPGameServerCmds.CMD_OTHER_ROLE, Proto(ToRoleData(conn.Role)));
+                }
+                players.Add(conn);
+            }
+        }
+
+        public void Leave(GameTcpServer.Connection conn)
+        {
+            lock (this)
+            {
+                if (!players.Remove(conn)) return;
+                foreach (var other in players.Where(o => o.Role.mapCode == conn.Role.mapCode))
+                    other.Reply(TCPGameServerCmds.CMD_SPR_LEAVE, conn.Role.roleID + ":0");
+            }
+        }
+
+        /// <summary>The map's requests; false for a command that is not one of them.</summary>
+        public bool Handle(GameTcpServer.Connection conn, TCPGameServerCmds cmd, string[] f)
+        {
+            if (conn.Role == null) return false;
+            MapEntry map;
+            lock (this)
+            {
+                maps.TryGetValue(conn.Role.mapCode, out map);
+                switch (cmd)
+                {
+                    case TCPGameServerCmds.CMD_SPR_MOVE2:
+                        // roleID:mapCode:fromX:fromY:toX:toY:action:extAction:cost:path
+                        conn.Role.posX = int.Parse(f[4]);
+                        conn.Role.posY = int.Parse(f[5]);
+                        return true;
+                    case TCPGameServerCmds.CMD_SPR_STOPMOVE:
+                    case TCPGameServerCmds.CMD_SPR_USEGOODS:
+                        return true;
+                    case TCPGameServerCmds.CMD_SPR_MAGICCODE:
+                        // roleID:mapCode:magicCode:direction:x:y:enemyID
+                        conn.Reply(cmd, string.Join(":", conn.Role.roleID, conn.Role.mapCode, f[2]));
+                        var monster = map?.monsters.FirstOrDefault(m => m.id.ToString() == f[6] && m.life > 0);
+                        if (monster == null) return true;
+                        int injure = Math.Min(conn.Role.attack, monster.life);
+                        monster.life -= injure;
+                        // attacker:injured:burst:injure:life:attackerLevel:toHitGridX:toHitGridY
+                        conn.Reply(TCPGameServerCmds.CMD_SPR_INJURE, string.Join(":", conn.Role.roleID, monster.id, 0, injure, monster.life, conn.Role.level, 0, 0));
+                        if (monster.life <= 0)
+                            conn.Reply(TCPGameServerCmds.CMD_SPR_LEAVE, monster.id + ":1");
+                        return true;
+                    case TCPGameServerCmds.CMD_SPR_NOTIFY_GETGOODSPACK:
+                        // The pack in the role's grid cell (100 pixels).
+                        var pack = map?.goodsPacks.FirstOrDefault(p => p.x / 100 == conn.Role.posX / 100 && p.y / 100 == conn.Role.posY / 100);
+                        if (pack == null) return true;
+                        map.goodsPacks.Remove(pack);
+                        var owned = conn.Role.goods.FirstOrDefault(g => g.goodsID == pack.goodsID);
+                        if (owned == null) conn.Role.goods.Add(owned = new Goods { dbID = conn.Role.goods.Select(g => g.dbID).DefaultIfEmpty(0).Max() + 1, goodsID = pack.goodsID });
+                        owned.count += pack.num;
+                        conn.Reply(TCPGameServerCmds.CMD_SPR_PICKUPGOODSPACK, pack.autoID + ":" + conn.Role.roleID);
+                        conn.Reply(TCPGameServerCmds.CMD_SPR_DELGOODSPACK, pack.autoID + ":" + conn.Role.roleID + ":1");
+                        return true;
+                }
+            }
+            return false;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+// Stand-in for the Xffect effect library: its camera shake component, state only.
+using UnityEngine;
+
+public class XftCameraShakeComp : MonoBehaviour
+{
+}

@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using AldaRix.Drawing;
+using AldaRix.GameEngine.Logic;
+using AldaRix.GameEngine.Network;
+using AldaRix.GameEngine.Network.Protocol;
+using AldaRix.GameEngine.Scene;
+using AldaRix.GameEngine.Sprite;
+using ProtoBuf;
+using Server.Data;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The world scene, entered the way the program enters it: role list, role data, go-ahead.
+/// Map 1 is 20 x 20 cells of 100 pixels, with a wall on row 10 open at cells 15 and 16.
+/// </summary>
+public class SceneTests : IDisposable
+{
+    readonly Loopback server = new Loopback();
+    readonly GScene scene;
+
+    public SceneTests()
+    {
+        Global.Data = new GData();
+        GameInstance.Game = new TCPGame();
+        GameInstance.Game.Connect("127.0.0.1", server.Port);
+        Loopback.Pump(() => server.Received.Count > 0);
+        server.Next();
+        server.Reply(TCPGameServerCmds.CMD_ROLE_LIST, "7$Hero");
+        Loopback.Pump(() => server.Received.Count > 0);
+        server.Next();
+        server.Reply(TCPGameServerCmds.CMD_INIT_GAME, Proto(new RoleData
+        {
+            RoleID = 7, RoleName = "Hero", MapCode = 1, Level = 10, PosX = 550, PosY = 550, LifeV = 200, MaxLifeV = 200, MagicV = 10, MaxMagicV = 100,
+            AutoLifeV = 50, GoodsDataList = new List<GoodsData> { new GoodsData { Id = 1, GoodsID = 1001, GCount = 5 }, new GoodsData { Id = 2, GoodsID = 1003, GCount = 1 } },
+        }));
+        Loopback.Pump(() => server.Received.Count > 0);
+        server.Next();
+        server.Reply(TCPGameServerCmds.CMD_PLAY_GAME, "7:1");
+        Loopback.Pump(() => Global.Data.GameScene != null);
+        scene = Global.Data.GameScene;
+    }
+
+    public void Dispose()
+    {
+        GameInstance.Game.tcpClient.Destroy();
+        server.Dispose();
+    }
+
+    static byte[] Proto<T>(T value)
+    {
+        var ms = new MemoryStream();
+        Serializer.Serialize(ms, value);
+        return ms.ToArray();
+    }
+
+    GSprite Monster(int id, int x, int y, double life = 100)
+    {
+        server.Reply(TCPGameServerCmds.CMD_SYSTEM_MONSTER, Proto(new MonsterData { RoleID = id, RoleName = "Wolf", PosX = x, PosY = y, LifeV = life, MaxLifeV = 100 }));
+        Loopback.Pump(() => scene.FindSprite("Role_" + id) != null);
+        return scene.FindSprite("Role_" + id);
+    }
+
+    /// <summary>A tap on the screen where the main camera sees the world point, as the device gives it.</summary>
+    static void Tap(float x, float y, float z)
+    {
+        Input.Tap(Camera.main.WorldToScreenPoint(new Vector3(x, y, z)));
+    }
+
+    (TCPGameServerCmds cmd, string text) NextOf(TCPGameServerCmds cmd)
+    {
+        Loopback.Pump(() => server.Received.Any(r => r.cmd == cmd));
+        while (true)
+        {
+            var r = server.Next();
+            if (r.cmd == cmd) return r;
+        }
+    }
+
+    [Fact]
+    public void ATapOnTheGroundWalksTheLeaderRoundTheWallAndTellsTheServer()
+    {
+        GSprite leader = scene.GetLeader();
+        Assert.Equal(new Point(550, 550), leader.Coordinate);
+        Tap(3.5f, 0f, 13.5f);
+        string[] move = NextOf(TCPGameServerCmds.CMD_SPR_MOVE2).text.Split(':');
+        Assert.Equal(new[] { "7", "1", "550", "550", "350", "1350" }, move.Take(6));
+        var path = move[9].Split('|').Select(p => p.Split('_').Select(int.Parse).ToArray()).ToList();
+        Assert.All(path, p => Assert.False(p[1] / 100 == 10 && p[0] / 100 < 15, "the path crosses the wall at " + p[0] + "," + p[1]));
+        Loopback.Pump(() => leader.Coordinate == new Point(350, 1350));
+        Assert.Equal(GActions.Stand, leader.Action);
+    }
+
+    [Fact]
+    public void AutoFightCastsThePriorityChoiceAtTheTappedMonsterAndTheInjuryLowersItsLife()
+    {
+        GSprite wolf = Monster(501, 750, 550);
+        Tap(7.5f, 0.5f, 5.5f);
+        Loopback.Pump(() => scene.GetLeader().LockObject == "Role_501");
+        scene.StartAutoFight(-1);
+        // No default skill: the occupation's base skill (100), in range of 150.
+        string[] cast = NextOf(TCPGameServerCmds.CMD_SPR_MAGICCODE).text.Split(':');
+        Assert.Equal(new[] { "7", "1", "100" }, cast.Take(3));
+        Assert.Equal("501", cast[6]);
+        server.Reply(TCPGameServerCmds.CMD_SPR_INJURE, "7:501:0:40:60:10:0:0");
+        Loopback.Pump(() => wolf.VLife == 60);
+        Assert.Equal(60, Global.Data.SystemMonsters[501].LifeV);
+        server.Reply(TCPGameServerCmds.CMD_SPR_INJURE, "7:501:0:60:0:10:0:0");
+        Loopback.Pump(() => wolf.Action == GActions.Death);
+        Assert.Null(scene.GetLeader().LockObject);
+    }
+
+    [Fact]
+    public void AMonsterOutOfReachIsWalkedToFirst()
+    {
+        Monster(502, 1250, 550);
+        scene.GetLeader().LockObject = "Role_502";
+        scene.StartAutoFight(-1);
+        string[] move = NextOf(TCPGameServerCmds.CMD_SPR_MOVE2).text.Split(':');
+        Assert.Equal("0", move[7]);
+        Assert.False(server.Received.Any(r => r.cmd == TCPGameServerCmds.CMD_SPR_MAGICCODE));
+    }
+
+    [Fact]
+    public void SkillPriorityFallsBackToTheBaseSkillWhenTheChosenOnesCannotBeCast()
+    {
+        Global.Data.roleData.DefaultSkillID = 101;
+        Assert.Equal(100, scene.GetAutoUseSkillID());
+        Global.Data.roleData.MagicV = 50;
+        Assert.Equal(101, scene.GetAutoUseSkillID());
+        Global.AddSkillCoolDown(101, true);
+        Assert.Equal(100, scene.GetAutoUseSkillID());
+        Assert.Equal(150 / 100, scene.GetSkillAttackGridNum());
+    }
+
+    [Fact]
+    public void LowLifeDrinksAPotionAndTooLowLifeGoesHome()
+    {
+        Monster(503, 650, 550);
+        scene.GetLeader().LockObject = "Role_503";
+        Global.Data.roleData.LifeV = 80;
+        scene.StartAutoFight(-1);
+        Assert.Equal("7:1:1001", NextOf(TCPGameServerCmds.CMD_SPR_USEGOODS).text);
+        Global.Data.AutoFightData.LifeLessThanXDo = true;
+        Global.Data.AutoFightData.LifeLessThanX = 30;
+        Global.Data.roleData.LifeV = 40;
+        Global.Data.LastAddLifeTicks = 0;
+        Assert.Equal("7:2:1003", NextOf(TCPGameServerCmds.CMD_SPR_USEGOODS).text);
+        Assert.False(Global.IsAutoFighting());
+    }
+
+    [Fact]
+    public void ARouteEndsInItsActionAndATapCancelsIt()
+    {
+        var states = new List<int>();
+        scene.AutoFindRoadDecoNotify += (s, e) => states.Add(e.state);
+        server.Reply(TCPGameServerCmds.CMD_SPR_NEWGOODSPACK, "-1::9:9:1150:550:1002:1:0:0::0:0:0:0");
+        Loopback.Pump(() => scene.FindName("GoodsPack9") != null);
+        scene.AutoFindRoad(1, new Point(1150, 550), 0, ExtActionTypes.EXTACTION_GOODSPACK);
+        Assert.True(scene.IsAutoFindRoad());
+        Assert.Equal(TCPGameServerCmds.CMD_SPR_NOTIFY_GETGOODSPACK, NextOf(TCPGameServerCmds.CMD_SPR_NOTIFY_GETGOODSPACK).cmd);
+        Assert.Null(Global.Data.AutoRoadItemsList);
+        Assert.Equal(new[] { 0, 1 }, states);
+
+        scene.AutoFindRoad(1, new Point(350, 1350), 0, ExtActionTypes.EXTACTION_NONE);
+        NextOf(TCPGameServerCmds.CMD_SPR_MOVE2);
+        Tap(9f, 0f, 5f);
+        Assert.Equal(TCPGameServerCmds.CMD_SPR_STOPMOVE, NextOf(TCPGameServerCmds.CMD_SPR_STOPMOVE).cmd);
+        Assert.False(scene.IsAutoFindRoad());
+    }
+
+    [Fact]
+    public void AnotherMapGivesNoRoute()
+    {
+        scene.AutoFindRoad(2, new Point(100, 100), 0, ExtActionTypes.EXTACTION_NONE);
+        Assert.Null(Global.Data.AutoRoadItemsList);
+    }
+
+    [Fact]
+    public void APackTappedInTheLeadersCellIsPickedUpAndLeavesTheMap()
+    {
+        server.Reply(TCPGameServerCmds.CMD_SPR_NEWGOODSPACK, "-1::4:4:580:520:1002:2:0:0::0:0:0:0");
+        Loopback.Pump(() => scene.FindName("GoodsPack4") != null);
+        Tap(5.8f, 0.5f, 5.2f);
+        Assert.Equal("7", NextOf(TCPGameServerCmds.CMD_SPR_NOTIFY_GETGOODSPACK).text);
+        server.Reply(TCPGameServerCmds.CMD_SPR_DELGOODSPACK, "4:7:1");
+        Loopback.Pump(() => scene.FindName("GoodsPack4") == null);
+    }
+
+    [Fact]
+    public void AnExpiredPackIsNotShown()
+    {
+        long produced = Global.GetCorrectLocalTime() - 61000;
+        server.Reply(TCPGameServerCmds.CMD_SPR_NEWGOODSPACK, "-1::5:5:580:520:1002:2:" + produced + ":0::0:0:0:0");
+        Monster(504, 1650, 1650);
+        Assert.Null(scene.FindName("GoodsPack5"));
+    }
+
+    [Fact]
+    public void NPCsAndOtherRolesComeAndGoByTheServersWord()
+    {
+        server.Reply(TCPGameServerCmds.CMD_SPR_NEWNPC, Proto(new NPCRole { RoleString = "<NPC ID=\"3\" SName=\"Elder\"/>", PosX = 1250, PosY = 450, MapCode = 1 }));
+        server.Reply(TCPGameServerCmds.CMD_OTHER_ROLE, Proto(new RoleData { RoleID = 9, RoleName = "Sage", MapCode = 1, PosX = 950, PosY = 950, LifeV = 10, MaxLifeV = 10 }));
+        Loopback.Pump(() => scene.FindSprite("Role_9") != null && scene.FindSprite(Global.GetNPCName(3)) != null);
+        Assert.Equal(GSpriteTypes.NPC, scene.FindSprite(Global.GetNPCName(3)).SpriteType);
+        Assert.Equal("Sage", scene.FindSprite("Role_9").ShowName);
+        server.Reply(TCPGameServerCmds.CMD_SPR_UPDATENPCSTATE, (0x60000000 + 3) + ":2");
+        Loopback.Pump(() => scene.FindSprite(Global.GetNPCName(3)).TaskState == (NPCTaskStates)2);
+        scene.GetLeader().LockObject = "Role_9";
+        server.Reply(TCPGameServerCmds.CMD_SPR_LEAVE, "9:0");
+        server.Reply(TCPGameServerCmds.CMD_SPR_DELNPC, "3:1");
+        Loopback.Pump(() => scene.FindSprite("Role_9") == null && scene.FindSprite(Global.GetNPCName(3)) == null);
+        Assert.Null(scene.GetLeader().LockObject);
+    }
+
+    [Fact]
+    public void TheLeaderRisesAgainWithFullLifeWhereTheServerSays()
+    {
+        server.Reply(TCPGameServerCmds.CMD_SPR_INJURE, "501:7:0:200:0:10:0:0");
+        Loopback.Pump(() => scene.GetLeader().Action == GActions.Death);
+        server.Reply(TCPGameServerCmds.CMD_SPR_REALIVE, "7:150:150:0");
+        Loopback.Pump(() => scene.GetLeader().Coordinate == new Point(150, 150));
+        Assert.Equal(200, scene.GetLeader().VLife);
+    }
+}
