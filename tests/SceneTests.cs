@@ -209,6 +209,10 @@ public class SceneTests : IDisposable
         Assert.Equal("Sage", scene.FindSprite("Role_9").ShowName);
         server.Reply(TCPGameServerCmds.CMD_SPR_UPDATENPCSTATE, (0x60000000 + 3) + ":2");
         Loopback.Pump(() => scene.FindSprite(Global.GetNPCName(3)).TaskState == (NPCTaskStates)2);
+        server.Reply(TCPGameServerCmds.CMD_SPR_NEWFAKEROLE, Proto(new FakeRoleData { FakeRoleID = 11, FakeRoleType = 1, MyRoleDataMini = new RoleDataMini { RoleID = 11, RoleName = "Stall", PosX = 750, PosY = 750, LifeV = 0 } }));
+        Loopback.Pump(() => scene.FindSprite("Role_11") != null);
+        Assert.Equal(GActions.Death, scene.FindSprite("Role_11").Action);
+        Assert.Equal("Stall", scene.FindSprite("Role_11").ShowName);
         scene.GetLeader().LockObject = "Role_9";
         server.Reply(TCPGameServerCmds.CMD_SPR_LEAVE, "9:0");
         server.Reply(TCPGameServerCmds.CMD_SPR_DELNPC, "3:1");
@@ -224,5 +228,15 @@ public class SceneTests : IDisposable
         server.Reply(TCPGameServerCmds.CMD_SPR_REALIVE, "7:150:150:0");
         Loopback.Pump(() => scene.GetLeader().Coordinate == new Point(150, 150));
         Assert.Equal(200, scene.GetLeader().VLife);
+    }
+
+    [Fact]
+    public void ALevelUpShakesTheMapAndShowsOverTheLeader()
+    {
+        server.Reply(TCPGameServerCmds.CMD_SPR_EXPCHANGE, "7:500:11:100");
+        Loopback.Pump(() => Global.Data.roleData.Level == 11);
+        Assert.True(Camera.main.GetComponent<XftCameraShakeComp>().enabled);
+        Assert.NotNull(scene.GetLeader().Trans.Find("LevelUp"));
+        Assert.NotNull(scene.GetLeader().Trans.Find("ExpText"));
     }
 }

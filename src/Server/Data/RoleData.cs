@@ -109,5 +109,17 @@ namespace Server.Data
         /// </summary>
         [ProtoMember(47)]
         public List<int> RoleCommonUseIntPamams;
+        /// <summary>
+        /// Above 0 when the role is the emperor's consort.
+        /// </summary>
+        [ProtoMember(48)]
+        public int HuangHou;
+        /// <summary>
+        /// When the role was paralysed (ms), and for how long.
+        /// </summary>
+        [ProtoMember(49)]
+        public long MaBiStart;
+        [ProtoMember(50)]
+        public int MaBiSeconds;
     }
 }

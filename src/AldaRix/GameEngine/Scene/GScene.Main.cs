@@ -8,6 +8,7 @@ using AldaRix.GameEngine.Interface;
 using AldaRix.GameEngine.GoodsPack;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network;
+using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameEngine.Sprite;
 using AldaRix.GameEngine.Story;
 using Server.Data;
@@ -620,24 +621,51 @@ namespace AldaRix.GameEngine.Scene
             sprite.TaskState = state;
         }
 
+        /// <summary>
+        /// Hangs the decoration of the code on the sprite under the name, or takes it off.
+        /// </summary>
+        private void SetSpriteDeco(GSprite sprite, string name, int code, bool on)
+        {
+            GDecoration deco = sprite.Root.FindName(name) as GDecoration;
+            if (null != deco && !on)
+                Global.RemoveObject(deco, true);
+            if (null == deco && on)
+                sprite.Root.Children.Add(Global.GetDecoration(code, GDecorationTypes.Loop, new Point(sprite.CenterX, sprite.CenterY), false, name, -1, -1, true, true));
+        }
+
+        /// <summary>
+        /// An NPC with a task to give or take shows the task's mark.
+        /// </summary>
         private void UpdateNaviDeco(GSprite sprite)
         {
+            SetSpriteDeco(sprite, "NaviDeco", 40010 + (int)sprite.TaskState, (int)sprite.TaskState > 0);
         }
 
         private void AddHuangDiDec(GSprite sprite)
         {
+            SetSpriteDeco(sprite, "HuangDiDeco", 40002, sprite.RoleID == Global.Data.roleData.HuangDiRoleID);
         }
 
         private void AddHuangHouDec(GSprite sprite, RoleData roleData)
         {
+            SetSpriteDeco(sprite, "HuangHouDeco", 40003, roleData.HuangHou > 0);
         }
 
+        /// <summary>
+        /// A paralysed role is held fast for its time.
+        /// </summary>
         private void AddMaBiStatus(GSprite sprite, RoleData roleData)
         {
+            if (roleData.MaBiStart > 0)
+                AddDingShenDec(sprite, roleData.MaBiStart, roleData.MaBiSeconds);
         }
 
+        /// <summary>
+        /// A role that has killed (PK value above 0) has a red name.
+        /// </summary>
         private void UpdateNameColor(GSprite sprite, RoleData roleData)
         {
+            sprite.SNameBrush = new SolidColorBrush(roleData.PKValue > 0 ? 0xFFFF0000 : Global.Data.SnameBrushColor);
         }
 
         private void UpdatePKValue(RoleData roleData, GSprite sprite)
