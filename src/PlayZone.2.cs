@@ -3,19 +3,11 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 
 using AldaRix.Tools.AStarEngine;
-using AldaRix.Tools.ComponentModel;
-using AldaRix.ScriptSystem.Helpers;
-using AldaRix.ScriptSystem.Machine;
-using Client.Data.UIScriptConfig;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameFramework.Logic;
-using Server.CmdPacket;
 using Server.Data;
-using Server.Protocol;
 using Server.Tools;
-using Server.Tools.Pattern;
-using AldaRix.GameEngine.Logic.othersystem.UIStruct;
 using AldaRix.Drawing;
 
 public partial class PlayZone : BasePlayZone, ISystemHelpPart

@@ -3,7 +3,6 @@ using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameFramework.Logic;
 using Server.Tools;
-using Server.Protocol;
 
 public partial class PlayZone
 {

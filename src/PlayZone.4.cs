@@ -1,16 +1,9 @@
 using UnityEngine;
 using AldaRix.GameFramework.Logic;
-using AldaRix.GameEngine.ContentControl;
-using AldaRix.GameFramework.Interface;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Data;
 using System;
-using AldaRix.GameEngine.GameApplication;
-using AldaRix.GameEngine.Utility;
 using AldaRix.GameEngine.SilverLight;
-using Servers;
-using Module;
-using CountryPart;
 
 public partial class PlayZone : BasePlayZone, ISystemHelpPart
 {
@@ -842,4 +835,20 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
         };
         YijianChushouWindow.SetContent(YijianChushouWindow.BodyPresenter, yijianChushouPart, 9.0, 0.0, true);
     }
+
+        #region SkillStudyPart
+
+
+        /// <summary>
+        /// Hides without releasing the window, so its part stays alive for reuse.
+        /// </summary>
+        protected void CloseSkillStudyWindow()
+        {
+            if (null != SkillStudyWindow)
+            {
+                skillStudyPart.CleanUpChildWindows();
+                SkillStudyWindow.Visibility = false;
+            }
+        }
+        #endregion
 }

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using AldaRix.GameEngine.SilverLight;
-using AldaRix.GameEngine.Position;
-using AldaRix.GameFramework.Data;
-using AldaRix.GameFramework;
 using AldaRix.GameFramework.Logic;
 using AldaRix.GameEngine.Logic;
-using AldaRix.GameEngine.Res;
-using AldaRix.GameEngine.Entities;
 using AldaRix.GameEngine.Network;
 
 public partial class PlayZone

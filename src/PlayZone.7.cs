@@ -9,7 +9,7 @@ using AldaRix.GameEngine.Data.UnitChip;
 using HSNetProtocol;
 using HSGameData.ClientConfig;
 
-public class PlayZone : BasePlayZone, ISystemHelpPart
+public partial class PlayZone : BasePlayZone, ISystemHelpPart
 {
     /// <summary>
     /// Maps one guide step id to the screen element it acts on, and always returns this. Ids with

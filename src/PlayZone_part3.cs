@@ -1,4 +1,5 @@
 using System;
+using AldaRix.GameEngine.SilverLight;
 using GameEngine = AldaRix.GameEngine;
 /// <span class="code-SummaryComment"><summary></span>
 /// 游戏主界面.

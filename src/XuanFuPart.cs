@@ -1,3 +1,4 @@
+using AldaRix.GameFramework.Logic;
 using AldaRix.GameEngine.SilverLight;
 using UnityEngine;
 
@@ -10,7 +11,6 @@ public class XuanFuPart : UserControl
     public UIGrid ServerGrid;
     public GButton CloseBtn;
     public XuanFuServerData ServerData;
-    public event DPSelectedItemEventHandler DPSelectedItem;
 
     protected override void InitializeComponent()
     {

@@ -1,3 +1,4 @@
+using AldaRix.GameFramework.Logic;
 using System.Collections;
 using System.Text;
 using AldaRix.GameEngine.Logic;
@@ -13,7 +14,6 @@ public class noticePart : UserControl
     public UILabel TitleLabel;
     public UILabel ContentLabel;
     public GButton CloseBtn;
-    public event DPSelectedItemEventHandler DPSelectedItem;
 
     protected override void InitializeComponent()
     {

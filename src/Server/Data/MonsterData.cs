@@ -40,5 +40,12 @@ namespace Server.Data
         /// </summary>
         [ProtoMember(13)]
         public int MonsterType;
+        /// <summary>
+        /// The role a summoned monster or a gathering node belongs to.
+        /// </summary>
+        [ProtoMember(14)]
+        public int MasterRoleID;
+        [ProtoMember(15)]
+        public int MonsterLevel;
     }
 }

@@ -121,5 +121,14 @@ namespace Server.Data
         public long MaBiStart;
         [ProtoMember(50)]
         public int MaBiSeconds;
+        [ProtoMember(51)]
+        public int LoginNum;
+        [ProtoMember(52)]
+        public int VIPLevel;
+        /// <summary>
+        /// The escort the role runs, if any.
+        /// </summary>
+        [ProtoMember(53)]
+        public YaBiaoData MyYaBiaoData;
     }
 }

@@ -20,5 +20,21 @@ namespace Server.Data
         public int RoleID;
         [ProtoMember(6)]
         public string RoleName;
+        [ProtoMember(7)]
+        public int Level;
+        [ProtoMember(8)]
+        public int ChangeLifeCount;
+        [ProtoMember(9)]
+        public int MaxLifeV;
+        [ProtoMember(10)]
+        public int MagicV;
+        [ProtoMember(11)]
+        public int MaxMagicV;
+        [ProtoMember(12)]
+        public int Occupation;
+        [ProtoMember(13)]
+        public int RoleSex;
+        [ProtoMember(14)]
+        public int TeamID;
     }
 }

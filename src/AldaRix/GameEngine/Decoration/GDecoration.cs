@@ -90,6 +90,14 @@ namespace AldaRix.GameEngine.Decoration
         /// <summary>
         /// Flies the effect to a world point at speed units a second; there it leaves the scene.
         /// </summary>
+        /// <summary>
+        /// Takes the decoration off the scene; its model goes.
+        /// </summary>
+        public void Destroy()
+        {
+            Global.RemoveObject(this, true);
+        }
+
         public void AddFly(Vector3 target, float speed)
         {
             ObjectFly fly = The3DGameObject.AddComponent<ObjectFly>();

@@ -102,6 +102,27 @@ namespace AldaRix.GameEngine.Logic
         public GRadarMap GameRadarMap;
 
         /// <summary>
+        /// The team the role is in, null when it is in none.
+        /// </summary>
+        public TeamData CurrentTeamData;
+
+        /// <summary>
+        /// True while other roles' information may not be asked for (a map that hides it).
+        /// </summary>
+        public bool DisableRoleInfo;
+
+        /// <summary>
+        /// The cursor shown: below 100 the game's own ones.
+        /// </summary>
+        public int GameCursorImageID;
+
+        /// <summary>
+        /// The experience each level needs, by level, and its factor by rebirth count.
+        /// </summary>
+        public long[] LevelUpExperienceList = new long[0];
+        public Dictionary<int, double> LevelUpExpProportionList = new Dictionary<int, double>();
+
+        /// <summary>
         /// Each NPC's task state, by NPC ID, as the server last sent it.
         /// </summary>
         public Dictionary<int, NPCTaskState> NPCTaskStates = new Dictionary<int, NPCTaskState>();

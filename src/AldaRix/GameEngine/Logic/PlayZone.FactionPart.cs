@@ -5,19 +5,15 @@ using AldaRix.Net;
 using Engine.Utility;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameEngine.Network.ZoneNetwork;
-using AldaRix.GameEngine.Network.GameInstance;
 
 
-namespace AldaRix.GameEngine.Logic
-{
-	public partial class PlayZone : BasePlayZone, ISystemHelpPart
+public partial class PlayZone : BasePlayZone, ISystemHelpPart
 	{
 		#region FactionPart
 
 		protected GChildWindow FamilyActiveCityWarBoxMiniWindow = null;
 		protected GChildWindow FamilyActiveNewCityWarBoxMiniWindow = null;
 
-        protected GChildWindow SkillStudyWindow = null;
 
 		protected GChildWindow FamilyWindow = null;
 		protected GChildWindow FamilyRedPacketGetWindow = null;
@@ -41,7 +37,6 @@ namespace AldaRix.GameEngine.Logic
 		protected FamilyLingdiPart familyLingdiPart = null;
 		protected ZhengDuoGuizePart zhengDuoGuizePart = null;
 		protected FamilyHangChengPart familyHangChengPart = null;
-        protected SkillStudyPart skillStudyPart = null;
         protected FamilyActiveCityWarBoxMini familyActiveCityWarBoxMini;
         protected FamilyActiveNewCityWarBoxMini familyActiveNewCityWarBoxMini;
 
@@ -877,20 +872,4 @@ namespace AldaRix.GameEngine.Logic
 
         #endregion
 
-        #region SkillStudyPart
-
-
-        /// <summary>
-        /// Hides without releasing the window, so its part stays alive for reuse.
-        /// </summary>
-        protected void CloseSkillStudyWindow()
-        {
-            if (null != SkillStudyWindow)
-            {
-                skillStudyPart.CleanUpChildWindows();
-                SkillStudyWindow.Visibility = false;
-            }
-        }
-        #endregion
     }
-}

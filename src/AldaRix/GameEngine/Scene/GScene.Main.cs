@@ -133,6 +133,14 @@ namespace AldaRix.GameEngine.Scene
             return Leader;
         }
 
+        /// <summary>
+        /// The map's offset on the screen that keeps the leader in the middle, within the map's edges.
+        /// </summary>
+        public Point GetMapPoint()
+        {
+            return new Point(GetMapPointValue(Leader.cx, Screen.width, CurrentMapData.MapWidth), GetMapPointValue(Leader.cy, Screen.height, CurrentMapData.MapHeight));
+        }
+
         #endregion start and tick
 
         #region loading

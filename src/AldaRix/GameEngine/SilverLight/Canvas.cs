@@ -6,13 +6,44 @@ namespace AldaRix.GameEngine.SilverLight
     /// <summary>
     /// A panel that holds other parts: adding a child puts it under this object.
     /// </summary>
-    public class Canvas : MonoBehaviour
+    public class Canvas : UserControl
     {
         private UIElementCollection children;
 
         public UIElementCollection Children
         {
             get { return children ?? (children = new UIElementCollection(this)); }
+        }
+
+        /// <summary>
+        /// The child of that name, anywhere under the canvas.
+        /// </summary>
+        public Component FindName(string name)
+        {
+            foreach (Transform t in GetComponentsInChildren<Transform>(true))
+            {
+                if (t.name == name && t != transform)
+                {
+                    return t;
+                }
+            }
+            return null;
+        }
+
+        public static double GetLeft(UserControl element) { return element.Left; }
+        public static double GetTop(UserControl element) { return element.Top; }
+        public static void SetLeft(UserControl element, double left) { element.Left = left; }
+        public static void SetTop(UserControl element, double top) { element.Top = top; }
+        public static int GetZIndex(UserControl element) { return element.ZIndex; }
+
+        /// <summary>
+        /// Puts the element over its siblings of lower Z index.
+        /// </summary>
+        public static void SetZIndex(UserControl element, int zIndex)
+        {
+            element.ZIndex = zIndex;
+            Vector3 p = element.transform.localPosition;
+            element.transform.localPosition = new Vector3(p.x, p.y, -zIndex);
         }
     }
 
@@ -29,6 +60,18 @@ namespace AldaRix.GameEngine.SilverLight
         {
             child.transform.parent = owner.transform;
             child.transform.localScale = Vector3.one;
+        }
+
+        /// <summary>
+        /// Takes the child out of the canvas; with destroy, it is destroyed too.
+        /// </summary>
+        public void Remove(Component child, bool destroy)
+        {
+            child.transform.parent = null;
+            if (destroy)
+            {
+                Object.Destroy(child.gameObject);
+            }
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using AldaRix.Drawing;
+using AldaRix.GameEngine.Logic;
 using UnityEngine;
 
 namespace AldaRix.GameEngine.SilverLight
@@ -6,12 +8,114 @@ namespace AldaRix.GameEngine.SilverLight
     public delegate bool ChildWindowCloseEventHandler(object sender, EventArgs e);
 
     /// <summary>
-    /// A window over the others, such as a message box. MessageBoxReturn is the button that closed it.
+    /// A window over the others, such as a message box: a head with its title and close button
+    /// ("CloseBtn") and a body (BodyPresenter) that holds the part. MessageBoxReturn is the button
+    /// that closed a message box.
     /// </summary>
-    public class GChildWindow : MonoBehaviour
+    public class GChildWindow : UserControl
     {
+        /// <summary>
+        /// The highest Z index given to a child window: raising one puts it over all the others.
+        /// </summary>
+        public static int ZZ;
+
         public ChildWindowCloseEventHandler ChildWindowClose;
 
         public int MessageBoxReturn;
+
+        public double HeadLeft, HeadTop, HeadWidth, HeadHeight;
+        public double BodyLeft, BodyTop, BodyWidth, BodyHeight;
+
+        public ChildWindowModalType ModalType;
+        public bool Modal, IsWindow, IsShowModal;
+        public string ImgTitle;
+
+        /// <summary>
+        /// The scene's map point when the window's range was last limited.
+        /// </summary>
+        public Point MapPoint;
+
+        /// <summary>
+        /// The screen point the window opens from.
+        /// </summary>
+        public Vector3 WinTouchPos;
+
+        private Canvas bodyPresenter;
+
+        public Canvas BodyPresenter
+        {
+            get
+            {
+                if (null == bodyPresenter)
+                {
+                    bodyPresenter = new GameObject("Body").AddComponent<Canvas>();
+                    bodyPresenter.transform.parent = transform;
+                }
+                return bodyPresenter;
+            }
+        }
+
+        /// <summary>
+        /// Puts the part in the presenter at (left, top), in place of what was there.
+        /// </summary>
+        public void SetContent(Canvas presenter, UserControl content, double left = 0, double top = 0, bool destroyOld = true)
+        {
+            foreach (UserControl old in presenter.GetComponentsInChildren<UserControl>(true))
+            {
+                if (old != content && old.transform.parent == presenter.transform && destroyOld)
+                {
+                    old.Destroy();
+                }
+            }
+            presenter.Children.Add(content);
+            content.Left = left;
+            content.Top = top;
+        }
+
+        /// <summary>
+        /// Asks the window's owner to close it, as its close button does; id is what closed it.
+        /// </summary>
+        public void NotifyClose(int id)
+        {
+            MessageBoxReturn = id;
+            if (null != ChildWindowClose)
+            {
+                ChildWindowClose(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// Moves the window and all under it to the named layer.
+        /// </summary>
+        public void ResetLayer(Transform t, string layerName)
+        {
+            int layer = LayerMask.NameToLayer(layerName);
+            foreach (Transform child in t.GetComponentsInChildren<Transform>(true))
+            {
+                child.gameObject.layer = layer;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A window without a title bar; its close button is CloseButton.
+    /// </summary>
+    public class NoTitleWindow : UserControl
+    {
+        public Point MapPoint;
+    }
+
+    /// <summary>
+    /// A window without a frame.
+    /// </summary>
+    public class NoBorderWindow : UserControl
+    {
+    }
+
+    /// <summary>
+    /// A window that is a picture.
+    /// </summary>
+    public class GBitmapWindow : UserControl
+    {
     }
 }

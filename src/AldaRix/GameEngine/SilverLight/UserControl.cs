@@ -1,13 +1,29 @@
+using AldaRix.GameFramework.Logic;
 using UnityEngine;
 
 namespace AldaRix.GameEngine.SilverLight
 {
     /// <summary>
-    /// A part of the UI: it builds itself (InitializeComponent) once when it is made.
+    /// A part of the UI: it builds itself (InitializeComponent) once when it is made. It stands at
+    /// Left, Top (pixels in its parent) over the parts of lower ZIndex, and shows while Visibility.
     /// </summary>
     public class UserControl : MonoBehaviour
     {
         private bool initialized;
+        private double left, top;
+
+        public int ZIndex;
+        public double Width, Height;
+
+        /// <summary>
+        /// Raised with what the player picked or pressed in the part (the caller's IDs).
+        /// </summary>
+        public DPSelectedItemEventHandler DPSelectedItem;
+
+        /// <summary>
+        /// The art behind the part.
+        /// </summary>
+        public ImageURL BodyBackgroundURL;
 
         protected virtual void Awake()
         {
@@ -25,6 +41,121 @@ namespace AldaRix.GameEngine.SilverLight
         public virtual void Destroy()
         {
             Object.Destroy(gameObject);
+        }
+
+        public bool Visibility
+        {
+            get { return gameObject.activeSelf; }
+            set { gameObject.SetActive(value); }
+        }
+
+        public double Left
+        {
+            get { return left; }
+            set { left = value; Place(); }
+        }
+
+        public double Top
+        {
+            get { return top; }
+            set { top = value; Place(); }
+        }
+
+        private void Place()
+        {
+            transform.localPosition = new Vector3((float)left, (float)-top, transform.localPosition.z);
+        }
+
+        /// <summary>
+        /// Sizes the part; without a size it keeps its own.
+        /// </summary>
+        public void InitPartSize(double width = -1, double height = -1)
+        {
+            if (width >= 0)
+            {
+                Width = width;
+                Height = height;
+            }
+        }
+
+        /// <summary>
+        /// Where the part stands and how big it is, in its parent's pixels.
+        /// </summary>
+        public GRect GetBoundsRect()
+        {
+            return new GRect(left, top, Width, Height);
+        }
+
+        /// <summary>
+        /// Raises DPSelectedItem with the ID.
+        /// </summary>
+        protected void Notify(int id, int idType = 0)
+        {
+            if (null != DPSelectedItem)
+            {
+                DPSelectedItem(this, new DPSelectedItemEventArgs { ID = id, IDType = idType });
+            }
+        }
+
+        /// <summary>
+        /// Closes the child windows that the part has opened over itself.
+        /// </summary>
+        public void CleanUpChildWindows()
+        {
+            foreach (GChildWindow window in GetComponentsInChildren<GChildWindow>(true))
+            {
+                if (window.gameObject != gameObject)
+                {
+                    window.NotifyClose(-1);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// A rectangle in pixels: left, top, width and height.
+    /// </summary>
+    public struct GRect
+    {
+        public double X, Y, Width, Height;
+
+        public GRect(double x, double y, double width, double height)
+        {
+            X = x;
+            Y = y;
+            Width = width;
+            Height = height;
+        }
+
+        public bool Contains(AldaRix.Drawing.Point p)
+        {
+            return p.X >= X && p.Y >= Y && p.X < X + Width && p.Y < Y + Height;
+        }
+
+        public bool Contains(Vector3 p)
+        {
+            return p.x >= X && p.y >= Y && p.x < X + Width && p.y < Y + Height;
+        }
+    }
+
+    /// <summary>
+    /// The address of an image.
+    /// </summary>
+    public class ImageURL
+    {
+        public string URL;
+
+        public ImageURL(string url)
+        {
+            URL = url;
+        }
+
+        /// <summary>
+        /// The image, kept in the cache or not, of the given version.
+        /// </summary>
+        public ImageURL(string url, bool cache, int version)
+        {
+            URL = url;
         }
     }
 }

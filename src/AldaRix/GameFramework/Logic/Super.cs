@@ -77,7 +77,7 @@ namespace AldaRix.GameFramework.Logic
         /// <summary>
         /// Shows a hint on the main screen for the given seconds.
         /// </summary>
-        public static void HintMainText(string text, int fontSize, int seconds)
+        public static void HintMainText(string text, int fontSize = 10, int seconds = 3)
         {
             if (hintLabel == null)
             {

@@ -1,8 +1,10 @@
 using System;
 
-namespace AldaRix.GameEngine.SilverLight
+namespace AldaRix.GameFramework.Logic
 {
     public delegate void DPSelectedItemEventHandler(object sender, DPSelectedItemEventArgs e);
+
+    public delegate bool DPSelectedItemBoolEventHandler(object sender, DPSelectedItemEventArgs e);
 
     /// <summary>
     /// What a part reports to its opener: ID says what happened, Data carries the item.
@@ -11,5 +13,12 @@ namespace AldaRix.GameEngine.SilverLight
     {
         public int ID;
         public object Data;
+        public int IDType;
+        public int Index;
+        public int MagicType;
+        public int GetThingOpt;
+        public string CountdownInfo;
+        public string Title;
+        public object Tag;
     }
 }

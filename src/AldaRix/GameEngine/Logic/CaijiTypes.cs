@@ -1,0 +1,10 @@
+namespace AldaRix.GameEngine.Logic
+{
+    /// <summary>
+    /// How a gathering is measured.
+    /// </summary>
+    public enum CaijiTypes
+    {
+        ByLife,
+    }
+}

@@ -1,0 +1,10 @@
+namespace AldaRix.GameEngine.SilverLight
+{
+    /// <summary>
+    /// The direction items are laid out in.
+    /// </summary>
+    public enum Layout
+    {
+        Horizontal,
+    }
+}
