@@ -6,7 +6,7 @@ namespace Server.Data
     /// A monster on the map, as the game server sends it.
     /// </summary>
     [ProtoContract]
-    public class MonsterData
+    public partial class MonsterData
     {
         [ProtoMember(1)]
         public double LifeV;

@@ -7,7 +7,7 @@ namespace Server.Data
     /// The role that is played, as the game server sends it when the game starts.
     /// </summary>
     [ProtoContract]
-    public class RoleData
+    public partial class RoleData
     {
         [ProtoMember(1)]
         public int RoleID;

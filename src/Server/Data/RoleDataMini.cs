@@ -6,7 +6,7 @@ namespace Server.Data
     /// The short form of a role that a fake role carries.
     /// </summary>
     [ProtoContract]
-    public class RoleDataMini
+    public partial class RoleDataMini
     {
         [ProtoMember(1)]
         public int PosX;

@@ -7,7 +7,7 @@ namespace AldaRix.GameEngine.Logic
     /// <summary>
     /// The game's state on this client.
     /// </summary>
-    public class GData
+    public partial class GData
     {
         /// <summary>
         /// True from the game server's go-ahead to play until the connection is lost; requests are

@@ -87,6 +87,29 @@ namespace AldaRix.GameEngine.SilverLight
         }
 
         /// <summary>
+        /// A new child object of the part, named, with the component on it.
+        /// </summary>
+        protected T AddChild<T>(string name) where T : Component
+        {
+            GameObject go = new GameObject(name);
+            go.transform.parent = transform;
+            return go.AddComponent<T>();
+        }
+
+        /// <summary>
+        /// A button of the part that raises DPSelectedItem with the ID when it is clicked.
+        /// </summary>
+        protected GButton AddButton(string name, int id, int idType = 0)
+        {
+            GButton button = AddChild<GButton>(name);
+            button.MouseLeftButtonUp = delegate(object sender, MouseEvent e)
+            {
+                Notify(id, idType);
+            };
+            return button;
+        }
+
+        /// <summary>
         /// Raises DPSelectedItem with the ID.
         /// </summary>
         protected void Notify(int id, int idType = 0)
