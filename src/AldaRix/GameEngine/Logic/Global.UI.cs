@@ -114,6 +114,17 @@ namespace AldaRix.GameEngine.Logic
             return roleData.RoleName;
         }
 
+        /// <summary>
+        /// Keeps the player's settings for the next time.
+        /// </summary>
+        public static void SaveSystemSettings()
+        {
+            PlayerPrefs.SetInt("SysSetting_CloseGameMusic", Data.SysSetting.CloseGameMusic ? 1 : 0);
+            PlayerPrefs.SetInt("SysSetting_HideOtherRoles", Data.SysSetting.HideOtherRoles ? 1 : 0);
+            PlayerPrefs.SetInt("SysSetting_ShowGoodsPackName", Data.SysSetting.ShowGoodsPackName ? 1 : 0);
+            PlayerPrefs.Save();
+        }
+
         public static int GetVIPLeve()
         {
             return Data.roleData.VIPLevel;

@@ -96,6 +96,7 @@ namespace AldaRix.GameEngine.Network
                     Global.Data.PlayGame = true;
                     Global.Data.GameScene = new GScene();
                     Global.Data.GameScene.LoadMap(Global.Data.roleData.MapCode);
+                    PlayZone.Create(Global.Data.GameScene);
                     break;
                 default:
                     if (null != Global.Data.GameScene)
@@ -116,6 +117,7 @@ namespace AldaRix.GameEngine.Network
             {
                 case TCPGameServerCmds.CMD_SPR_INJURE:
                     scene.ServerInjured(n[0], n[1], n[2], n[3], double.Parse(fields[4]), n[5], n[6], n[7]);
+                    PlayZone.GlobalPlayZone.OnServerInjured(n[1], n[0]);
                     break;
                 case TCPGameServerCmds.CMD_SPR_MAGICCODE:
                     scene.ServerMagicCode(n[0], n[1], n[2]);
@@ -137,6 +139,7 @@ namespace AldaRix.GameEngine.Network
                     break;
                 case TCPGameServerCmds.CMD_SPR_EXPCHANGE:
                     scene.ServerExpChange(n[0], long.Parse(fields[1]), n[2], long.Parse(fields[3]));
+                    PlayZone.GlobalPlayZone.OnLeaderExpChanged();
                     break;
                 case TCPGameServerCmds.CMD_SPR_NEWGOODSPACK:
                     scene.ServerNewGoodsPack(n[0], fields[1], n[2], n[3], n[4], n[5], n[6], n[7], long.Parse(fields[8]), n[9], fields[10], n[11], n[12], n[13], n[14]);

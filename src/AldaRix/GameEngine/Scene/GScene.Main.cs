@@ -141,6 +141,14 @@ namespace AldaRix.GameEngine.Scene
             return new Point(GetMapPointValue(Leader.cx, Screen.width, CurrentMapData.MapWidth), GetMapPointValue(Leader.cy, Screen.height, CurrentMapData.MapHeight));
         }
 
+        /// <summary>
+        /// The leader does the interaction (a greeting, a bow …): it shows over the leader.
+        /// </summary>
+        public void DoInteractionAction(string action)
+        {
+            ShowRoleTalkText(Leader.RoleID, action);
+        }
+
         #endregion start and tick
 
         #region loading

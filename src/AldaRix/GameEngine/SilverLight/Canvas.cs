@@ -34,16 +34,16 @@ namespace AldaRix.GameEngine.SilverLight
         public static double GetTop(UserControl element) { return element.Top; }
         public static void SetLeft(UserControl element, double left) { element.Left = left; }
         public static void SetTop(UserControl element, double top) { element.Top = top; }
-        public static int GetZIndex(UserControl element) { return element.ZIndex; }
+        public static double GetZIndex(UserControl element) { return element.ZIndex; }
 
         /// <summary>
         /// Puts the element over its siblings of lower Z index.
         /// </summary>
-        public static void SetZIndex(UserControl element, int zIndex)
+        public static void SetZIndex(UserControl element, double zIndex)
         {
             element.ZIndex = zIndex;
             Vector3 p = element.transform.localPosition;
-            element.transform.localPosition = new Vector3(p.x, p.y, -zIndex);
+            element.transform.localPosition = new Vector3(p.x, p.y, (float)-zIndex);
         }
     }
 

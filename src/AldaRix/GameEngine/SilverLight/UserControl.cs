@@ -12,7 +12,7 @@ namespace AldaRix.GameEngine.SilverLight
         private bool initialized;
         private double left, top;
 
-        public int ZIndex;
+        public double ZIndex;
         public double Width, Height;
 
         /// <summary>
