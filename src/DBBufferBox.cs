@@ -34,7 +34,7 @@ public class DBBufferBox : UserControl
 
     public int Z
     {
-        get { return ZIndex; }
+        get { return (int)ZIndex; }
         set { Canvas.SetZIndex(this, value); }
     }
 

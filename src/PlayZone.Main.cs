@@ -168,11 +168,18 @@ public partial class PlayZone
         ToggleSystemWindow("任务");
     }
 
+    /// <summary>
+    /// A line of game information came: the information box shows it.
+    /// </summary>
     protected void NotifyGameInfoMessage(object sender, EventArgs e)
     {
-        if (null != GameInfobox)
+        GGameInfocs.GameInfoMessage message = e as GGameInfocs.GameInfoMessage;
+        if (null != GameInfobox && null != message)
         {
             GameInfobox.Visibility = true;
+            UILabel line = GameInfobox.transform.Find("Line") == null ? new GameObject("Line").AddComponent<UILabel>() : GameInfobox.transform.Find("Line").GetComponent<UILabel>();
+            line.transform.parent = GameInfobox.transform;
+            line.text = message.Text;
         }
     }
 

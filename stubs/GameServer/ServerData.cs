@@ -93,6 +93,9 @@ namespace GameServer
         public int y { get; set; }
         public int life { get; set; } = 100;
         public int maxLife { get; set; } = 100;
+        /// <summary>The monster's kind in the client's monster table.</summary>
+        public int kind { get; set; }
+        public int level { get; set; } = 1;
     }
 
     public class NpcEntry

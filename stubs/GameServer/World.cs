@@ -40,7 +40,7 @@ namespace GameServer
 
         static MonsterData ToMonsterData(MonsterEntry m)
         {
-            return new MonsterData { RoleID = m.id, RoleName = m.name, PosX = m.x, PosY = m.y, LifeV = m.life, MaxLifeV = m.maxLife };
+            return new MonsterData { RoleID = m.id, RoleName = m.name, ExtensionID = m.kind, MonsterLevel = m.level, PosX = m.x, PosY = m.y, LifeV = m.life, MaxLifeV = m.maxLife };
         }
 
         static string PackText(PackEntry p)
