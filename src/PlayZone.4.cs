@@ -247,7 +247,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             CloseChildWindow(ZaDanCangKuWindow);
 			zadancangkuPart = null;
             ZaDanCangKuWindow.Visibility = false;
-			QiFuWindow.Visibility = true;
+			if (null != QiFuWindow)
+				QiFuWindow.Visibility = true;
         }
         if (qiFuPart != null)
         {

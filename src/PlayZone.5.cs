@@ -139,7 +139,7 @@ public partial class PlayZone
       InitChildWindow(RepetitionWindow, Global.GetLang("副本传送"));
       RepetitionWindow.ChildWindowClose = delegate(object s, EventArgs e)
       {
-          CloseAutoPlayWindow();
+          CloseRepetitionWindow();
           return true;
       };
       
