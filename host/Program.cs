@@ -77,6 +77,10 @@ static class Program
                 else if (target.GetComponents<Collider>().Any(c => !c.enabled)) Console.WriteLine(target.name + " takes no clicks now");
                 else UICamera.Notify(target, "OnClick", null);
                 break;
+            case "key":
+                if (parts.Length > 1 && Enum.TryParse(parts[1], out KeyCode code)) Input.PressKey(code);
+                else Console.WriteLine("no key " + (parts.Length > 1 ? parts[1] : ""));
+                break;
             case "type":
                 var field = parts.Length > 2 ? FindActive(parts[1]) : null;
                 var input = field?.GetComponentInChildren<UIInput>();
@@ -86,7 +90,7 @@ static class Program
                 else Console.WriteLine("no input " + (parts.Length > 1 ? parts[1] : ""));
                 break;
             default:
-                Console.WriteLine("commands: click NAME, click NAME X Z (a point on the ground), type NAME TEXT, show, quit");
+                Console.WriteLine("commands: click NAME, click NAME X Z (a point on the ground), key NAME (Escape), type NAME TEXT, show, quit");
                 break;
         }
         return true;

@@ -29,9 +29,9 @@ public class BasePlayZone : MonoBehaviour
 
     #region HUD
 
-    public ObjectRoleFacePart ObjectRoleFace;
-    public MonsterFacePart MonsterFace;
-    public BossFacePart BossFace;
+    protected ObjectRoleFacePart ObjectRoleFace;
+    protected MonsterFacePart MonsterFace;
+    protected BossFacePart BossFace;
 
     /// <summary>
     /// The locked target that the portraits show.
@@ -40,19 +40,31 @@ public class BasePlayZone : MonoBehaviour
     protected GSpriteTypes ObjectFaceType = GSpriteTypes.Unknown;
     protected OtherFaceTypes OtherFaceType = OtherFaceTypes.None;
 
+    /// <summary>
+    /// The widgets the HUD's layout holds.
+    /// </summary>
     public LeaderRoleFacePart LeaderRoleFace;
     public LeaderExperiencePart LeaderExperience;
     public GameInfoBox GameInfobox;
     public CaiJiBarPart caijiBar;
-    public GRadarMap RadarMap;
-    public GQuickKeyBar MainQuickBar;
-    public ChatBox GameChatBox;
-    public DBBufferBox BufferBox;
-    public DBSkillBufferBox SkillBufferBox;
-    public SystemBulletinPart SystemBulletinWindow;
-    public SwitchControl SwitchChatBox, SwitchGameInfoBox, SwitchBufferBox, MySwitchBufferBox;
-    public GIcon BaodianIcon;
     public TeamGroupBox GameTeamGroupBox;
+
+    /// <summary>
+    /// The bar with the current line: pressing it opens the change-line window.
+    /// </summary>
+    public GButton GameChangeLineBar;
+
+    /// <summary>
+    /// The widgets the HUD makes itself when it starts.
+    /// </summary>
+    protected GRadarMap RadarMap;
+    protected GQuickKeyBar MainQuickBar;
+    protected ChatBox GameChatBox;
+    protected DBBufferBox BufferBox;
+    protected DBSkillBufferBox SkillBufferBox;
+    protected SystemBulletinPart SystemBulletinWindow;
+    protected SwitchControl SwitchChatBox, SwitchGameInfoBox, SwitchBufferBox, MySwitchBufferBox;
+    protected GIcon BaodianIcon;
 
     /// <summary>
     /// The red warning shown while the leader's life is low.

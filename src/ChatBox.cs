@@ -29,7 +29,8 @@ public class ChatBox : UserControl
     {
         channelLabel = AddChild<UILabel>("Channel");
         messagesLabel = AddChild<UILabel>("Messages");
-        ChatTextBox = AddChild<UIInput>("ChatTextBox");
+        // The layout may hold the input already.
+        ChatTextBox = ChatTextBox ?? AddChild<UIInput>("ChatTextBox");
         AddChild<GButton>("SendButton").MouseLeftButtonUp = delegate(object s, MouseEvent e) { Send(); };
         AddButton("CloseButton", 0);
         AddButton("FriendButton", 2);

@@ -41,6 +41,7 @@ public partial class PlayZone
         zone.InitRadarMap();
         zone.InitBaodianIcon();
         scene.LeftButtonClickOnSprite += (s, e) => zone.ShowObjectRoleFace(e);
+        zone.GameChangeLineBar.MouseLeftButtonUp = (s, e) => zone.GameChangeLineBar_Container_MouseLeftButtonUp(e);
         zone.NotifyLeaderRoleFace(-1);
         zone.RefreshLeaderExprienceBar();
         return zone;
@@ -63,10 +64,40 @@ public partial class PlayZone
         RefreshLeaderExprienceBar();
     }
 
+    /// <summary>
+    /// A team request came (Global.Data.TeamRequests): the request window shows them.
+    /// </summary>
+    public void OnTeamRequest()
+    {
+        ShowTeamRequestWindow();
+    }
+
+    /// <summary>
+    /// The team changed: the team window and the HUD's team box show it.
+    /// </summary>
+    public void OnTeamChanged()
+    {
+        if (null != GameTeamGroupBox)
+        {
+            GameTeamGroupBox.MemberNum = null == Global.Data.CurrentTeamData ? 0 : Global.Data.CurrentTeamData.TeamRoles.Count;
+        }
+        if (null != team_Part_MyTeam)
+        {
+            team_Part_MyTeam.GetNewData();
+        }
+    }
+
+    /// <summary>
+    /// The forge windows come back after a hide; the back key closes the top-most window.
+    /// </summary>
     void Update()
     {
         ReShowForgeWindow();
         ReShowSubForgeWindow();
+        if (Input.GetKeyDown(UnityEngine.KeyCode.Escape))
+        {
+            CloseMostTopChildWindow();
+        }
     }
 
     protected void CloseGameChatBoxWindow()
@@ -273,11 +304,11 @@ public partial class PlayZone
     }
 
     /// <summary>
-    /// Moves to the line chosen in the change-line window: the game server of that line.
+    /// Moves to the line chosen in the change-line window, and asks the lines again.
     /// </summary>
     protected void DoChangeLine()
     {
-        CloseChangeServerLineWin();
+        Global.Data.CurrentLineID = Global.Data.ChangeToLineID;
         GameInstance.Game.SpriteGetLineInfo();
     }
 

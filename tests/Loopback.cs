@@ -10,7 +10,7 @@ using UnityEngine;
 /// <summary>
 /// A server end on 127.0.0.1 for the client's connection: reads its frames and writes replies.
 /// </summary>
-sealed class Loopback : IDisposable
+public sealed class Loopback : IDisposable
 {
     readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
     NetworkStream stream;

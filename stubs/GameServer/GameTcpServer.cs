@@ -100,7 +100,7 @@ namespace GameServer
             switch (cmd)
             {
                 case TCPGameServerCmds.CMD_SPR_HEART:
-                    conn.Reply(cmd, DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString());
+                    conn.Reply(cmd, (DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond).ToString());
                     break;
                 case TCPGameServerCmds.CMD_ROLE_LIST:
                     // userID:userName:token:serverID

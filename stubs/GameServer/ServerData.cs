@@ -67,6 +67,8 @@ namespace GameServer
         /// <summary>The life a hit of this role takes from a monster.</summary>
         public int attack { get; set; } = 10;
         public List<Goods> goods { get; set; } = new List<Goods>();
+        /// <summary>The skills the role has learnt.</summary>
+        public List<int> skills { get; set; } = new List<int>();
     }
 
     public class Goods

@@ -14,6 +14,8 @@ namespace GameServer
     {
         readonly Dictionary<int, MapEntry> maps;
         readonly List<GameTcpServer.Connection> players = new List<GameTcpServer.Connection>();
+        readonly List<TeamData> teams = new List<TeamData>();
+        int nextTeamID = 1;
 
         public World(ServerData data)
         {
@@ -34,6 +36,7 @@ namespace GameServer
             {
                 RoleID = r.roleID, RoleName = r.name, MapCode = r.mapCode, Faction = r.faction, PosX = r.posX, PosY = r.posY,
                 Occupation = r.occupation, Level = r.level, LifeV = r.lifeV, MaxLifeV = r.lifeV, MagicV = r.magicV, MaxMagicV = r.magicV,
+                SkillDataList = r.skills.Select(id => new SkillData { SkillID = id, SkillLevel = 1, isReal = true }).ToList(),
                 GoodsDataList = r.goods.Select(g => new GoodsData { Id = g.dbID, GoodsID = g.goodsID, GCount = g.count }).ToList(),
             };
         }
@@ -47,6 +50,57 @@ namespace GameServer
         {
             // owner:ownerName:autoID:packID:x:y:goodsID:num:productTicks:teamID:teamRoleIDs:lucky:excellence:appendPropLev:forgeLevel
             return string.Join(":", -1, "", p.autoID, p.autoID, p.x, p.y, p.goodsID, p.num, 0, 0, "", 0, 0, 0, 0);
+        }
+
+        TeamData TeamOf(int roleID) { return teams.FirstOrDefault(t => t.TeamRoles.Any(m => m.RoleID == roleID)); }
+        GameTcpServer.Connection Player(int roleID) { return players.FirstOrDefault(p => p.Role.roleID == roleID); }
+
+        void SendTeam(TeamData team, params int[] roleIDs)
+        {
+            foreach (var id in team.TeamRoles.Select(m => m.RoleID).Concat(roleIDs).Distinct())
+                Player(id)?.Reply(TCPGameServerCmds.CMD_SPR_TEAMDATA, Proto(team.TeamRoles.Any(m => m.RoleID == id) ? team : new TeamData()));
+        }
+
+        void Join(TeamData team, Role role)
+        {
+            if (team != null && TeamOf(role.roleID) == null && team.TeamRoles.Count < 5)
+                team.TeamRoles.Add(new TeamMemberData { RoleID = role.roleID, RoleName = role.name });
+            if (team != null) SendTeam(team);
+        }
+
+        /// <summary>The team commands: 1 make a team, 3 invite the other, 4 ask to join the other's team (both
+        /// reach the other as a request: 4 an invite, 3 an application), 6 take an application, 7 take an
+        /// invite, 5 refuse, 9 leave.</summary>
+        void Team(GameTcpServer.Connection conn, int teamCmd, int other)
+        {
+            var mine = TeamOf(conn.Role.roleID);
+            var them = Player(other);
+            switch (teamCmd)
+            {
+                case 1:
+                    if (mine != null) break;
+                    mine = new TeamData { TeamID = nextTeamID++, LeaderRoleID = conn.Role.roleID };
+                    teams.Add(mine);
+                    Join(mine, conn.Role);
+                    break;
+                case 3:
+                case 4:
+                    them?.Reply(TCPGameServerCmds.CMD_SPR_TEAM, string.Join(":", teamCmd == 3 ? 4 : 3, conn.Role.roleID, conn.Role.name));
+                    break;
+                case 6:
+                    if (them != null) Join(mine, them.Role);
+                    break;
+                case 7:
+                    Join(TeamOf(other), conn.Role);
+                    break;
+                case 9:
+                    if (mine == null) break;
+                    mine.TeamRoles.RemoveAll(m => m.RoleID == conn.Role.roleID);
+                    if (mine.TeamRoles.Count == 0) teams.Remove(mine);
+                    else if (mine.LeaderRoleID == conn.Role.roleID) mine.LeaderRoleID = mine.TeamRoles[0].RoleID;
+                    SendTeam(mine, conn.Role.roleID);
+                    break;
+            }
         }
 
         /// <summary>After the go-ahead to play: the map's contents to the role, the role to the others there.</summary>
@@ -110,6 +164,14 @@ namespace GameServer
                         conn.Reply(TCPGameServerCmds.CMD_SPR_INJURE, string.Join(":", conn.Role.roleID, monster.id, 0, injure, monster.life, conn.Role.level, 0, 0));
                         if (monster.life <= 0)
                             conn.Reply(TCPGameServerCmds.CMD_SPR_LEAVE, monster.id + ":1");
+                        return true;
+                    case TCPGameServerCmds.CMD_SPR_GETLINEINFO:
+                        // One line a server here: the current one and the list.
+                        conn.Reply(cmd, "1:1");
+                        return true;
+                    case TCPGameServerCmds.CMD_SPR_TEAM:
+                        // roleID:teamCmd:extTag1:extTag2
+                        Team(conn, int.Parse(f[1]), int.Parse(f[2]));
                         return true;
                     case TCPGameServerCmds.CMD_SPR_NOTIFY_GETGOODSPACK:
                         // The pack in the role's grid cell (100 pixels).

@@ -18,6 +18,9 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
+    /// <summary>The keys the game reads.</summary>
+    public enum KeyCode { None, Escape }
+
     /// <summary>A tap goes down during one frame and up in the next; taps made between frames wait their turn.</summary>
     public static class Input
     {
@@ -31,6 +34,13 @@ namespace UnityEngine
         {
             if (Time.frameCount > downFrame + 1 && taps.Count > 0) { tap = taps.Dequeue(); downFrame = Time.frameCount; }
         }
+
+        static KeyCode key;
+        static int keyFrame = -2;
+
+        /// <summary>Presses a key: it is down during the next frame.</summary>
+        public static void PressKey(KeyCode code) { key = code; keyFrame = Time.frameCount + 1; }
+        public static bool GetKeyDown(KeyCode code) { return code == key && Time.frameCount == keyFrame; }
 
         public static Vector3 mousePosition { get { return tap; } }
         public static bool GetMouseButtonDown(int button) { return button == 0 && Time.frameCount == downFrame; }

@@ -98,6 +98,21 @@ namespace AldaRix.GameEngine.Network
                     Global.Data.GameScene.LoadMap(Global.Data.roleData.MapCode);
                     PlayZone.Create(Global.Data.GameScene);
                     break;
+                case TCPGameServerCmds.CMD_SPR_GETLINEINFO:
+                    // "currentLineID:lineID:lineID…"
+                    Global.Data.CurrentLineID = int.Parse(fields[0]);
+                    Global.Data.ServerLineIDs = new System.Collections.Generic.List<int>(System.Array.ConvertAll(fields, int.Parse)).GetRange(1, fields.Length - 1);
+                    break;
+                case TCPGameServerCmds.CMD_SPR_TEAM:
+                    // Another role asks: "teamCmd:otherRoleID:otherRoleName", 3 to join my team, 4 to have me join theirs.
+                    Global.Data.TeamRequests.Add(new TeamRequestData { TeamCmd = int.Parse(fields[0]), OtherRoleID = int.Parse(fields[1]), OtherRoleName = fields[2] });
+                    PlayZone.GlobalPlayZone.OnTeamRequest();
+                    break;
+                case TCPGameServerCmds.CMD_SPR_TEAMDATA:
+                    TeamData teamData = Decode<TeamData>(e);
+                    Global.Data.CurrentTeamData = teamData.TeamID > 0 ? teamData : null;
+                    PlayZone.GlobalPlayZone.OnTeamChanged();
+                    break;
                 default:
                     if (null != Global.Data.GameScene)
                         ProcessSceneCmd(Global.Data.GameScene, cmd, fields, e);

@@ -73,14 +73,15 @@ namespace AldaRix.GameEngine.SilverLight
         }
 
         /// <summary>
-        /// Asks the window's owner to close it, as its close button does; id is what closed it.
+        /// Closes the window as its close button does (id is what closed it): the owner is asked,
+        /// and unless it refuses, the window goes out of sight.
         /// </summary>
         public void NotifyClose(int id)
         {
             MessageBoxReturn = id;
-            if (null != ChildWindowClose)
+            if (null == ChildWindowClose || ChildWindowClose(this, EventArgs.Empty))
             {
-                ChildWindowClose(this, EventArgs.Empty);
+                Visibility = false;
             }
         }
 

@@ -10,6 +10,11 @@ namespace AldaRix.GameFramework.Logic
     public static partial class Super
     {
         /// <summary>
+        /// The bag part while the character sheet shows it.
+        /// </summary>
+        public static UserControl _ParcelPart;
+
+        /// <summary>
         /// The child window's frame: its title and the close button, which asks the owner to close
         /// it (NotifyClose(-1)); the window comes over the others.
         /// </summary>

@@ -287,5 +287,6 @@ namespace AldaRix.GameEngine.Network.Protocol
         CMD_SPR_USEGOODS = 378,
         CMD_SPR_PICKUPGOODSPACK = 379,
         CMD_SPR_NEWFAKEROLE = 380,
+        CMD_SPR_TEAMDATA = 381,
     }
 }

@@ -10,11 +10,11 @@ namespace AldaRix.GameEngine.Network.Tools
         private static long offset;
 
         /// <summary>
-        /// Milliseconds since 1970, corrected by the server's time.
+        /// Milliseconds since 0001-01-01 (as DateTime counts), corrected by the server's time.
         /// </summary>
         public static long GetCorrectLocalTime()
         {
-            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + offset;
+            return DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + offset;
         }
 
         /// <summary>
@@ -22,7 +22,7 @@ namespace AldaRix.GameEngine.Network.Tools
         /// </summary>
         public static void SetServerTime(long serverTime, long pingMs)
         {
-            offset = serverTime + pingMs / 2 - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            offset = serverTime + pingMs / 2 - DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
         }
     }
 }

@@ -1,0 +1,113 @@
+using System.Linq;
+using AldaRix.GameEngine.Network.Protocol;
+using Server.Data;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The HUD (PlayZone) that the game entry makes over the scene.
+/// </summary>
+public class HudTests : InGame
+{
+    /// <summary>The active object of the HUD whose path ends with this one.</summary>
+    static GameObject InHud(string path)
+    {
+        return PlayZone.GlobalPlayZone.GetComponentsInChildren<Transform>()
+            .Where(t => t.gameObject.activeInHierarchy && (t.name == path || PathOf(t).EndsWith("/" + path)))
+            .Select(t => t.gameObject).LastOrDefault();
+    }
+
+    static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+    static string Text(string path) { return InHud(path)?.GetComponent<UILabel>().text; }
+
+    static void Click(string path)
+    {
+        UICamera.Notify(InHud(path), "OnClick", null);
+        Loopback.Pump(() => true);
+    }
+
+    [Fact]
+    public void TheHudShowsTheLeadersLifeAndExperienceAndFollowsTheServer()
+    {
+        Assert.Equal("200/200", Text("LeaderRoleFace/LifeText"));
+        Assert.Equal("10/100", Text("LeaderRoleFace/MagicText"));
+        server.Reply(TCPGameServerCmds.CMD_SPR_EXPCHANGE, "7:2300:10:100");
+        Loopback.Pump(() => Text("LeaderExperience/ProgressText") == "50%");
+        server.Reply(TCPGameServerCmds.CMD_SPR_INJURE, "501:7:0:50:150:1:0:0");
+        Loopback.Pump(() => Text("LeaderRoleFace/LifeText") == "150/200");
+    }
+
+    [Fact]
+    public void AnOtherRolesPortraitAsksItsAttributesTradeTeamAndOpensTheChat()
+    {
+        server.Reply(TCPGameServerCmds.CMD_OTHER_ROLE, Proto(new RoleData { RoleID = 9, RoleName = "Sage", Level = 12, MapCode = 1, PosX = 750, PosY = 550, LifeV = 10, MaxLifeV = 10 }));
+        Loopback.Pump(() => scene.FindSprite("Role_9") != null);
+        Tap(7.5f, 0.5f, 5.5f);
+        Loopback.Pump(() => InHud("ObjectRoleFacePart") != null);
+        Assert.Equal("Sage", Text("ObjectRoleFacePart/Name"));
+        Assert.Equal("12级", Text("ObjectRoleFacePart/Level"));
+        Click("ObjectRoleFacePart/AttribBtn");
+        Assert.Equal("7:9", NextOf(TCPGameServerCmds.CMD_SPR_GETOTHERATTRIB).text);
+        Click("ObjectRoleFacePart/ExchangeBtn");
+        Assert.Equal("7:9:1:-1", NextOf(TCPGameServerCmds.CMD_SPR_GOODSEXCHANGE).text);
+        Click("ObjectRoleFacePart/InviteTeamBtn");
+        Assert.Equal("7:1:0:0", NextOf(TCPGameServerCmds.CMD_SPR_TEAM).text);
+        Assert.Equal("7:3:9:0", NextOf(TCPGameServerCmds.CMD_SPR_TEAM).text);
+        Click("ObjectRoleFacePart/ChatBtn");
+        Assert.Equal("/Sage ", InHud("ChatBox/ChatTextBox").GetComponent<UIInput>().text);
+    }
+
+    [Fact]
+    public void AMonstersPortraitShowsItsLifeFallingAndAnEmptyTapHidesIt()
+    {
+        server.Reply(TCPGameServerCmds.CMD_SYSTEM_MONSTER, Proto(new MonsterData { RoleID = 501, RoleName = "Wolf", ExtensionID = 501, MonsterLevel = 5, PosX = 750, PosY = 550, LifeV = 100, MaxLifeV = 100 }));
+        Loopback.Pump(() => scene.FindSprite("Role_501") != null);
+        Tap(7.5f, 0.5f, 5.5f);
+        Loopback.Pump(() => InHud("MonsterFacePart") != null);
+        Assert.Equal("Wolf", Text("MonsterFacePart/Name"));
+        server.Reply(TCPGameServerCmds.CMD_SPR_INJURE, "7:501:0:40:60:10:0:0");
+        Loopback.Pump(() => Text("MonsterFacePart/Life") == "60%");
+        Tap(3f, 0f, 3f);
+        Loopback.Pump(() => InHud("MonsterFacePart") == null);
+    }
+
+    [Fact]
+    public void ATeamInviteShowsARequestWhoseAnswerGoesBackAndTheTeamIsShown()
+    {
+        server.Reply(TCPGameServerCmds.CMD_SPR_TEAM, "4:9:Sage");
+        Loopback.Pump(() => InHud("Role9/Accept") != null);
+        Click("Role9/Accept");
+        Assert.Equal("7:7:9:0", NextOf(TCPGameServerCmds.CMD_SPR_TEAM).text);
+        var team = new TeamData { TeamID = 1, LeaderRoleID = 9 };
+        team.TeamRoles.Add(new TeamMemberData { RoleID = 9, RoleName = "Sage" });
+        team.TeamRoles.Add(new TeamMemberData { RoleID = 7, RoleName = "Hero" });
+        server.Reply(TCPGameServerCmds.CMD_SPR_TEAMDATA, Proto(team));
+        Loopback.Pump(() => Text("GameTeamGroupBox/MemberNum") == "2");
+    }
+
+    [Fact]
+    public void WindowsOpenOverOneAnotherAndTheBackKeyClosesTheTopMost()
+    {
+        Click("GIcon");
+        Assert.NotNull(InHud("BaoDianPart"));
+        PlayZone.GlobalPlayZone.ShowGonggaoWindow("Servers restart at noon.");
+        Loopback.Pump(() => InHud("GonggaoPart/Notice") != null);
+        Assert.Equal("Servers restart at noon.", Text("GonggaoPart/Notice"));
+        Input.PressKey(KeyCode.Escape);
+        Loopback.Pump(() => InHud("GonggaoPart") == null);
+        Assert.NotNull(InHud("BaoDianPart"));
+        Click("BaoDianPart/CloseButton");
+        Loopback.Pump(() => InHud("BaoDianPart") == null);
+    }
+
+    [Fact]
+    public void TheCharacterSheetShowsTheRoleAndItsCloseButtonClosesIt()
+    {
+        PlayZone.GlobalPlayZone.ShowGamePayerRoleWindow(GamePayerRolePart_PartID.GamePayerRolePart_XingHun);
+        Loopback.Pump(() => InHud("GamePayerRolePart/RoleName") != null);
+        Assert.Equal("Hero", Text("GamePayerRolePart/RoleName"));
+        Click("GamePayerRolePart/Close");
+        Loopback.Pump(() => InHud("GamePayerRolePart/RoleName") == null);
+    }
+}
