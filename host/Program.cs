@@ -81,6 +81,10 @@ static class Program
                 if (parts.Length > 1 && Enum.TryParse(parts[1], out KeyCode code)) Input.PressKey(code);
                 else Console.WriteLine("no key " + (parts.Length > 1 ? parts[1] : ""));
                 break;
+            case "keyboard":
+                if (TouchScreenKeyboard.Current == null || TouchScreenKeyboard.Current.done) Console.WriteLine("no keyboard open");
+                else { TouchScreenKeyboard.Current.text = cmd.Length > 9 ? cmd.Substring(9) : ""; TouchScreenKeyboard.Current.done = true; }
+                break;
             case "type":
                 var field = parts.Length > 2 ? FindActive(parts[1]) : null;
                 var input = field?.GetComponentInChildren<UIInput>();
@@ -90,7 +94,7 @@ static class Program
                 else Console.WriteLine("no input " + (parts.Length > 1 ? parts[1] : ""));
                 break;
             default:
-                Console.WriteLine("commands: click NAME, click NAME X Z (a point on the ground), key NAME (Escape), type NAME TEXT, show, quit");
+                Console.WriteLine("commands: click NAME, click NAME X Z (a point on the ground), key NAME (Escape), keyboard TEXT, type NAME TEXT, show, quit");
                 break;
         }
         return true;

@@ -123,6 +123,9 @@ public class BasePlayZone : MonoBehaviour
     protected ChangeServerLinePart changeServerLinePart;
     protected UserControl markStallListPart, markItemListPart;
 
+    protected FriendsPart friendsPart;
+    protected TopListPart topListPart;
+
     protected GChildWindow GameChatBoxWindow, m_ChatBoxFriendListWindow, m_ChatBoxWuPinWindow, m_InteractionWindow, testWindow;
     protected ChatBoxFriendPart m_ChatBoxFriendListPart;
     protected ChatBoxWuPinPart m_ChatBoxWuPinPart;
@@ -135,6 +138,20 @@ public class BasePlayZone : MonoBehaviour
     public ChatBoxMini GameChatBoxMini;
 
     #endregion windows
+
+    /// <summary>
+    /// A talk with an NPC starts: the dialog in sight is the only one.
+    /// </summary>
+    protected virtual void StartTalk(object sender, System.EventArgs e)
+    {
+    }
+
+    /// <summary>
+    /// A talk with an NPC is over.
+    /// </summary>
+    protected virtual void CompleteTalk(object sender, System.EventArgs e)
+    {
+    }
 
     public void OpenRoleLowLifeWindow()
     {

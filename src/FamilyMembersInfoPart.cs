@@ -1,11 +1,6 @@
-using Client.Data;
-using DataProxy.Packets.AMF;
-using DataProxy.Packets.CellDataUpload;
 using AldaRix.GameEngine.Logic;
-using AldaRix.GameEngine.Network.GameMessage;
-using AldaRix.GameEngine.Network.GameMessage.MessageStruct;
-using AldaRix.GameEngine.Network.GameMessage.Protocol;
 using AldaRix.GameEngine.SilverLight;
+using AldaRix.GameEngine.Network;
 using AldaRix.GameFramework.Logic;
 using Server.Data;
 using Server.Tools;

@@ -1,11 +1,8 @@
 using System;
 using AldaRix.GameEngine.Logic;
-using Server.Cmd;
 using AldaRix.GameFramework.Logic;
 using Server.Tools;
 using UnityEngine;
-using Engine;
-using Engine.Utility;
 using AldaRix.GameFramework;
 using System.Xml.Linq;
 using System.Collections.Generic;
@@ -13,7 +10,6 @@ using AldaRix.GameEngine.Data;
 using Server.Data;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameEngine.Network;
-using AldaRix.GameEngine.Logic.ProtocolBuf;
 
 /// <summary>
 /// Guild window. It hosts the info tab and the activity tabs read from ZhanMengHuoDongTab.Xml, and

@@ -5,9 +5,7 @@ using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameFramework.Logic;
-using Server.Codecs;
 using Server.Data;
-using Server.Protocol;
 using Server.Tools;
 using Server.Utils;
 

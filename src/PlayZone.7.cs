@@ -1,13 +1,7 @@
 using AldaRix.GameEngine.Network;
-using AldaRix.GameEngine.Network.JiShi;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Decoration;
-using AldaRix.GameEngine.Network.AccountServerConfig;
-using PMSEngine;
 using AldaRix.GameFramework.Logic;
-using AldaRix.GameEngine.Data.UnitChip;
-using HSNetProtocol;
-using HSGameData.ClientConfig;
 
 public partial class PlayZone : BasePlayZone, ISystemHelpPart
 {

@@ -4,10 +4,7 @@ using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network;
 using Server.Data;
-using Server.CmdPacket;
 using Server.Tools;
-using Server.Action;
-using Server.Action.Sprite.OffLine;
 using AldaRix.GameFramework.Logic;
 
 /// <summary>

@@ -3,15 +3,9 @@ using System.Xml.XPath;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Data;
-using AldaRix.GameEngine.DataMgr;
-using AldaRix.GameEngine.Network.KL;
-using U3DEngine.Network;
 using AldaRix;
-using AldaRix.GameEngine.Animation;
-using AldaRix.GameEngine.Network.Output;
 using AldaRix.GameEngine.Network;
 using ProtoBuf;
-using AldaRix.GameFramework.Data.Table;
 using AldaRix.GameFramework.Logic;
 using AldaRix.GameFramework;
 

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameFramework.Logic;
@@ -7,7 +6,6 @@ using Server.Data;
 using Server.Tools;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
-using KeyCode = AldaRix.GameEngine.SilverLight.KeyCode;
 using GameEngine = AldaRix.GameEngine;
 
 public partial class PlayZone

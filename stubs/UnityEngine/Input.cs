@@ -54,3 +54,26 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    /// <summary>An event handed to a callback.</summary>
+    public class Event
+    {
+    }
+
+    public enum TouchScreenKeyboardType { Default, ASCIICapable }
+
+    /// <summary>The device's on-screen keyboard: the host types into the open one (keyboard TEXT),
+    /// which is then done.</summary>
+    public class TouchScreenKeyboard
+    {
+        public static TouchScreenKeyboard Current;
+        public string text;
+        public bool done;
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType type)
+        {
+            return Current = new TouchScreenKeyboard { text = text };
+        }
+    }
+}

@@ -1,10 +1,8 @@
 using System;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameFramework.Logic;
-using AldaRix.Net;
-using Engine.Utility;
 using AldaRix.GameEngine.SilverLight;
-using AldaRix.GameEngine.Network.ZoneNetwork;
+using AldaRix.GameEngine.Network;
 
 
 public partial class PlayZone : BasePlayZone, ISystemHelpPart

@@ -87,6 +87,18 @@ namespace AldaRix.GameEngine.SilverLight
         }
 
         /// <summary>
+        /// The guide points into the part: its animation for the step shows (param is how many
+        /// times); a negative step hides it.
+        /// </summary>
+        public void ShowHelpAnim(int step, int param)
+        {
+            Transform anim = transform.Find("HelpAnim");
+            UISprite sprite = null == anim ? AddChild<UISprite>("HelpAnim") : anim.GetComponent<UISprite>();
+            sprite.spriteName = "HelpAnim" + step;
+            sprite.gameObject.SetActive(step >= 0);
+        }
+
+        /// <summary>
         /// A new child object of the part, named, with the component on it.
         /// </summary>
         protected T AddChild<T>(string name) where T : Component
