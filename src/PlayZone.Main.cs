@@ -41,6 +41,7 @@ public partial class PlayZone
         zone.InitRadarMap();
         zone.InitBaodianIcon();
         scene.LeftButtonClickOnSprite += (s, e) => zone.ShowObjectRoleFace(e);
+        scene.AutoFindRoadDecoNotify += zone.AutoFindRoadDecoNotify;
         zone.GameChangeLineBar.MouseLeftButtonUp = (s, e) => zone.GameChangeLineBar_Container_MouseLeftButtonUp(e);
         zone.NotifyLeaderRoleFace(-1);
         zone.RefreshLeaderExprienceBar();

@@ -116,6 +116,12 @@ namespace AldaRix.GameEngine.Scene
                 if (sprite != null && (sprite.Action == GActions.Attack || sprite.Action == GActions.Magic || sprite.Action == GActions.Injured) && ticks - sprite.LastActionTicks >= 800)
                     sprite.Action = GActions.Stand;
             }
+            if (null != Leader && InSafeRegion() != IsInSafeRegion)
+            {
+                IsInSafeRegion = !IsInSafeRegion;
+                if (null != PlayZone.GlobalPlayZone)
+                    PlayZone.GlobalPlayZone.SafeRegionNotfiy(IsInSafeRegion);
+            }
             OnFrameEvents();
             PathFindTick(this, EventArgs.Empty);
             AutoUseSkillManager();
