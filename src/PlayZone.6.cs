@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using AldaRix.GameEngine;
+using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network;
 using AldaRix.GameEngine.SilverLight;

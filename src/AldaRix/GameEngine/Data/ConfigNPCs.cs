@@ -26,5 +26,24 @@ namespace AldaRix.GameEngine.Data
             }
             return -1;
         }
+
+        /// <summary>
+        /// The NPC of that ID; null when there is none.
+        /// </summary>
+        public static NPCInfoVO GetNPCVOByID(int id)
+        {
+            XElement xml = Global.LoadXml("Config/NPCs");
+            if (xml != null)
+            {
+                foreach (XElement npc in xml.Elements("NPC"))
+                {
+                    if ((int)npc.Attribute("ID") == id)
+                    {
+                        return new NPCInfoVO { ID = id, Name = (string)npc.Attribute("Name"), LuaScriptFile = (string)npc.Attribute("LuaScriptFile") };
+                    }
+                }
+            }
+            return null;
+        }
     }
 }

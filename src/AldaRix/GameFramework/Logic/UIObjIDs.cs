@@ -1,0 +1,10 @@
+namespace AldaRix.GameFramework.Logic
+{
+    /// <summary>
+    /// The things the guide waits on.
+    /// </summary>
+    public enum UIObjIDs
+    {
+        DecorationPlayEnd = 1,
+    }
+}
