@@ -1,5 +1,6 @@
 using System;
 using GameEngine = AldaRix.GameEngine;
+using AldaRix.GameEngine.SilverLight;
 
 public partial class PlayZone
 {

@@ -1,3 +1,7 @@
+using System.Xml.Linq;
+using AldaRix.GameEngine.Logic;
+using AldaRix.GameFramework.Logic;
+using Server.Tools;
 using UnityEngine;
 
 /// <summary>
@@ -16,5 +20,27 @@ public static class UIHelper
                 return camera;
         }
         return null;
+    }
+
+    /// <summary>
+    /// True when the role's level has reached the function's opening level (Config/GongNeng.xml);
+    /// otherwise the player is told the level it opens at.
+    /// </summary>
+    public static bool IsGongNengOpenedOrHintAddModify(GongNengIDs id)
+    {
+        XElement xml = Global.LoadXml("Config/GongNeng");
+        if (null != xml)
+        {
+            foreach (XElement item in xml.Elements("GongNeng"))
+            {
+                int level = (int)item.Attribute("Level");
+                if ((int)item.Attribute("ID") == (int)id && Global.Data.roleData.Level < level)
+                {
+                    Super.HintMainText(StringUtil.substitute(Global.GetLanguagesByName("UIHelper_GongNengOpenLevel"), level));
+                    return false;
+                }
+            }
+        }
+        return true;
     }
 }
