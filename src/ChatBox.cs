@@ -64,6 +64,24 @@ public class ChatBox : UserControl
     }
 
     /// <summary>
+    /// Puts the text in the input line (a "/name " starts a whisper); show brings the box and its
+    /// window up.
+    /// </summary>
+    public void ShowInputBox(string text, bool show)
+    {
+        ChatTextBox.text = text;
+        if (show)
+        {
+            GChildWindow window = GetComponentInParent<GChildWindow>();
+            if (null != window)
+            {
+                window.Visibility = true;
+            }
+            Visibility = true;
+        }
+    }
+
+    /// <summary>
     /// Sends the typed line; "/name text" says it privately to name.
     /// </summary>
     private void Send()

@@ -1,5 +1,6 @@
 using System;
 using AldaRix.GameEngine.Logic;
+using AldaRix.GameEngine.Network;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameFramework.Logic;
 using Server.Data;
@@ -212,8 +213,6 @@ public partial class PlayZone
 
                     GameInstance.Game.SpriteQueryIDByName(e.Tag.ToString(), 1);
                 }
-
-                return true;
             };
             OtherAttributeWindow.SetContent(OtherAttributeWindow.BodyPresenter, otherAttributePart);
             OtherAttributeWindow.Top = 9;
