@@ -20,5 +20,10 @@ namespace AldaRix.GameFramework.Logic
         public string CountdownInfo;
         public string Title;
         public object Tag;
+
+        /// <summary>
+        /// The flag-war rules are asked with the flag's update window to follow on the territory page.
+        /// </summary>
+        public bool ShowFlagUpdate;
     }
 }

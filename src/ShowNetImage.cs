@@ -1,0 +1,12 @@
+/// <summary>
+/// An image loaded from the game's net resources by its address (URL); the stand-in shows the
+/// address as its sprite name.
+/// </summary>
+public class ShowNetImage : UISprite
+{
+    public string URL
+    {
+        get { return spriteName; }
+        set { spriteName = value; }
+    }
+}
