@@ -7,7 +7,7 @@ namespace AldaRix.GameEngine.Logic
     /// <summary>
     /// Making UI parts from their prefabs and loading models.
     /// </summary>
-    public static class U3DUtils
+    public static partial class U3DUtils
     {
         private static readonly Dictionary<string, Object> skeletons = new Dictionary<string, Object>();
 

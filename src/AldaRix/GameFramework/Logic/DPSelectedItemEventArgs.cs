@@ -12,6 +12,7 @@ namespace AldaRix.GameFramework.Logic
     public class DPSelectedItemEventArgs : EventArgs
     {
         public int ID;
+        public int Type;
         public object Data;
         public int IDType;
         public int Index;
