@@ -6,4 +6,9 @@ using AldaRix.GameEngine.SilverLight;
 public class ArenaPart : UserControl
 {
     public static bool needToOpenJunxian;
+
+    /// <summary>
+    /// The role has just left the arena (its result is still to be closed).
+    /// </summary>
+    public static bool isLeaveArena;
 }

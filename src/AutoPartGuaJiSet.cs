@@ -3,12 +3,9 @@ using AldaRix.GameEngine;
 using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network;
-using AldaRix.GameEngine.Phy2D;
 using AldaRix.GameEngine.SilverLight;
-using AldaRix.GameEngine.Video;
 using AldaRix.GameFramework.Logic;
 using UnityEngine;
-using zlib;
 
 /// <summary>
 /// Auto-fight settings panel. Controls write straight into CopyAutoFightData, which InitPartSize

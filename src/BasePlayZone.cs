@@ -110,7 +110,7 @@ public class BasePlayZone : MonoBehaviour
     protected YabiaoPart yabiaoPart;
     protected UserControl toubaoPart;
     protected RiChangFuBenPart repetitionPart;
-    protected UserControl autoPart;
+    protected AutoPartGuaJiSet autoPart;
     protected MingXiangPart mingXiangPart;
     protected SynthesizePart synthesizePart;
     protected AppErrMessagePart appErrMessagePart;

@@ -7,11 +7,22 @@ public class ChatBoxMini : UserControl
 {
     private UISprite newMessageIcon;
 
+    /// <summary>
+    /// The auto-fight mark: it shows whether auto fight is on.
+    /// </summary>
+    public UISprite GuajiIcon;
+
     protected override void InitializeComponent()
     {
+        GuajiIcon = GuajiIcon ?? AddChild<UISprite>("GuajiIcon");
         newMessageIcon = AddChild<UISprite>("NewMessage");
         newMessageIcon.spriteName = "NewMessage";
         newMessageIcon.gameObject.SetActive(false);
+    }
+
+    public void ResetAutoFightingUI()
+    {
+        GuajiIcon.spriteName = AldaRix.GameEngine.Logic.Global.IsAutoFighting() ? "GuajiOn" : "GuajiOff";
     }
 
     public bool HasNewMessage

@@ -11,6 +11,19 @@ public class GIcon : UserControl
     public int TipType;
     public string Tip;
 
+    /// <summary>
+    /// Whether the icon shows its hint (a glow) to be clicked.
+    /// </summary>
+    public bool EnableHint;
+
+    /// <summary>
+    /// What the icon stands for (its goods or its item), and the hint mark shown on it (-1 none).
+    /// </summary>
+    public object Tag, ItemObject;
+    public int HintDecoType = -1;
+
+    public SolidColorBrush TextColor;
+
     private ImageBrush bodySource;
     private UISprite body;
 
@@ -23,6 +36,24 @@ public class GIcon : UserControl
     {
         get { return bodySource; }
         set { bodySource = value; body.spriteName = value.ImageSource; }
+    }
+
+    /// <summary>
+    /// The words under the icon.
+    /// </summary>
+    public string Text
+    {
+        get { return TextLabel.text; }
+        set { TextLabel.text = value; }
+    }
+
+    private UILabel TextLabel
+    {
+        get
+        {
+            UnityEngine.Transform t = transform.Find("Text");
+            return null == t ? AddChild<UILabel>("Text") : t.GetComponent<UILabel>();
+        }
     }
 
     private void OnClick()

@@ -18,9 +18,21 @@ public class GRadarMap : UserControl
 
     public UILabel MapName { get; private set; }
 
+    /// <summary>
+    /// The button that shows or hides the map's body, and the auto-fight mark on it.
+    /// </summary>
+    public GButton btnShowSwitch;
+    public UISprite GaujiIcon;
+
+    private Canvas body;
+
     protected override void InitializeComponent()
     {
         MapName = AddChild<UILabel>("MapName");
+        body = AddChild<Canvas>("Body");
+        btnShowSwitch = btnShowSwitch ?? AddChild<GButton>("btnShowSwitch");
+        btnShowSwitch.MouseLeftButtonUp = delegate(object s, MouseEvent e) { BodyVisible = !BodyVisible; };
+        GaujiIcon = GaujiIcon ?? AddChild<UISprite>("GaujiIcon");
         AddButton("MailBtn", 0);
         AddButton("AutoBtn", 1);
         AddButton("WorldMapBtn", 2);
@@ -28,6 +40,37 @@ public class GRadarMap : UserControl
         AddButton("MomoBtn", 5);
         AddButton("SettingBtn", 6);
         AddButton("QuickFightBtn", 7);
+    }
+
+    public bool BodyVisible
+    {
+        get { return body.Visibility; }
+        set { body.Visibility = value; }
+    }
+
+    /// <summary>
+    /// A point on the map for each teleport of the current map (Map/{code}.xml, Teleport elements).
+    /// </summary>
+    public void InitTeleport()
+    {
+        foreach (Transform old in body.GetComponentsInChildren<Transform>(true))
+        {
+            if (old.name.StartsWith("Teleport"))
+            {
+                Object.Destroy(old.gameObject);
+            }
+        }
+        System.Xml.Linq.XElement map = AldaRix.GameEngine.Logic.Global.LoadXml("Map/" + AldaRix.GameEngine.Logic.Global.Data.roleData.MapCode);
+        if (null == map)
+        {
+            return;
+        }
+        foreach (System.Xml.Linq.XElement teleport in map.Elements("Teleport"))
+        {
+            GameObject point = new GameObject("Teleport" + (string)teleport.Attribute("ID"));
+            point.transform.parent = body.transform;
+            point.AddComponent<UISprite>().spriteName = "Teleport";
+        }
     }
 
     public void RemovePoint(GameObject point)

@@ -10,6 +10,17 @@ public class GameMainMenuMediator
     public bool PanelShown;
 
     /// <summary>
+    /// The step the guide points at in the panel (-1 none), and how many times it shows.
+    /// </summary>
+    public int HelpStep = -1, HelpTimes;
+
+    public void ShowHelpAnim(int step, int param)
+    {
+        HelpStep = step;
+        HelpTimes = param;
+    }
+
+    /// <summary>
     /// The panel comes back after the window opened from it closed.
     /// </summary>
     public void showGameMainPanel()

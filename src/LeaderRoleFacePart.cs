@@ -11,8 +11,15 @@ public class LeaderRoleFacePart : UserControl
     private UILabel lifeText, magicText, levelLabel, vipLabel;
     private int vipLev;
 
+    /// <summary>
+    /// The leader's PK mode.
+    /// </summary>
+    public UILabel PKMode;
+
     protected override void InitializeComponent()
     {
+        PKMode = PKMode ?? AddChild<UILabel>("PKMode");
+        PKMode.text = AldaRix.GameEngine.Logic.Global.Data.roleData.PKMode.ToString();
         lifeBar = AddChild<UISprite>("LifeBar");
         lifeText = AddChild<UILabel>("LifeText");
         magicBar = AddChild<UISprite>("MagicBar");

@@ -33,7 +33,7 @@ public partial class PlayZone
     protected ActivityPart _ActivityPart;
     protected ArenaPart m_ArenaPart;
     protected ZhuanShengPart zhuanShengPart;
-    protected UserControl worldNavigationPart, muduiHuanPart, zaDanPart, zhuanZhiPart, jingYanFuBenDetailPart, MingXiangAwardBar;
+    protected UserControl worldNavigationPart, muduiHuanPart, zhuanZhiPart, jingYanFuBenDetailPart, MingXiangAwardBar;
 
     protected GChildWindow RiChangTaskWindow, TaskWindow, ActivityWindow, ZhuanShengWindow, chuanSongShiWindow, ArenaResultWindow;
 

@@ -7,6 +7,11 @@ using AldaRix.GameEngine.SilverLight;
 /// </summary>
 public class QiFuPart : UserControl
 {
+    /// <summary>
+    /// The blessing gifts' part inside the panel.
+    /// </summary>
+    public UserControl QiFuGiftsPart;
+
     public void showPanel()
     {
         Visibility = true;

@@ -28,6 +28,8 @@ public class UILabel : UIWidget
     public int lineWidth;
     /// <summary>Shown as asterisks.</summary>
     public bool password;
+    /// <summary>The text's size in its own units.</summary>
+    public Vector2 relativeSize = Vector2.one;
     public string text { get { return mText; } set { mText = value ?? ""; } }
 }
 
@@ -394,6 +396,13 @@ public static class NGUITools
 
 public static class NGUIMath
 {
+    /// <summary>0xRRGGBB to an opaque colour darkened by the given share (0 none).</summary>
+    public static Color HexToColorEx(int rgb, float darken)
+    {
+        float k = (1f - darken) / 255f;
+        return new Color(((rgb >> 16) & 0xff) * k, ((rgb >> 8) & 0xff) * k, (rgb & 0xff) * k, 1f);
+    }
+
     /// <summary>"RRGGBB" or "RRGGBBAA" to a colour; white when the text is not hex.</summary>
     public static Color HexToColor(string hex)
     {

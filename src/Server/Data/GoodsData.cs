@@ -14,5 +14,16 @@ namespace Server.Data
         public int GoodsID;
         [ProtoMember(3)]
         public int GCount;
+        /// <summary>
+        /// Worn (above 0), where it is kept (0 the bag), its place in the bag, and bound to the role (above 0).
+        /// </summary>
+        [ProtoMember(4)]
+        public int Using;
+        [ProtoMember(5)]
+        public int Site;
+        [ProtoMember(6)]
+        public int BagIndex;
+        [ProtoMember(7)]
+        public int Binding;
     }
 }

@@ -7,6 +7,11 @@ namespace Server.Tools
     /// </summary>
     public static class StringUtil
     {
+        public static bool IsNullOrEmpty(string s)
+        {
+            return string.IsNullOrEmpty(s);
+        }
+
         /// <summary>
         /// Puts args[n] in place of each {n}; other text, braces included, stays as it is.
         /// </summary>

@@ -32,6 +32,7 @@ namespace AldaRix.GameEngine.Data
                         vo.ToOccupation = (int?)item.Attribute("ToOccupation") ?? -1;
                         vo.CDTime = (int?)item.Attribute("CDTime") ?? 0;
                         vo.ResName = (string)item.Attribute("ResName");
+                        vo.Title = (string)item.Attribute("Title");
                         goods[vo.ID] = vo;
                     }
                 }

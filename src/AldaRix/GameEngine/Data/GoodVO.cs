@@ -5,6 +5,7 @@ namespace AldaRix.GameEngine.Data
     /// </summary>
     public class GoodVO
     {
+        public string Title;
         public int ID;
 
         /// <summary>

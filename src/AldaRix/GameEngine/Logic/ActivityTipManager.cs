@@ -6,7 +6,7 @@ namespace AldaRix.GameEngine.Logic
     /// <summary>
     /// The tips of the timed activities (system parameter ActivityTips: "name,fromHour,toHour|…").
     /// </summary>
-    public static class ActivityTipManager
+    public static partial class ActivityTipManager
     {
         /// <summary>
         /// On entering a map, the activities that run at this hour are announced.

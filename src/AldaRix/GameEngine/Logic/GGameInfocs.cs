@@ -29,6 +29,14 @@ namespace AldaRix.GameEngine.Logic
             NotifyGameInfoMessage = null;
         }
 
+        /// <summary>
+        /// A line at a place on the screen; every caller here lets it go to its usual place (0, -1, -1).
+        /// </summary>
+        public static void AddGameInfoMessage(GameInfoTypeIndexes typeIndex, ShowGameInfoTypes showType, string text, int delay, int x, int y, int flag = 0)
+        {
+            AddGameInfoMessage(typeIndex, showType, text);
+        }
+
         public static void AddGameInfoMessage(GameInfoTypeIndexes typeIndex, ShowGameInfoTypes showType, string text)
         {
             GameInfoMessage message = new GameInfoMessage { TypeIndex = typeIndex, ShowType = showType, Text = text };

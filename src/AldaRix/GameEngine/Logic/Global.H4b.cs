@@ -35,11 +35,6 @@ namespace AldaRix.GameEngine.Logic
             get { return (int)GetSystemParamIntByName("CreateBangHuiNeedLevel"); }
         }
 
-        public static bool IsHavingBangHui()
-        {
-            return Data.roleData.Faction > 0;
-        }
-
         public static bool IsBangHuiLeader(RoleData roleData, BangHuiDetailData bangHuiDetailData)
         {
             return null != bangHuiDetailData && bangHuiDetailData.BZRoleID == roleData.RoleID;

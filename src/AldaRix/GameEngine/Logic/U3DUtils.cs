@@ -22,6 +22,27 @@ namespace AldaRix.GameEngine.Logic
         }
 
         /// <summary>
+        /// A new part of type T from the named prefab (UI/name).
+        /// </summary>
+        public static T NEW<T>(string prefabName) where T : Component
+        {
+            GameObject go = (GameObject)Object.Instantiate(Resources.Load("UI/" + prefabName));
+            go.name = prefabName;
+            return go.GetComponent<T>();
+        }
+
+        /// <summary>
+        /// Turns the object's colliders (its own and its children's) on or off, so it takes clicks or not.
+        /// </summary>
+        public static void EnableCollider(GameObject go, bool enable)
+        {
+            foreach (Collider collider in go.GetComponentsInChildren<Collider>(true))
+            {
+                collider.enabled = enable;
+            }
+        }
+
+        /// <summary>
         /// Loads a skeleton model, kept for later when cache is set.
         /// </summary>
         public static Object LoadSkeletonByName(string name, bool cache)

@@ -10,6 +10,11 @@ namespace AldaRix.GameEngine.SilverLight
     {
         private UIElementCollection children;
 
+        /// <summary>
+        /// What is painted behind the children.
+        /// </summary>
+        public Brush Background;
+
         public UIElementCollection Children
         {
             get { return children ?? (children = new UIElementCollection(this)); }
@@ -34,6 +39,8 @@ namespace AldaRix.GameEngine.SilverLight
         public static double GetTop(UserControl element) { return element.Top; }
         public static void SetLeft(UserControl element, double left) { element.Left = left; }
         public static void SetTop(UserControl element, double top) { element.Top = top; }
+        public static void SetLeft(MonoBehaviour element, double left) { SetLeft((UserControl)element, left); }
+        public static void SetTop(MonoBehaviour element, double top) { SetTop((UserControl)element, top); }
         public static double GetZIndex(UserControl element) { return element.ZIndex; }
 
         /// <summary>

@@ -11,10 +11,22 @@ namespace AldaRix.GameEngine.SilverLight
     /// A press or release of the mouse or a finger, at a screen point; a handler may stop it from
     /// going on to what lies under the pressed part.
     /// </summary>
-    public class MouseEvent
+    public class MouseEvent : System.EventArgs
     {
         public Vector3 Position = Input.mousePosition;
         public bool Stopped;
+        public string Type;
+        public object Data;
+
+        public MouseEvent()
+        {
+        }
+
+        public MouseEvent(string type, object data)
+        {
+            Type = type;
+            Data = data;
+        }
 
         public void stopPropagation()
         {
@@ -46,15 +58,51 @@ namespace AldaRix.GameEngine.SilverLight
     /// <summary>
     /// A button: a click raises MouseLeftButtonUp.
     /// </summary>
+    /// <summary>
+    /// A button: a click raises MouseLeftButtonUp with the button's object as sender. TagIndex is
+    /// what the button stands for; its Label shows its words and normalSprite its picture.
+    /// </summary>
     public class GButton : MonoBehaviour
     {
         public MouseLeftButtonUpEventHandler MouseLeftButtonUp;
+        public int TagIndex;
+
+        public UILabel Label
+        {
+            get
+            {
+                Transform t = transform.Find("Label");
+                return null == t ? NewChild<UILabel>("Label") : t.GetComponent<UILabel>();
+            }
+        }
+
+        public string normalSprite
+        {
+            get { return Sprite.spriteName; }
+            set { Sprite.spriteName = value; }
+        }
+
+        private UISprite Sprite
+        {
+            get
+            {
+                Transform t = transform.Find("Background");
+                return null == t ? NewChild<UISprite>("Background") : t.GetComponent<UISprite>();
+            }
+        }
+
+        private T NewChild<T>(string name) where T : Component
+        {
+            GameObject go = new GameObject(name);
+            go.transform.parent = transform;
+            return go.AddComponent<T>();
+        }
 
         private void OnClick()
         {
             if (MouseLeftButtonUp != null)
             {
-                MouseLeftButtonUp(this, new MouseEvent());
+                MouseLeftButtonUp(gameObject, new MouseEvent());
             }
         }
     }

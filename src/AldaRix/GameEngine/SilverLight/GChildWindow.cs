@@ -21,6 +21,11 @@ namespace AldaRix.GameEngine.SilverLight
 
         public ChildWindowCloseEventHandler ChildWindowClose;
 
+        /// <summary>
+        /// Asked when the modal background around the window is clicked.
+        /// </summary>
+        public ChildWindowCloseEventHandler ChildWindowModalBakClick;
+
         public int MessageBoxReturn;
 
         public double HeadLeft, HeadTop, HeadWidth, HeadHeight;
@@ -111,12 +116,79 @@ namespace AldaRix.GameEngine.SilverLight
     /// </summary>
     public class NoBorderWindow : UserControl
     {
+        public double BodyLeft, BodyTop, BodyWidth, BodyHeight;
+        public SolidColorBrush BodyBackBrush;
+        public double BodyBackOpacity = 1;
+
+        private Canvas bodyPresenter;
+
+        public Canvas BodyPresenter
+        {
+            get
+            {
+                if (null == bodyPresenter)
+                {
+                    bodyPresenter = AddChild<Canvas>("Body");
+                }
+                return bodyPresenter;
+            }
+        }
+
+        /// <summary>
+        /// Puts the part in the presenter at (left, top).
+        /// </summary>
+        public void SetContent(Canvas presenter, UserControl content, double left = 0, double top = 0)
+        {
+            presenter.Left = BodyLeft;
+            presenter.Top = BodyTop;
+            presenter.Children.Add(content);
+            content.Left = left;
+            content.Top = top;
+        }
     }
 
     /// <summary>
-    /// A window that is a picture.
+    /// A window that is a picture (WinBackgroundURL) with its body (Body, at BodyLeft, BodyTop); its
+    /// close button (placed and drawn by the CloseButton… members) asks the owner through
+    /// ChildWindowClose.
     /// </summary>
     public class GBitmapWindow : UserControl
     {
+        public ChildWindowCloseEventHandler ChildWindowClose;
+        public double BodyLeft, BodyTop, BodyWidth, BodyHeight;
+        public double CloseButtonWidth, CloseButtonHeight, CloseButtonLeft, CloseButtonTop;
+        public string CloseButtonFill, CloseButtonTransformFill;
+
+        private Canvas body;
+
+        public ImageURL WinBackgroundURL
+        {
+            get { return BodyBackgroundURL; }
+            set { BodyBackgroundURL = value; AddChild<UISprite>("Background").spriteName = value.URL; }
+        }
+
+        public Canvas Body
+        {
+            get
+            {
+                if (null == body)
+                {
+                    body = AddChild<Canvas>("Body");
+                }
+                return body;
+            }
+        }
+
+        /// <summary>
+        /// Puts the part in the body, at the body's place in the picture.
+        /// </summary>
+        public void SetContent(Canvas presenter, UserControl content)
+        {
+            presenter.Left = BodyLeft;
+            presenter.Top = BodyTop;
+            presenter.Children.Add(content);
+            content.Left = 0;
+            content.Top = 0;
+        }
     }
 }

@@ -16,6 +16,29 @@ namespace AldaRix.GameEngine.SilverLight
         public double Width, Height;
 
         /// <summary>
+        /// The cursor over the part, and how much its background shows.
+        /// </summary>
+        public Cursors Cursor;
+        public float BackgroundAlpha = 1f;
+
+        private Canvas container;
+
+        /// <summary>
+        /// The canvas that holds the part's content.
+        /// </summary>
+        public Canvas Container
+        {
+            get
+            {
+                if (null == container)
+                {
+                    container = AddChild<Canvas>("Container");
+                }
+                return container;
+            }
+        }
+
+        /// <summary>
         /// Raised with what the player picked or pressed in the part (the caller's IDs).
         /// </summary>
         public DPSelectedItemEventHandler DPSelectedItem;
@@ -145,6 +168,15 @@ namespace AldaRix.GameEngine.SilverLight
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// The mouse cursor's look.
+    /// </summary>
+    public enum Cursors
+    {
+        Auto,
+        Hand,
     }
 
     /// <summary>
