@@ -4,6 +4,7 @@ using AldaRix.GameEngine.Network;
 using AldaRix.GameEngine.Scene;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameFramework.Logic;
+using Server.Data;
 using UnityEngine;
 
 /// <summary>
@@ -40,11 +41,21 @@ public partial class PlayZone
         zone.InitMainQuickKeyBar();
         zone.InitRadarMap();
         zone.InitBaodianIcon();
-        scene.LeftButtonClickOnSprite += (s, e) => zone.ShowObjectRoleFace(e);
+        scene.LeftButtonClickOnSprite += (s, e) =>
+        {
+            zone.ShowObjectRoleFace(e);
+            if (e.SpriteType == GSpriteTypes.NPC && e.ShowDlg)
+            {
+                // In talking range of an NPC: the NPC router decides what opens.
+                zone.ProcessNpcClickOnResult(new NPCData { NPCID = e.RoleID, ExtensionID = e.ExtensionID, RoleID = Global.Data.roleData.RoleID, MapCode = Global.Data.roleData.MapCode });
+            }
+        };
+        ObjectClickGetingMgr.ClickGetThing += zone.ClickGetThingNotify;
         scene.AutoFindRoadDecoNotify += zone.AutoFindRoadDecoNotify;
         zone.GameChangeLineBar.MouseLeftButtonUp = (s, e) => zone.GameChangeLineBar_Container_MouseLeftButtonUp(e);
         zone.NotifyLeaderRoleFace(-1);
         zone.RefreshLeaderExprienceBar();
+        zone.OnEnterGame();
         return zone;
     }
 
@@ -89,12 +100,14 @@ public partial class PlayZone
     }
 
     /// <summary>
-    /// The forge windows come back after a hide; the back key closes the top-most window.
+    /// The forge windows come back after a hide, the activity icons follow their rules, and the back
+    /// key closes the top-most window.
     /// </summary>
     void Update()
     {
         ReShowForgeWindow();
         ReShowSubForgeWindow();
+        ProcessActivityIcons();
         if (Input.GetKeyDown(UnityEngine.KeyCode.Escape))
         {
             CloseMostTopChildWindow();

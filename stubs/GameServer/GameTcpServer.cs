@@ -118,7 +118,7 @@ namespace GameServer
                     conn.Role = conn.Account?.roles.FirstOrDefault(r => f.Length > 1 && r.roleID.ToString() == f[1] && r.serverID == server.id);
                     if (conn.Role == null) break;
                     var ms = new MemoryStream();
-                    Serializer.Serialize(ms, World.ToRoleData(conn.Role));
+                    Serializer.Serialize(ms, world.ToRoleData(conn.Role));
                     conn.Reply(cmd, ms.ToArray());
                     break;
                 case TCPGameServerCmds.CMD_PLAY_GAME:

@@ -14,6 +14,7 @@ namespace GameServer
         public List<Notice> notices { get; set; } = new List<Notice>();
         public List<Account> accounts { get; set; } = new List<Account>();
         public List<MapEntry> maps { get; set; } = new List<MapEntry>();
+        public List<GuildEntry> guilds { get; set; } = new List<GuildEntry>();
 
         public static ServerData Load(string path)
         {
@@ -76,6 +77,24 @@ namespace GameServer
         public int dbID { get; set; }
         public int goodsID { get; set; }
         public int count { get; set; }
+    }
+
+    /// <summary>A guild: its members by role ID with their rank (1 leader, 2 deputy, 3 elder, 0 member).</summary>
+    public class GuildEntry
+    {
+        public int bhid { get; set; }
+        public string name { get; set; } = "";
+        public string bulletin { get; set; } = "";
+        public int money { get; set; }
+        public int level { get; set; } = 1;
+        public int verify { get; set; }
+        public List<GuildMember> members { get; set; } = new List<GuildMember>();
+    }
+
+    public class GuildMember
+    {
+        public int roleID { get; set; }
+        public int zhiwu { get; set; }
     }
 
     /// <summary>What stands on a map when the server starts.</summary>

@@ -10,15 +10,21 @@ using Server.Data;
 
 namespace GameServer
 {
-    public class World
+    public partial class World
     {
         readonly Dictionary<int, MapEntry> maps;
+        /// <summary>When the server opened: the activities count their days from it.</summary>
+        readonly string KaiFuTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
         readonly List<GameTcpServer.Connection> players = new List<GameTcpServer.Connection>();
         readonly List<TeamData> teams = new List<TeamData>();
         int nextTeamID = 1;
 
+        readonly ServerData data;
+
         public World(ServerData data)
         {
+            this.data = data;
+            guilds = data.guilds;
             // A copy: kills and pick-ups change the map, not the data file.
             maps = data.maps.ToDictionary(m => m.code, m => System.Text.Json.JsonSerializer.Deserialize<MapEntry>(System.Text.Json.JsonSerializer.Serialize(m)));
         }
@@ -30,10 +36,13 @@ namespace GameServer
             return ms.ToArray();
         }
 
-        public static RoleData ToRoleData(Role r)
+        public RoleData ToRoleData(Role r)
         {
+            var guild = Guild(r.faction);
             return new RoleData
             {
+                BHName = guild?.name, BHZhiWu = Member(guild, r.roleID)?.zhiwu ?? 0, KaiFuTime = KaiFuTime,
+                FriendDataList = friends.TryGetValue(r.roleID, out var fl) ? fl : null,
                 RoleID = r.roleID, RoleName = r.name, MapCode = r.mapCode, Faction = r.faction, PosX = r.posX, PosY = r.posY,
                 Occupation = r.occupation, Level = r.level, LifeV = r.lifeV, MaxLifeV = r.lifeV, MagicV = r.magicV, MaxMagicV = r.magicV,
                 SkillDataList = r.skills.Select(id => new SkillData { SkillID = id, SkillLevel = 1, isReal = true }).ToList(),
@@ -142,6 +151,7 @@ namespace GameServer
             MapEntry map;
             lock (this)
             {
+                if (HandleSocial(conn, cmd, f)) return true;
                 maps.TryGetValue(conn.Role.mapCode, out map);
                 switch (cmd)
                 {

@@ -114,6 +114,8 @@ namespace AldaRix.GameEngine.Network
                     PlayZone.GlobalPlayZone.OnTeamChanged();
                     break;
                 default:
+                    if (null != PlayZone.GlobalPlayZone && ProcessHudCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
+                        break;
                     if (null != Global.Data.GameScene)
                         ProcessSceneCmd(Global.Data.GameScene, cmd, fields, e);
                     break;

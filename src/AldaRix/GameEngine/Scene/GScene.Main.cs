@@ -430,6 +430,8 @@ namespace AldaRix.GameEngine.Scene
             if (skillID > 0)
                 AutoFightSkillID = skillID;
             Global.Data.AutoFightData.Fighting = true;
+            if (null != PlayZone.GlobalPlayZone)
+                PlayZone.GlobalPlayZone.AutoFightDecoNotify(this, new StateNotifyEventArgs { state = 0 });
             CancelAutoFindRoad();
             if (null != Leader && null == FindSprite(Leader.LockObject))
             {
@@ -448,6 +450,8 @@ namespace AldaRix.GameEngine.Scene
         public void CancelAutoFight(int state, bool unlock)
         {
             Global.Data.AutoFightData.Fighting = false;
+            if (null != PlayZone.GlobalPlayZone)
+                PlayZone.GlobalPlayZone.AutoFightDecoNotify(this, new StateNotifyEventArgs { state = 1 });
             if (unlock && null != Leader && null != Leader.LockObject)
             {
                 SetLockDeco(FindSprite(Leader.LockObject), false);
