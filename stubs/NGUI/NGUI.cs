@@ -191,8 +191,21 @@ public class UIDragPanelContents : MonoBehaviour
 
 public class UIScrollBar : MonoBehaviour
 {
+    public delegate void OnScrollBarChange(UIScrollBar sb);
+    /// <summary>Raised when scrollValue changes.</summary>
+    public OnScrollBarChange onChange;
     float mValue;
-    public float scrollValue { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+    public float scrollValue
+    {
+        get { return mValue; }
+        set
+        {
+            float v = Mathf.Clamp01(value);
+            if (v == mValue) return;
+            mValue = v;
+            if (onChange != null) onChange(this);
+        }
+    }
     public float barSize = 1f;
 }
 

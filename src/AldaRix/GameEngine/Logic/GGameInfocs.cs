@@ -32,7 +32,7 @@ namespace AldaRix.GameEngine.Logic
         /// <summary>
         /// A line at a place on the screen; every caller here lets it go to its usual place (0, -1, -1).
         /// </summary>
-        public static void AddGameInfoMessage(GameInfoTypeIndexes typeIndex, ShowGameInfoTypes showType, string text, int delay, int x, int y, int flag = 0)
+        public static void AddGameInfoMessage(GameInfoTypeIndexes typeIndex, ShowGameInfoTypes showType, string text, int delay, int x = -1, int y = -1, int flag = 0)
         {
             AddGameInfoMessage(typeIndex, showType, text);
         }

@@ -42,5 +42,20 @@ namespace AldaRix.GameEngine.Logic
         /// </summary>
         public bool AutoGetEquips;
         public bool AutoGetThings;
+
+        /// <summary>
+        /// The skill auto fight casts (also the scene's default skill).
+        /// </summary>
+        public int SkillID;
+
+        /// <summary>
+        /// Summon the guardian beast, revive on the spot (it costs diamonds), strike back when
+        /// attacked, buy potions when they run short, and leave the big bosses alone.
+        /// </summary>
+        public bool AutoZhaohuanShenshou;
+        public bool AutoRealive;
+        public bool AutoAntiAttack;
+        public bool AutoGrugNoneEnough;
+        public bool DontAttackBigBoss;
     }
 }

@@ -76,6 +76,12 @@ namespace AldaRix.GameEngine.SilverLight
             }
         }
 
+        public string Text
+        {
+            get { return Label.text; }
+            set { Label.text = value; }
+        }
+
         public string normalSprite
         {
             get { return Sprite.spriteName; }

@@ -31,6 +31,12 @@ namespace AldaRix.GameEngine.SilverLight
             }
         }
 
+        public bool Visibility
+        {
+            get { return gameObject.activeSelf; }
+            set { gameObject.SetActive(value); }
+        }
+
         private void OnStateChange(bool state)
         {
             if (!setting && null != CheckChanged)

@@ -6,5 +6,8 @@ namespace AldaRix.GameFramework.Logic
     public enum HelpStateEvents
     {
         Destory = 1,
+        Actived,
+        Inactived,
+        Clicked,
     }
 }

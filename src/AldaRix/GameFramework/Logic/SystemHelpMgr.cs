@@ -63,6 +63,15 @@ namespace AldaRix.GameFramework.Logic
         }
 
         /// <summary>
+        /// Takes the step's marks off the screen (the mask and the hint); the guide goes on.
+        /// </summary>
+        public static void Reset()
+        {
+            SystemHelpPart.HideMask();
+            SystemHelpPart.ShowHintTextNoTarget(false, string.Empty, 0);
+        }
+
+        /// <summary>
         /// A thing the guide waits on changed: the next step plays, or the guide ends after the last.
         /// </summary>
         public static void OnAction(UIObjIDs objID, HelpStateEvents stateEvent, int arg)

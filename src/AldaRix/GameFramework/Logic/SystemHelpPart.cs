@@ -100,6 +100,16 @@ namespace AldaRix.GameFramework.Logic
             Layer.skip.gameObject.SetActive(null != target);
         }
 
+        public static void SetMask(Component target)
+        {
+            SetMask(target, new Vector4());
+        }
+
+        public static void HideMask()
+        {
+            SetMask(null, new Vector4());
+        }
+
         public static void HideSkip()
         {
             Layer.skip.gameObject.SetActive(false);

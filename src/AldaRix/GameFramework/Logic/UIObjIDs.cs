@@ -6,5 +6,7 @@ namespace AldaRix.GameFramework.Logic
     public enum UIObjIDs
     {
         DecorationPlayEnd = 1,
+        AutoPart,
+        AutoPartStart,
     }
 }
