@@ -51,6 +51,8 @@ public partial class PlayZone
             }
         };
         ObjectClickGetingMgr.ClickGetThing += zone.ClickGetThingNotify;
+        // The bottom menu's guild button opens the guild (or, without one, the guild to make or join).
+        zone.BottomMenu.FindName("FamilyBtn").gameObject.AddComponent<GButton>().MouseLeftButtonUp = (s, e) => zone.ProcessFactionEvent(OpenFamilyNewPartType.Info);
         scene.AutoFindRoadDecoNotify += zone.AutoFindRoadDecoNotify;
         zone.GameChangeLineBar.MouseLeftButtonUp = (s, e) => zone.GameChangeLineBar_Container_MouseLeftButtonUp(e);
         zone.NotifyLeaderRoleFace(-1);
@@ -103,6 +105,11 @@ public partial class PlayZone
     /// The forge windows come back after a hide, the activity icons follow their rules, and the back
     /// key closes the top-most window.
     /// </summary>
+    void OnDestroy()
+    {
+        ObjectClickGetingMgr.ClickGetThing -= ClickGetThingNotify;
+    }
+
     void Update()
     {
         ReShowForgeWindow();

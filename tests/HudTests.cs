@@ -110,4 +110,52 @@ public class HudTests : InGame
         Click("GamePayerRolePart/Close");
         Loopback.Pump(() => InHud("GamePayerRolePart/RoleName") == null);
     }
+
+    [Fact]
+    public void AnNpcInTalkingRangeOpensTheNpcDialogThroughTheRouter()
+    {
+        server.Reply(TCPGameServerCmds.CMD_SPR_NEWNPC, Proto(new NPCRole { RoleString = "<NPC ID=\"1\" SName=\"Elder\"/>", PosX = 750, PosY = 550, MapCode = 1 }));
+        Loopback.Pump(() => scene.FindSprite(AldaRix.GameEngine.Logic.Global.GetNPCName(1)) != null);
+        Tap(7.5f, 0.5f, 5.5f);
+        Loopback.Pump(() => InHud("NpcDialogPart/Name") != null);
+        Assert.Equal("Elder", Text("NpcDialogPart/Name"));
+    }
+
+    [Fact]
+    public void TheActivityIconsFollowTheirRulesAndOpenTheirWindows()
+    {
+        Loopback.Pump(() => InHud("RightUpIcons/RightUpIcon6") != null);
+        Click("RightUpIcons/RightUpIcon6");
+        Assert.NotNull(InHud("ChongzhiFanliPart"));
+        Click("SwitchControl/Switch");
+        Assert.Null(InHud("RightUpIcons/RightUpIcon6"));
+    }
+
+    [Fact]
+    public void AGuideStepPlaysOnItsTargetPart()
+    {
+        PlayZone.GlobalPlayZone.DoAction(1000, 1);
+        Assert.Equal("HelpAnim1", InHud("LeaderRoleFace/HelpAnim").GetComponent<UISprite>().spriteName);
+    }
+
+    [Fact]
+    public void TheServersAnswersOpenTheOtherRolesAttributesAndFollowUpALookupByName()
+    {
+        server.Reply(TCPGameServerCmds.CMD_SPR_GETOTHERATTRIB, "9:Sage:12:0:1:Wolfpack:80:100");
+        Loopback.Pump(() => InHud("OtherAttributePart") != null);
+        Assert.Contains(InHud("OtherAttributePart").GetComponentsInChildren<UILabel>(), l => l.text.Contains("Sage"));
+        server.Reply(TCPGameServerCmds.CMD_SPR_QUERYIDBYNAME, "9:Sage:0");
+        Assert.Equal("7:9", NextOf(TCPGameServerCmds.CMD_SPR_GETOTHERATTRIB).text);
+    }
+
+    [Fact]
+    public void LeavingTheSafeRegionShowsTheAutoFightMarkAndAutoFightShowsItsMarker()
+    {
+        Assert.False(InHud("GameChatBoxMini/GuajiIcon") != null && scene.InSafeRegion());
+        server.Reply(TCPGameServerCmds.CMD_SPR_REALIVE, "7:150:150:0");
+        Loopback.Pump(() => scene.InSafeRegion() && InHud("GameChatBoxMini/GuajiIcon") == null);
+        scene.StartAutoFight(-1);
+        Loopback.Pump(() => InHud("AutoFightDeco") != null);
+    }
 }
+

@@ -34,7 +34,7 @@ public abstract class InGame : IDisposable
         server.Reply(TCPGameServerCmds.CMD_INIT_GAME, Proto(new RoleData
         {
             RoleID = 7, RoleName = "Hero", MapCode = 1, Level = 10, PosX = 550, PosY = 550, LifeV = 200, MaxLifeV = 200, MagicV = 10, MaxMagicV = 100,
-            AutoLifeV = 50, GoodsDataList = new List<GoodsData> { new GoodsData { Id = 1, GoodsID = 1001, GCount = 5 }, new GoodsData { Id = 2, GoodsID = 1003, GCount = 1 } },
+            AutoLifeV = 50, KaiFuTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), GoodsDataList = new List<GoodsData> { new GoodsData { Id = 1, GoodsID = 1001, GCount = 5 }, new GoodsData { Id = 2, GoodsID = 1003, GCount = 1 } },
         }));
         Loopback.Pump(() => server.Received.Count > 0);
         server.Next();

@@ -21,7 +21,7 @@ namespace AldaRix.GameEngine.SilverLight
         }
 
         /// <summary>
-        /// The child of that name, anywhere under the canvas.
+        /// The child of that name, anywhere under the canvas; null when there is none.
         /// </summary>
         public Component FindName(string name)
         {
@@ -32,7 +32,8 @@ namespace AldaRix.GameEngine.SilverLight
                     return t;
                 }
             }
-            return null;
+            // A canvas of the layout has its named buttons as children.
+            return transform.Find(name);
         }
 
         public static double GetLeft(UserControl element) { return element.Left; }
