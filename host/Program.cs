@@ -75,7 +75,12 @@ static class Program
                                       float.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture)));
                 }
                 else if (target.GetComponents<Collider>().Any(c => !c.enabled)) Console.WriteLine(target.name + " takes no clicks now");
-                else UICamera.Notify(target, "OnClick", null);
+                else
+                {
+                    // The finger is taken to press the middle of the screen.
+                    UICamera.lastTouchPosition = new Vector2(Screen.width / 2, Screen.height / 2);
+                    UICamera.Notify(target, "OnClick", null);
+                }
                 break;
             case "key":
                 if (parts.Length > 1 && Enum.TryParse(parts[1], out KeyCode code)) Input.PressKey(code);

@@ -25,7 +25,7 @@ public class FamilyMembersInfoListItem : UserControl
     public UISprite texUnderLine;
     int _BHZhiWu = 0;
     bool _SelectedState = false;
-    public GTxtMenuPart menuPart;
+    [System.NonSerialized] public GTxtMenuPart menuPart;
     int _zhiWuID = -1;
 
     #region << BEVA INIT >>

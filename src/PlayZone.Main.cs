@@ -51,6 +51,9 @@ public partial class PlayZone
             }
         };
         ObjectClickGetingMgr.ClickGetThing += zone.ClickGetThingNotify;
+        // The portraits' pictures open the role menus where they are pressed.
+        zone.ObjectRoleFace.transform.Find("Photo").gameObject.AddComponent<GButton>().MouseLeftButtonUp = (s, e) => zone.ShowOtherRolePopupMenuWindow((int)e.Position.x, (int)(Screen.height - e.Position.y));
+        zone.LeaderRoleFace.gameObject.AddComponent<GButton>().MouseLeftButtonUp = (s, e) => zone.ShowLeaderPopupMenuWindow((int)e.Position.x, (int)(Screen.height - e.Position.y));
         // The bottom menu's guild button opens the guild (or, without one, the guild to make or join).
         zone.BottomMenu.FindName("FamilyBtn").gameObject.AddComponent<GButton>().MouseLeftButtonUp = (s, e) => zone.ProcessFactionEvent(OpenFamilyNewPartType.Info);
         scene.AutoFindRoadDecoNotify += zone.AutoFindRoadDecoNotify;

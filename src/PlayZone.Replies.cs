@@ -70,6 +70,17 @@ public partial class PlayZone
         }
     }
 
+    /// <summary>
+    /// A reply for the open guild window.
+    /// </summary>
+    public void OnFamily(System.Action<FamilyNewPart> notify)
+    {
+        if (null != familyNewPart)
+        {
+            notify(familyNewPart);
+        }
+    }
+
     public void OnBangHuiMembers(List<BangHuiMemberData> members)
     {
         if (null != familyNewPart)

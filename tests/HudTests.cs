@@ -9,24 +9,6 @@ using Xunit;
 /// </summary>
 public class HudTests : InGame
 {
-    /// <summary>The active object of the HUD whose path ends with this one.</summary>
-    static GameObject InHud(string path)
-    {
-        return PlayZone.GlobalPlayZone.GetComponentsInChildren<Transform>()
-            .Where(t => t.gameObject.activeInHierarchy && (t.name == path || PathOf(t).EndsWith("/" + path)))
-            .Select(t => t.gameObject).LastOrDefault();
-    }
-
-    static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
-
-    static string Text(string path) { return InHud(path)?.GetComponent<UILabel>().text; }
-
-    static void Click(string path)
-    {
-        UICamera.Notify(InHud(path), "OnClick", null);
-        Loopback.Pump(() => true);
-    }
-
     [Fact]
     public void TheHudShowsTheLeadersLifeAndExperienceAndFollowsTheServer()
     {
@@ -156,6 +138,57 @@ public class HudTests : InGame
         Loopback.Pump(() => scene.InSafeRegion() && InHud("GameChatBoxMini/GuajiIcon") == null);
         scene.StartAutoFight(-1);
         Loopback.Pump(() => InHud("AutoFightDeco") != null);
+    }
+
+    [Fact]
+    public void ANewGuildIsMadeFromTheGuildButtonAndItsWindowFollows()
+    {
+        Click("FamilyBtn");
+        InHud("CreatFamilyPart/NameInput").GetComponent<UIInput>().text = "Wolves";
+        Click("CreatFamilyPart/CreateBtn");
+        Assert.Equal("7:Wolves:", NextOf(TCPGameServerCmds.CMD_SPR_CREATEBANGHUI).text);
+        server.Reply(TCPGameServerCmds.CMD_SPR_CREATEBANGHUI, "0:5:Wolves");
+        Assert.Equal("7:5", NextOf(TCPGameServerCmds.CMD_SPR_QUERYBHDETAIL).text);
+        Assert.Equal(5, AldaRix.GameEngine.Logic.Global.Data.roleData.Faction);
+    }
+
+    [Fact]
+    public void TheGuildWindowShowsTheGuildAndItsMembersAndALeaverIsTakenOff()
+    {
+        AldaRix.GameEngine.Logic.Global.Data.roleData.Faction = 1;
+        Click("FamilyBtn");
+        Assert.Equal("7:1", NextOf(TCPGameServerCmds.CMD_SPR_QUERYBHDETAIL).text);
+        var detail = new BangHuiDetailData { BHID = 1, BHName = "Wolfpack", BZRoleID = 7, BZRoleName = "Hero", TotalNum = 2, BHBulletin = "Hunt at dusk." };
+        detail.MgrItemList = new System.Collections.Generic.List<BangHuiMemberData> { new BangHuiMemberData { RoleID = 7, RoleName = "Hero", BHZhiwu = 1 } };
+        server.Reply(TCPGameServerCmds.CMD_SPR_QUERYBHDETAIL, Proto(detail));
+        Loopback.Pump(() => Text("FamilyNewPart/lblNotice") == "Hunt at dusk.");
+        Assert.Equal("Wolfpack", Text("FamilyNewPart/lblLeagueName"));
+        server.Reply(TCPGameServerCmds.CMD_SPR_GETBHMEMBERDATALIST, Proto(new System.Collections.Generic.List<BangHuiMemberData>
+        {
+            new BangHuiMemberData { RoleID = 7, RoleName = "Hero", BHZhiwu = 1, Level = 10 },
+            new BangHuiMemberData { RoleID = 8, RoleName = "Scout", Level = 3 },
+        }));
+        Loopback.Pump(() => InHud("FamilyMembersInfoListItem/btnPersonImg/Label") != null);
+        Assert.Contains(PlayZone.GlobalPlayZone.GetComponentsInChildren<UILabel>(), l => l.text == "Scout");
+        server.Reply(TCPGameServerCmds.CMD_SPR_REMOVEBHMEMBER, "0:1:8");
+        Loopback.Pump(() => !PlayZone.GlobalPlayZone.GetComponentsInChildren<UILabel>().Any(l => l.text == "Scout"));
+        server.Reply(TCPGameServerCmds.CMD_SPR_QUITFROMBANGHUI, "0:1:7");
+        Loopback.Pump(() => InHud("FamilyNewPart") == null);
+        Assert.Equal(0, AldaRix.GameEngine.Logic.Global.Data.roleData.Faction);
+    }
+
+    [Fact]
+    public void TheOtherRolesMenuAddsAFriendAndTheAnswerKeepsIt()
+    {
+        server.Reply(TCPGameServerCmds.CMD_OTHER_ROLE, Proto(new RoleData { RoleID = 9, RoleName = "Sage", Level = 12, MapCode = 1, PosX = 750, PosY = 550, LifeV = 10, MaxLifeV = 10 }));
+        Loopback.Pump(() => scene.FindSprite("Role_9") != null);
+        Tap(7.5f, 0.5f, 5.5f);
+        Loopback.Pump(() => InHud("ObjectRoleFacePart/Photo") != null);
+        Click("ObjectRoleFacePart/Photo");
+        Click("GMenuPart/MenuItem6");
+        Assert.Equal("7:-1:Sage:0", NextOf(TCPGameServerCmds.CMD_SPR_ADD_FRIEND).text);
+        server.Reply(TCPGameServerCmds.CMD_SPR_ADD_FRIEND, Proto(new FriendData { DbID = 3, OtherRoleName = "Sage" }));
+        Loopback.Pump(() => AldaRix.GameEngine.Logic.Global.Data.roleData.FriendDataList?.Count == 1);
     }
 }
 

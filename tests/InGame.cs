@@ -80,4 +80,23 @@ public abstract class InGame : IDisposable
             if (r.cmd == cmd) return r;
         }
     }
+
+    /// <summary>The active object of the HUD whose path ends with this one.</summary>
+    protected static GameObject InHud(string path)
+    {
+        return PlayZone.GlobalPlayZone.GetComponentsInChildren<Transform>()
+            .Where(t => t.gameObject.activeInHierarchy && (t.name == path || PathOf(t).EndsWith("/" + path)))
+            .Select(t => t.gameObject).LastOrDefault();
+    }
+
+    protected static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+    protected static string Text(string path) { return InHud(path)?.GetComponent<UILabel>().text; }
+
+    protected static void Click(string path)
+    {
+        UICamera.lastTouchPosition = new Vector2(Screen.width / 2, Screen.height / 2);
+        UICamera.Notify(InHud(path), "OnClick", null);
+        Loopback.Pump(() => true);
+    }
 }

@@ -156,6 +156,14 @@ namespace GameServer
                     if (may) mine.bulletin = f[2];
                     conn.Reply(cmd, may ? "0" : "-1");
                     return true;
+                case TCPGameServerCmds.CMD_SPR_DONATEBGMONEY:
+                {
+                    // roleID:bhid:type:count or roleID:bhid:money → retCode:roleID:bhid:guildMoney:donated
+                    int count = int.Parse(f[f.Length - 1]);
+                    if (mine != null) mine.money += count;
+                    conn.Reply(cmd, string.Join(":", mine == null ? -1 : 0, me.roleID, me.faction, mine?.money ?? 0, count));
+                    return true;
+                }
                 case TCPGameServerCmds.CMD_SPR_UPDATEBHVERIFY:
                     // roleID:bhid:isVerify
                     if (Member(mine, me.roleID)?.zhiwu == 1) mine.verify = int.Parse(f[2]);

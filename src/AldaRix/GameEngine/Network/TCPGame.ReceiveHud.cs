@@ -81,6 +81,51 @@ namespace AldaRix.GameEngine.Network
                     // retCode:bhid:otherRoleID — the one who left (a quit or a disband: the role itself)
                     zone.OnRemoveBangHuiMember(n(0), n(1), n(2));
                     return true;
+                case TCPGameServerCmds.CMD_SPR_DONATEBGMONEY:
+                    // retCode:roleID:bhid:bhExtraMoney:personZhangong
+                    zone.OnFamily(p => p.NotifyDonateTongQianResult(n(0), n(1), n(2), n(3), n(4)));
+                    return true;
+                case TCPGameServerCmds.CMD_SPR_GETBANGGONGHIST:
+                    BangHuiBagData bag = Decode<BangHuiBagData>(e);
+                    zone.OnFamily(p => p.NotifyBangGongHist(bag));
+                    return true;
+                case TCPGameServerCmds.CMD_SPR_UPLEVELBHQI:
+                    // buildType:newLevel (or an error code below 0):subMoney
+                    zone.OnFamily(p => p.NotifyBuildingLevelUpSucess(n(0), n(1), n(2)));
+                    return true;
+                case TCPGameServerCmds.CMD_SPR_LEAGUE_MAP_REWARD_QUERY:
+                    // mapId:rewardState:killers
+                    zone.OnFamily(p => p.NotifyActiveBossGetSucess(n(0), n(1), fields.Length > 2 ? fields[2] : string.Empty));
+                    return true;
+                case TCPGameServerCmds.CMD_SPR_LEAGUE_MAP_REWARD:
+                    zone.OnFamily(p => p.NotifyActiveBossGetAwardSucess(n(0), n(1)));
+                    return true;
+                case TCPGameServerCmds.CMD_SPR_UNION_INFO_QUERY:
+                    NewUnionBattleInfo battle = Decode<NewUnionBattleInfo>(e);
+                    zone.OnFamily(p => p.NotifyCityWarData(battle));
+                    return true;
+                case TCPGameServerCmds.CMD_SPR_UNION_ASSIGN:
+                    NewUnionBattleTeamInfo teams = Decode<NewUnionBattleTeamInfo>(e);
+                    zone.OnFamily(p => p.NotifyCityWarApplyData(teams));
+                    return true;
+                case TCPGameServerCmds.CMD_SPR_UNION_QUERY:
+                    NewUnionBattleQueryState state = Decode<NewUnionBattleQueryState>(e);
+                    zone.OnFamily(p => p.NotifyCityWarState(state));
+                    return true;
+                case TCPGameServerCmds.CMD_SPR_UNION_SIGNUP:
+                    zone.OnFamily(p => p.NotifyCityWarApplySucceed(n(0)));
+                    return true;
+                case TCPGameServerCmds.CMD_SPR_GET_MY_RED_PACKETS:
+                    UnionMyRedpacketList mine = Decode<UnionMyRedpacketList>(e);
+                    zone.OnFamily(p => p.NotifyMyRedPacket(mine));
+                    return true;
+                case TCPGameServerCmds.CMD_SPR_GET_UNION_RED_PACKETS:
+                    UnionRedpacketInfoList packets = Decode<UnionRedpacketInfoList>(e);
+                    zone.OnFamily(p => p.NotifyRedPacketList(packets));
+                    return true;
+                case TCPGameServerCmds.CMD_SPR_SEND_RED_PACKET:
+                    zone.OnFamily(p => p.NotifySendRedPacketSucceed(n(0)));
+                    return true;
                 case TCPGameServerCmds.CMD_SPR_UPDATEBHBULLETIN:
                     zone.OnBangHuiBulletin(n(0));
                     return true;

@@ -10,8 +10,8 @@ namespace AldaRix.GameEngine.SilverLight
     {
         public float ItemHeight = 50f;
         public MouseLeftButtonUpEventHandler SelectionChanged;
-        public GameObject SelectedItem;
-        public GameObject LastSelectedItem;
+        [System.NonSerialized] public GameObject SelectedItem;
+        [System.NonSerialized] public GameObject LastSelectedItem;
         private ObservableCollection itemsSource;
 
         public ObservableCollection ItemsSource
