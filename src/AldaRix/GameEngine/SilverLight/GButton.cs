@@ -5,9 +5,6 @@ namespace AldaRix.GameEngine.SilverLight
     public delegate void MouseLeftButtonUpEventHandler(object sender, MouseEvent e);
 
     /// <summary>
-    /// The mouse event of a click.
-    /// </summary>
-    /// <summary>
     /// A press or release of the mouse or a finger, at a screen point; a handler may stop it from
     /// going on to what lies under the pressed part.
     /// </summary>
@@ -17,6 +14,7 @@ namespace AldaRix.GameEngine.SilverLight
         public bool Stopped;
         public string Type;
         public object Data;
+        public GameObject target;
 
         public MouseEvent()
         {

@@ -220,7 +220,7 @@ namespace AldaRix.GameEngine.SilverLight
         /// <summary>
         /// The image, kept in the cache or not, of the given version.
         /// </summary>
-        public ImageURL(string url, bool cache, int version)
+        public ImageURL(string url, bool cache, int version = 0)
         {
             URL = url;
         }
