@@ -1,10 +1,7 @@
 using UnityEngine;
-using GameProto;
-using Data;
 using DataProxy.Base;
-using DataProxy.Protocol;
 using AldaRix.GameEngine.Network.Tools;
-using AldaRix.GameEngine.Network.Interface;
+using AldaRix.GameEngine.SilverLight;
 
 public class DragonEggMainPanel : MonoBehaviour {
     public GButton btn_close;
@@ -18,7 +15,7 @@ public class DragonEggMainPanel : MonoBehaviour {
     private int z = 0;
 
     void Start() {
-
+        InvokeRepeating("repeatFun", 0f, 1f);
     }
 
     void Update() {

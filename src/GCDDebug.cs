@@ -11,6 +11,11 @@ public static class GCDDebug
         Debug.Log(message);
     }
 
+    public static void LogError(object message)
+    {
+        Debug.LogError(message);
+    }
+
     public static void LogException(System.Exception e)
     {
         Debug.LogException(e);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.Logic;
 using Server.Data;
 using UnityEngine;

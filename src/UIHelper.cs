@@ -43,4 +43,20 @@ public static class UIHelper
         }
         return true;
     }
+
+    /// <summary>
+    /// Seconds as "mm:ss"; zeroText when none are left.
+    /// </summary>
+    public static string FormatSecsMS(long secs, string zeroText)
+    {
+        return secs <= 0 ? zeroText : string.Format("{0:00}:{1:00}", secs / 60, secs % 60);
+    }
+
+    /// <summary>
+    /// Seconds as "hh:mm:ss"; zeroText when none are left.
+    /// </summary>
+    public static string FormatSecs2(long secs, string zeroText)
+    {
+        return secs <= 0 ? zeroText : string.Format("{0:00}:{1:00}:{2:00}", secs / 3600, secs / 60 % 60, secs % 60);
+    }
 }

@@ -9,6 +9,12 @@ namespace DataProxy.Base
     /// </summary>
     public class RoleDataProxy
     {
+        /// <summary>
+        /// The dragon chips opened, and the countdown to the dragon egg's reward.
+        /// </summary>
+        public int openedDragonChipCount;
+        public AldaRix.GameEngine.Network.Tools.TimeProcess dragonEggTimeProcess;
+
         public string GetLevelAndChange(int changeLifeLev)
         {
             return StringUtil.substitute(Global.GetLang("{0}转"), changeLifeLev);

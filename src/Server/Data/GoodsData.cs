@@ -25,5 +25,12 @@ namespace Server.Data
         public int BagIndex;
         [ProtoMember(7)]
         public int Binding;
+        /// <summary>
+        /// The forge (strengthen) level and the excellence flags of worn equipment.
+        /// </summary>
+        [ProtoMember(220)]
+        public int Forge_level;
+        [ProtoMember(221)]
+        public int ExcellenceInfo;
     }
 }

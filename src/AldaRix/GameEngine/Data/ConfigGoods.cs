@@ -33,6 +33,8 @@ namespace AldaRix.GameEngine.Data
                         vo.CDTime = (int?)item.Attribute("CDTime") ?? 0;
                         vo.ResName = (string)item.Attribute("ResName");
                         vo.Title = (string)item.Attribute("Title");
+                        vo.Effect = (string)item.Attribute("Effect");
+                        vo.PetHigh = (int?)item.Attribute("PetHigh") ?? 0;
                         goods[vo.ID] = vo;
                     }
                 }

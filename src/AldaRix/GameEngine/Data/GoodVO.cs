@@ -29,5 +29,11 @@ namespace AldaRix.GameEngine.Data
         /// The 3D model worn with it; empty for goods that change no look.
         /// </summary>
         public string ResName;
+
+        /// <summary>
+        /// The effect shown on the model of the goods (Resources "Effect/"), and a pet's height above the ground.
+        /// </summary>
+        public string Effect;
+        public int PetHigh;
     }
 }
