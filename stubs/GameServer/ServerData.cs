@@ -77,6 +77,9 @@ namespace GameServer
         public int dbID { get; set; }
         public int goodsID { get; set; }
         public int count { get; set; }
+        /// <summary>Worn (above 0) and its forge level, for the role's model.</summary>
+        public int worn { get; set; }
+        public int forge { get; set; }
     }
 
     /// <summary>A guild: its members by role ID with their rank (1 leader, 2 deputy, 3 elder, 0 member).</summary>

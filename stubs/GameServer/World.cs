@@ -46,7 +46,7 @@ namespace GameServer
                 RoleID = r.roleID, RoleName = r.name, MapCode = r.mapCode, Faction = r.faction, PosX = r.posX, PosY = r.posY,
                 Occupation = r.occupation, Level = r.level, LifeV = r.lifeV, MaxLifeV = r.lifeV, MagicV = r.magicV, MaxMagicV = r.magicV,
                 SkillDataList = r.skills.Select(id => new SkillData { SkillID = id, SkillLevel = 1, isReal = true }).ToList(),
-                GoodsDataList = r.goods.Select(g => new GoodsData { Id = g.dbID, GoodsID = g.goodsID, GCount = g.count }).ToList(),
+                GoodsDataList = r.goods.Select(g => new GoodsData { Id = g.dbID, GoodsID = g.goodsID, GCount = g.count, Using = g.worn, Forge_level = g.forge }).ToList(),
             };
         }
 

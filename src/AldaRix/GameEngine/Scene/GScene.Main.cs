@@ -196,6 +196,7 @@ namespace AldaRix.GameEngine.Scene
             if (roleData.LifeV <= 0)
                 sprite.Action = GActions.Death;
             sprite.Start();
+            LoadRoleModel(sprite, roleData);
             sprite.ShowObject();
             return sprite;
         }
