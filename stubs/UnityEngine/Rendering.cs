@@ -1,5 +1,6 @@
 // Stands in for Unity's renderers, materials, meshes and legacy Animation, and for the
-// AssetBundle.LoadAsync request (Unity 4): the loaders read and set them; nothing is drawn.
+// AssetBundle.LoadAsync request (Unity 4), and skeleton placeholders with a root bone: the loaders
+// read and set them; nothing is drawn.
 using System;
 
 namespace UnityEngine
@@ -47,6 +48,18 @@ namespace UnityEngine
         public static AssetBundleRequest LoadAsync(this AssetBundle bundle, string name, Type type)
         {
             return new AssetBundleRequest { asset = bundle.Load(name, type) };
+        }
+    }
+
+    /// <summary>A skeleton placeholder carries its root bone, as a skeleton prefab does.</summary>
+    static class Skeletons
+    {
+        internal static GameObject WithRootBone(GameObject skeleton)
+        {
+            var bone = new GameObject("Bip01", false) { placeholder = true, isAsset = true };
+            bone.transform.parentRaw = skeleton.transform;
+            skeleton.transform.children.Add(bone.transform);
+            return skeleton;
         }
     }
 }

@@ -46,8 +46,8 @@ namespace AldaRix.GameEngine.Scene
             }
             go.transform.parent = sprite.The3DGameObject.transform;
             go.transform.localPosition = new Vector3(0, high, 0);
-            SkinnedMeshRenderer mesh = go.GetComponent<SkinnedMeshRenderer>();
-            GCDDebug.Log(sprite.Name + " model " + go.name + (mesh != null ? " mesh " + mesh.sharedMesh.name : "") + " layer " + LayerMask.LayerToName(go.layer));
+            SkinnedMeshRenderer[] mesh = go.GetComponents<SkinnedMeshRenderer>();
+            GCDDebug.Log(sprite.Name + " model " + go.name + (mesh.Length > 0 ? " mesh " + mesh[0].sharedMesh.name : "") + " layer " + LayerMask.LayerToName(go.layer));
         }
     }
 }
