@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Server.Protocol;
+using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameFramework.Logic;
 using AldaRix.GameEngine.Network;
-using C2S = Server.Protocol.CmdID;
 
 /// <summary>
 /// Screen that lists activity tabs on the left and grouped activity links on the right. The tab
@@ -100,8 +99,7 @@ public class ActiveTaskView : BaseActiveTask
         for (int i = 0; i < 5; ++i)
         {
             List<string> tempList = Global.ConvertStr2List(TabFileList[i], ';');
-            int id = (int)Global.GetLanguagesByName(tempList[0]);
-            TabFileList[i] = Global.GetLang(id);
+            TabFileList[i] = Global.GetLanguagesByName(tempList[0]);
         }
     }
 
@@ -141,7 +139,7 @@ public class ActiveTaskView : BaseActiveTask
         for (int i = 0; i < TabFileList.Count ; ++i)
         {
             TestItemVO testItemVO = new TestItemVO();
-            TestItem item = new TestItem();
+            TestItem item = U3DUtils.NEW<TestItem>();
             // Tabs run from Count down to 1, matching the reversed button order. With 5 entries
             // the groups get tabs 5, 4, 3, 2, 1.
             testItemVO.tab = TabFileList.Count - i;
@@ -344,11 +342,8 @@ public class ActiveTaskView : BaseActiveTask
 
         if (null != testItem.m_ChildList)
         {
-            this.m_TabBtnOBC = testItem.m_ChildList.ItemsSource;
-
-            
+            testItem.m_ChildList.ItemsSource.Update();
         }
-        m_TabBtnOBC.Update();
 
         for (int j = 0; j < m_ItemOBC.Count; j++)
         {

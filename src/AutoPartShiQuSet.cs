@@ -2,7 +2,6 @@ using AldaRix.GameEngine;
 using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network;
-using AldaRix.GameEngine.Phy2D;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameFramework.Logic;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AldaRix.GameEngine.SilverLight;
 
 public class Battle2Box : UserControl
 {

@@ -55,7 +55,7 @@ public class Battle2TaskItem : MonoBehaviour
                 {
                     // Description takes one argument: the monster name in NGUI green plus
                     // progress, e.g. "(3/10)".
-                    m_LbDes.text = string.Format(taskData.Description, "{00ff00}" + monster.SName + "{-} " + string.Format("({0})", status + "/" + taskData.TargetNum));
+                    m_LbDes.text = string.Format(taskData.Description, "[00ff00]" + monster.SName + "[-] " + string.Format("({0})", status + "/" + taskData.TargetNum));
                 }
                 else
                 {

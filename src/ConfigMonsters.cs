@@ -24,6 +24,7 @@ public static class ConfigMonsters
                 {
                     MonsterVO vo = new MonsterVO();
                     vo.XueTiaoType = Global.String2IntArray((string)item.Attribute("XueTiaoType"), ',');
+                    vo.SName = (string)item.Attribute("SName");
                     monsters[(int)item.Attribute("ID")] = vo;
                 }
             }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameEngine.Logic;
 using Server.Data;
 using AldaRix.GameEngine.Network;

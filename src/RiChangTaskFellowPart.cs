@@ -1,6 +1,6 @@
 using UnityEngine;
+using AldaRix.GameEngine.SilverLight;
 using Server.Tools;
-using Server.Protocol;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameFramework;
 using Server.Data;
@@ -10,8 +10,6 @@ using System.Xml.XPath;
 using System.Linq;
 
 
-using AldaRix.GameFramework.UIControl;
-using Ipc.Util;
 
 
 /// <summary>
@@ -87,8 +85,8 @@ public class RiChangTaskFellowPart : UserControl
 
         InvokeRepeating("checkCheckBoxSelect", 1f, 1f);
 
-        m_ChkAutoStar.isChecked = Global.isRichangTaskAutoStar;
-        m_ChkAutoDouble.isChecked = Global.isRichangTaskAutoDouble;
+        m_ChkAutoStar.Check = Global.isRichangTaskAutoStar;
+        m_ChkAutoDouble.Check = Global.isRichangTaskAutoDouble;
 
         if (curTaskRec == maxTaskNum)
         {
@@ -172,7 +170,6 @@ public class RiChangTaskFellowPart : UserControl
         labelTime.text = sContent + Global.GetLanguagesByName("RiChangTaskFellowPart_zidonglinqu");
         if (timeLen == 0)
         {
-            closePanel();
             submitToServer();
         }
       

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Xml.Linq;
 using AldaRix.GameEngine.Logic;
 using Server.Tools;
@@ -9,6 +10,27 @@ namespace DataProxy.Base
     /// </summary>
     public class RoleDataProxy
     {
+        private Dictionary<int, BattleTaskData> battleTasks;
+
+        /// <summary>
+        /// The battle daily tasks by ID (Config/BattleTask.xml).
+        /// </summary>
+        public Dictionary<int, BattleTaskData> dict_BattleTask
+        {
+            get
+            {
+                if (null == battleTasks)
+                {
+                    battleTasks = new Dictionary<int, BattleTaskData>();
+                    foreach (XElement item in Global.LoadXml("Config/BattleTask").Elements("Task"))
+                    {
+                        battleTasks[(int)item.Attribute("ID")] = new BattleTaskData { Title = (string)item.Attribute("Title"), Description = (string)item.Attribute("Description"), TargetType = (int)item.Attribute("TargetType"), TargetID = (string)item.Attribute("TargetID"), TargetNum = (int)item.Attribute("TargetNum") };
+                    }
+                }
+                return battleTasks;
+            }
+        }
+
         public string GetLevelAndChange(int changeLifeLev)
         {
             return StringUtil.substitute(Global.GetLang("{0}转"), changeLifeLev);

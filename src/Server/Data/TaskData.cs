@@ -3,7 +3,7 @@ using ProtoBuf;
 namespace Server.Data
 {
     /// <summary>
-    /// A task the role is doing: its database row, the task, and its two counters.
+    /// A task the role is doing: its database row, the task, its two counters, its star level and its awards.
     /// </summary>
     [ProtoContract]
     public class TaskData
@@ -16,5 +16,9 @@ namespace Server.Data
         public int DoingTaskVal1;
         [ProtoMember(4)]
         public int DoingTaskVal2;
+        [ProtoMember(5)]
+        public int StarLevel;
+        [ProtoMember(6)]
+        public TaskAwardsData TaskAwards;
     }
 }

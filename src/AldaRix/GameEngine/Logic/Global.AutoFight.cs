@@ -29,11 +29,17 @@ namespace AldaRix.GameEngine.Logic
         }
 
         /// <summary>
-        /// What the role picks up, as the server's flag: 1 equipment, 2 other things.
+        /// The pickup filter's ten choices as bits, in the order of the boxes.
         /// </summary>
-        public static int GetAutoGetThingsFlag(LocalAutoFightData data)
+        public static int GetAutoGetThingsFlag(LocalAutoFightData d)
         {
-            return (data.AutoGetEquips ? 1 : 0) | (data.AutoGetThings ? 2 : 0);
+            bool[] b = { d.Color_Bai, d.Color_Lv, d.Color_Lan, d.Color_Zi, d.BaoShi, d.YuMao, d.YaoPin, d.JinBi, d.MenPiaoCaiLiao, d.QiTaDaoJu };
+            int flag = 0;
+            for (int i = 0; i < b.Length; i++)
+            {
+                if (b[i]) flag |= 1 << i;
+            }
+            return flag;
         }
 
         /// <summary>

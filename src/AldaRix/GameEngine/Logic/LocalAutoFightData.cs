@@ -44,6 +44,13 @@ namespace AldaRix.GameEngine.Logic
         public bool AutoGetThings;
 
         /// <summary>
+        /// The pickup filter: white, green, blue and purple equipment, gems, feathers, potions,
+        /// gold, ticket materials and other things; AutoPickThingFlags holds them as bits.
+        /// </summary>
+        public bool Color_Bai, Color_Lv, Color_Lan, Color_Zi, BaoShi, YuMao, YaoPin, JinBi, MenPiaoCaiLiao, QiTaDaoJu;
+        public int AutoPickThingFlags;
+
+        /// <summary>
         /// The skill auto fight casts (also the scene's default skill).
         /// </summary>
         public int SkillID;

@@ -86,6 +86,16 @@ namespace AldaRix.GameEngine.SilverLight
             set { Sprite.spriteName = value; }
         }
 
+        /// <summary>
+        /// The pictures when pressed and hovered; RefreshState shows the normal one.
+        /// </summary>
+        public string pressSprite, hoverSprite;
+
+        public void RefreshState()
+        {
+            Sprite.MakePixelPerfect();
+        }
+
         private UISprite Sprite
         {
             get

@@ -11,6 +11,11 @@ namespace AldaRix.GameEngine.SilverLight
     public class GCheckBox : MonoBehaviour
     {
         public CheckChangedEventHandler CheckChanged;
+
+        /// <summary>
+        /// Raised with the new state on every change, from the code too (as NGUI does).
+        /// </summary>
+        public System.Action<bool> onStateChange;
         private UICheckbox box;
         private bool setting;
 
@@ -39,6 +44,10 @@ namespace AldaRix.GameEngine.SilverLight
 
         private void OnStateChange(bool state)
         {
+            if (null != onStateChange)
+            {
+                onStateChange(state);
+            }
             if (!setting && null != CheckChanged)
             {
                 CheckChanged(this, new BaseEventArgs());

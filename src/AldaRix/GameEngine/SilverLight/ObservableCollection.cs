@@ -27,6 +27,11 @@ namespace AldaRix.GameEngine.SilverLight
             get { return items[index]; }
         }
 
+        public GameObject GetAt(int index)
+        {
+            return items[index];
+        }
+
         public int IndexOf(GameObject item)
         {
             return null == item ? -1 : items.IndexOf(item);
@@ -42,6 +47,22 @@ namespace AldaRix.GameEngine.SilverLight
             go.transform.localScale = Vector3.one;
             UIEventListener.Get(go).onClick += owner.Select;
             items.Add(go);
+        }
+
+        public void AddNoUpdate(Component item, bool select)
+        {
+            AddNoUpdate(item);
+        }
+
+        public void Add(Component item)
+        {
+            AddNoUpdate(item);
+            owner.Layout();
+        }
+
+        public void Update()
+        {
+            owner.Layout();
         }
 
         /// <summary>
