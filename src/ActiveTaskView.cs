@@ -13,13 +13,13 @@ public class ActiveTaskView : BaseActiveTask
 {
     #region 变量
     public List<string> TabFileList;
-    public ListBox m_ListTabBtn = new ListBox();
+    public ListBox m_ListTabBtn;
     private ObservableCollection m_TabBtnOBC;
 
-    public ListBox m_ListTabItem = new ListBox();
+    public ListBox m_ListTabItem;
     private ObservableCollection m_TabItemOBC;
 
-    public ListBox m_ListItem = new ListBox();
+    public ListBox m_ListItem;
     private ObservableCollection m_ItemOBC;
 
     public GButton m_BtnLastSelect;

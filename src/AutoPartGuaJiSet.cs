@@ -96,6 +96,17 @@ public class AutoPartGuaJiSet : MonoBehaviour
 		this._Close.MouseLeftButtonUp = delegate(object sender, MouseEvent e) {
 			this.SaveSettings ();
 		};
+
+		// The pickup button turns to the pickup filter, and again back to the fight settings.
+		this._PickSetting.MouseLeftButtonUp = delegate(object sender, MouseEvent e) {
+			if (this._guanJiCont.activeSelf) {
+				this.setGuanJiPanelHide ();
+				this._ShiQuSet.setShiQuSheZhiPanelShow ();
+			} else {
+				this._ShiQuSet.setShiQuSheZhiPanelHide ();
+				this.setGuanJiPanelShow ();
+			}
+		};
 	}
 
 	public void setGuanJiPanelShow ()
@@ -229,15 +240,15 @@ public class AutoPartGuaJiSet : MonoBehaviour
 	}
 
 	/// <summary>
-	/// With save true this only sends the pickup flag; with save false it selects the radius
-	/// button.
+	/// With save true this only saves the pickup filter (its boxes, then the flag sent); with save
+	/// false it selects the radius button and loads the filter's boxes.
 	/// </summary>
 	public void UpdateData (bool save = false)
 	{
 		if (save) {
-			int flag = Global.GetAutoGetThingsFlag (this.CopyAutoFightData);
-			GameInstance.Game.SpriteUpdateGetThingFlagCmd (flag);
+			this._ShiQuSet.UpdateData (true);
 		} else {
+			this._ShiQuSet.UpdateData (false);
 			// Radius bands match the values the Area handlers write (8, 15, 200). For example,
 			// radius 10 selects Area2, and anything above 15 selects Area3.
 			if (this.CopyAutoFightData.FightRadius <= 8) {
@@ -412,6 +423,7 @@ public class AutoPartGuaJiSet : MonoBehaviour
 	public GButton _Close;
 	public GButton _Start;
 	public GButton _PickSetting;
+	public AutoPartShiQuSet _ShiQuSet;
 	public ShowNetImage _SkillSetting;
 	public GCheckBox _Area1;
 	public GCheckBox _Area2;

@@ -81,11 +81,11 @@ public class AutoPartShiQuSet : UserControl
 	}
 
 	/// <summary>
-	/// Hiding reloads the boxes from stored data; it does not save them.
+	/// Hiding saves the boxes (and sends the flag).
 	/// </summary>
 	public void setShiQuSheZhiPanelHide ()
 	{
 		this._ShiQuSheZhi.SetActive (false);
-		this.UpdateData ();
+		this.UpdateData (true);
 	}
 }

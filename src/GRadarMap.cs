@@ -37,6 +37,7 @@ public class GRadarMap : UserControl
         AddButton("AutoBtn", 1);
         AddButton("WorldMapBtn", 2);
         AddButton("ExceptionBtn", 3);
+        AddButton("ActiveTaskBtn", 4);
         AddButton("MomoBtn", 5);
         AddButton("SettingBtn", 6);
         AddButton("QuickFightBtn", 7);

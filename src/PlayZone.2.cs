@@ -818,6 +818,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             }
             else if (e.ID == 4)
             {
+                ShowActiveTaskWindow();
             }
             else if (e.ID == 5)  //陌陌按钮点击
             {

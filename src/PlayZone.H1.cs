@@ -158,6 +158,11 @@ public partial class PlayZone
 
     protected void ShowRiChangTaskPart(int npcID, int taskID, int extensionID, int mapCode, bool isNew)
     {
+        if (!isNew)
+        {
+            ShowRiChangTaskFellowWindow(npcID, taskID, extensionID, mapCode, isNew);
+            return;
+        }
         RiChangTaskWindow = ShowTaskWindow(RiChangTaskWindow, npcID, taskID);
     }
 

@@ -279,6 +279,11 @@ public partial class PlayZone
 
     public void ShowSystemSettingWindow(int page = 0)
     {
+        if (4 == page)
+        {
+            ShowAutoPartWindow();
+            return;
+        }
         ToggleSystemWindow("系统设置");
     }
 

@@ -70,6 +70,33 @@ namespace GameServer
         public List<Goods> goods { get; set; } = new List<Goods>();
         /// <summary>The skills the role has learnt.</summary>
         public List<int> skills { get; set; } = new List<int>();
+        /// <summary>The auto-fight drink thresholds (percent) and pickup filter flag kept for the role.</summary>
+        public int autoLifeV { get; set; }
+        public int autoMagicV { get; set; }
+        public int getThingFlag { get; set; }
+        /// <summary>The tasks it is doing, the daily tasks done today, its battle daily tasks.</summary>
+        public List<TaskEntry> tasks { get; set; } = new List<TaskEntry>();
+        public int dailyDone { get; set; }
+        public List<BattleTaskEntry> battleTasks { get; set; } = new List<BattleTaskEntry>();
+    }
+
+    public class TaskEntry
+    {
+        public int dbID { get; set; }
+        public int taskID { get; set; }
+        public int starLevel { get; set; } = 1;
+        public long exp { get; set; }
+        public int money { get; set; }
+        public int xingHun { get; set; }
+    }
+
+    /// <summary>A battle daily task (the client's BattleTask.xml ID), its progress, and the one that follows it.</summary>
+    public class BattleTaskEntry
+    {
+        public int taskID { get; set; }
+        public int status { get; set; }
+        public int target { get; set; }
+        public int next { get; set; }
     }
 
     public class Goods

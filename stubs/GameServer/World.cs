@@ -39,7 +39,7 @@ namespace GameServer
         public RoleData ToRoleData(Role r)
         {
             var guild = Guild(r.faction);
-            return new RoleData
+            return WithTasks(r, new RoleData
             {
                 BHName = guild?.name, BHZhiWu = Member(guild, r.roleID)?.zhiwu ?? 0, KaiFuTime = KaiFuTime,
                 FriendDataList = friends.TryGetValue(r.roleID, out var fl) ? fl : null,
@@ -47,7 +47,7 @@ namespace GameServer
                 Occupation = r.occupation, Level = r.level, LifeV = r.lifeV, MaxLifeV = r.lifeV, MagicV = r.magicV, MaxMagicV = r.magicV,
                 SkillDataList = r.skills.Select(id => new SkillData { SkillID = id, SkillLevel = 1, isReal = true }).ToList(),
                 GoodsDataList = r.goods.Select(g => new GoodsData { Id = g.dbID, GoodsID = g.goodsID, GCount = g.count }).ToList(),
-            };
+            });
         }
 
         static MonsterData ToMonsterData(MonsterEntry m)
@@ -152,6 +152,7 @@ namespace GameServer
             lock (this)
             {
                 if (HandleSocial(conn, cmd, f)) return true;
+                if (HandleTasks(conn, cmd, f)) return true;
                 maps.TryGetValue(conn.Role.mapCode, out map);
                 switch (cmd)
                 {
