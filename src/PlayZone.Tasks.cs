@@ -35,8 +35,12 @@ public partial class PlayZone
         autoPart.InitPartSize(500, 400);
         autoPart.DPSelectedItem = delegate(object s, DPSelectedItemEventArgs e)
         {
-            CloseChildWindow(AutoPartWindow);
-            AutoPartWindow = null;
+            // Start raises it twice: after saving and after switching.
+            if (null != AutoPartWindow)
+            {
+                CloseChildWindow(AutoPartWindow);
+                AutoPartWindow = null;
+            }
         };
         AutoPartWindow.ChildWindowClose = delegate(object s, System.EventArgs e)
         {
