@@ -2,7 +2,6 @@ using AldaRix.GameEngine;
 using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network;
-using AldaRix.GameEngine.Phy2D;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameFramework.Logic;
 using UnityEngine;
@@ -82,11 +81,11 @@ public class AutoPartShiQuSet : UserControl
 	}
 
 	/// <summary>
-	/// Hiding reloads the boxes from stored data; it does not save them.
+	/// Hiding saves the boxes (and sends the flag).
 	/// </summary>
 	public void setShiQuSheZhiPanelHide ()
 	{
 		this._ShiQuSheZhi.SetActive (false);
-		this.UpdateData ();
+		this.UpdateData (true);
 	}
 }
