@@ -36,6 +36,8 @@ public class RightUpIconMgr
     {
         if (null == row)
         {
+            // A new HUD (the old row went with the old one): its switch starts at shown.
+            isShowAll = true;
             row = new GameObject("RightUpIcons");
             row.transform.parent = icon.transform.parent;
             row.transform.localPosition = Vector3.zero;
