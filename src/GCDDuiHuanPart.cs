@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using UnityEngine;
+using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine;
 using Server.Tools;
@@ -147,6 +148,7 @@ public class GCDDuiHuanPart : UserControl
         }
         XElement xmlnode = Global.GetXElement(xml, "DuiHuan");
         List<XElement> xmlList = Global.GetXElementList(xmlnode, "*");
+        ItemCollectionType.Clear();
 
         for (int i = 0; i < xmlList.Count; i++)
         {

@@ -1,8 +1,4 @@
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
-using UIExtend;
+using AldaRix.GameEngine.SilverLight;
 
 /// <summary>
 /// List entry for one exchange category; DuiHuanType and SaleType stay 0 unless assigned.

@@ -1,4 +1,5 @@
 using System;
+using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network;
 using AldaRix.GameEngine.SilverLight;

@@ -1,20 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using System.Xml.Linq;
 using Server.Data;
-using GCDFramework;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameEngine.Logic;
-using AldaRix.GameEngine.Sprites;
 using AldaRix.GameEngine.Network;
 using System.Collections.ObjectModel;
 using AldaRix.GameFramework.Logic;
-using AldaRix.GameEngine.Network.USocket;
 using Server.Tools;
 
 /// <summary>

@@ -1,11 +1,11 @@
 using System;
+using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.Logic;
 using System.Collections.ObjectModel;
 using Server.Data;
-using GCDFramework;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameFramework.Logic;
-using System.Windows.Controls;
+using AldaRix.GameEngine.Network;
 
 
 /// <summary>

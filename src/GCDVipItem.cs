@@ -1,15 +1,9 @@
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Server.Data;
-using GCDFramework;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameEngine.Logic;
-using AldaRix.GameEngine.Sprites;
 using AldaRix.GameEngine.Network;
 using AldaRix.GameFramework.Logic;
-using AldaRix.GameEngine.Network.USocket;
 using Server.Tools;
 using UnityEngine;
 

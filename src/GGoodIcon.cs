@@ -12,6 +12,8 @@ public class GGoodIcon : GIcon
     public bool isAutoSize;
     public UISprite BindingSprite, BackgroundSprite0, BackgroundSprite1;
     public UILabel SecondText;
+    public ShowNetImage GoodImg;
+    public GIconText ContentText;
     private ImageURL bodyURL;
     private MouseEventHandler click;
 

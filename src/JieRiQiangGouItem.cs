@@ -1,6 +1,5 @@
 using UnityEngine;
 using AldaRix.GameEngine.SilverLight;
-using AldaRix.GameFramework.Network;
 using AldaRix.GameEngine;
 using AldaRix.GameFramework.Logic;
 

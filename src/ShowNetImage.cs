@@ -4,6 +4,11 @@
 /// </summary>
 public class ShowNetImage : UISprite
 {
+    /// <summary>
+    /// Shown in grey (not available).
+    /// </summary>
+    public bool ToGrayBitmap;
+
     public string URL
     {
         get { return spriteName; }

@@ -24,6 +24,7 @@ public class UILabel : UIWidget
     public enum Effect { None, Shadow, Outline }
     string mText = "";
     public Effect effectStyle = Effect.None;
+    public Color effectColor;
     public int maxLineCount;
     public int lineWidth;
     /// <summary>Shown as asterisks.</summary>

@@ -7,6 +7,11 @@ namespace Server.Tools
     /// </summary>
     public static class StringUtil
     {
+        public static string trim(string s)
+        {
+            return null == s ? string.Empty : s.Trim();
+        }
+
         public static bool IsNullOrEmpty(string s)
         {
             return string.IsNullOrEmpty(s);

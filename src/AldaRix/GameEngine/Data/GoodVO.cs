@@ -9,6 +9,11 @@ namespace AldaRix.GameEngine.Data
         public int ID;
 
         /// <summary>
+        /// The name of the goods' image: its id.
+        /// </summary>
+        public string IconCode { get { return ID.ToString(); } }
+
+        /// <summary>
         /// 0 to 30 are equipment.
         /// </summary>
         public int Categoriy;

@@ -65,6 +65,11 @@ namespace AldaRix.GameEngine.SilverLight
         public MouseLeftButtonUpEventHandler MouseLeftButtonUp;
         public int TagIndex;
 
+        /// <summary>
+        /// A disabled button takes no clicks.
+        /// </summary>
+        public bool isEnabled = true;
+
         public UILabel Label
         {
             get
@@ -104,7 +109,7 @@ namespace AldaRix.GameEngine.SilverLight
 
         private void OnClick()
         {
-            if (MouseLeftButtonUp != null)
+            if (MouseLeftButtonUp != null && isEnabled)
             {
                 MouseLeftButtonUp(gameObject, new MouseEvent());
             }

@@ -28,6 +28,11 @@ namespace AldaRix.GameEngine.SilverLight
             set { Select(value >= 0 && value < ItemsSource.Count ? ItemsSource[value] : null); }
         }
 
+        public GameObject getChildAt(int index)
+        {
+            return transform.GetChild(index).gameObject;
+        }
+
         internal void Select(GameObject item)
         {
             LastSelectedItem = SelectedItem;

@@ -74,7 +74,7 @@ namespace AldaRix.GameFramework.Logic
         /// <summary>
         /// A thing the guide waits on changed: the next step plays, or the guide ends after the last.
         /// </summary>
-        public static void OnAction(UIObjIDs objID, HelpStateEvents stateEvent, int arg)
+        public static void OnAction(UIObjIDs objID, HelpStateEvents stateEvent, int arg = 0)
         {
             if (null == steps)
             {

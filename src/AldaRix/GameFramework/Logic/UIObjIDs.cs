@@ -8,5 +8,7 @@ namespace AldaRix.GameFramework.Logic
         DecorationPlayEnd = 1,
         AutoPart,
         AutoPartStart,
+        MUDuiHuanPart,
+        MUDuiHuanPartListItemBtn,
     }
 }
