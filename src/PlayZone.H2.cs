@@ -33,6 +33,7 @@ public partial class PlayZone
         ProcessSongLiGiftIcon();
         ProcessDengluDaliIcon();
         ProcessXinQuDaLiIcon();
+        ProcessJieRiIcons();
     }
 
     protected bool IsChongzhiFanliWindow() { return null != ChongzhiFanliWindow; }

@@ -306,7 +306,6 @@ public partial class PlayZone
         ShowAppErrMessageWindow();
     }
 
-    protected void ShowMuDuiHuanWindow(int page) { ToggleSystemWindow("兑换"); }
     protected void OpenJingLingSystem() { ToggleSystemWindow("精灵"); }
     protected void ShowQiFuWindow(bool caching, int page) { ToggleSystemWindow("祈福"); }
     protected void ShowNPCSaleWindow(int npcID, int saleType) { ToggleSystemWindow("商店"); }

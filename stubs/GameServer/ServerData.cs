@@ -15,6 +15,7 @@ namespace GameServer
         public List<Account> accounts { get; set; } = new List<Account>();
         public List<MapEntry> maps { get; set; } = new List<MapEntry>();
         public List<GuildEntry> guilds { get; set; } = new List<GuildEntry>();
+        public JieRiData jieRi { get; set; } = new JieRiData();
 
         public static ServerData Load(string path)
         {
@@ -70,6 +71,11 @@ namespace GameServer
         public List<Goods> goods { get; set; } = new List<Goods>();
         /// <summary>The skills the role has learnt.</summary>
         public List<int> skills { get; set; } = new List<int>();
+        /// <summary>Crystals (spent in the exchange shop), VIP level, today's and the festival's top-up.</summary>
+        public int jingYuan { get; set; }
+        public int vipLevel { get; set; }
+        public int todayYuanBao { get; set; }
+        public int jieRiYuanBao { get; set; }
     }
 
     public class Goods
@@ -134,5 +140,47 @@ namespace GameServer
         public int num { get; set; } = 1;
         public int x { get; set; }
         public int y { get; set; }
+    }
+
+    /// <summary>The exchange shop's offers, the festival's daily top-up rows, top-up king places and
+    /// flash sale, and the VIP daily awards.</summary>
+    public class JieRiData
+    {
+        public List<DuiHuanOffer> duiHuan { get; set; } = new List<DuiHuanOffer>();
+        public List<MeiRiRow> meiRi { get; set; } = new List<MeiRiRow>();
+        public int kingPlaces { get; set; } = 3;
+        public List<QiangGouOffer> qiangGou { get; set; } = new List<QiangGouOffer>();
+        public List<VipAward> vipAwards { get; set; } = new List<VipAward>();
+    }
+
+    /// <summary>An offer: its crystal cost, daily limit (-1 none), the goods it gives and the goods it needs (0 none).</summary>
+    public class DuiHuanOffer
+    {
+        public int id { get; set; }
+        public int moJing { get; set; }
+        public int dayNum { get; set; } = -1;
+        public int goodsID { get; set; }
+        public int count { get; set; } = 1;
+        public int needGoodsID { get; set; }
+    }
+
+    public class MeiRiRow
+    {
+        public int id { get; set; }
+        public int need { get; set; }
+    }
+
+    /// <summary>A flash-sale goods: how many the server sells and how many one role may buy.</summary>
+    public class QiangGouOffer
+    {
+        public int goodsID { get; set; }
+        public int total { get; set; }
+        public int perRole { get; set; }
+    }
+
+    public class VipAward
+    {
+        public int id { get; set; }
+        public int needVip { get; set; }
     }
 }

@@ -42,6 +42,7 @@ namespace GameServer
             return new RoleData
             {
                 BHName = guild?.name, BHZhiWu = Member(guild, r.roleID)?.zhiwu ?? 0, KaiFuTime = KaiFuTime,
+                RoleCommonUseIntPamams = new List<int> { 0, 0, 0, 0, r.jingYuan }, VIPLevel = r.vipLevel,
                 FriendDataList = friends.TryGetValue(r.roleID, out var fl) ? fl : null,
                 RoleID = r.roleID, RoleName = r.name, MapCode = r.mapCode, Faction = r.faction, PosX = r.posX, PosY = r.posY,
                 Occupation = r.occupation, Level = r.level, LifeV = r.lifeV, MaxLifeV = r.lifeV, MagicV = r.magicV, MaxMagicV = r.magicV,
@@ -152,6 +153,7 @@ namespace GameServer
             lock (this)
             {
                 if (HandleSocial(conn, cmd, f)) return true;
+                if (HandleJieRi(conn, cmd, f)) return true;
                 maps.TryGetValue(conn.Role.mapCode, out map);
                 switch (cmd)
                 {
