@@ -10,9 +10,9 @@ using Server.Data;
 public partial class PlayZone
 {
     protected GChildWindow MuDuiHuanWindow, JieRiWindow, VipWindow;
-    public GCDDuiHuanPart muDuiHuanPart;
-    public JieRiHuoDongPart jieRiPart;
-    public VipPart vipPart;
+    protected GCDDuiHuanPart muDuiHuanPart;
+    protected JieRiHuoDongPart jieRiPart;
+    protected VipPart vipPart;
     private bool jieRiIcons;
 
     /// <summary>
