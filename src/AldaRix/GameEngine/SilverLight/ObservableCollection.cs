@@ -27,11 +27,6 @@ namespace AldaRix.GameEngine.SilverLight
             get { return items[index]; }
         }
 
-        public GameObject GetAt(int index)
-        {
-            return items[index];
-        }
-
         public int IndexOf(GameObject item)
         {
             return null == item ? -1 : items.IndexOf(item);
@@ -54,15 +49,23 @@ namespace AldaRix.GameEngine.SilverLight
             AddNoUpdate(item);
         }
 
+        public void Update()
+        {
+            owner.Layout();
+        }
+
+        /// <summary>
+        /// Adds the part as the last row and lays the list out.
+        /// </summary>
         public void Add(Component item)
         {
             AddNoUpdate(item);
             owner.Layout();
         }
 
-        public void Update()
+        public GameObject GetAt(int index)
         {
-            owner.Layout();
+            return index >= 0 && index < items.Count ? items[index] : null;
         }
 
         /// <summary>

@@ -291,5 +291,7 @@ namespace AldaRix.GameEngine.Network.Protocol
 
         // Tasks: the role's battle daily tasks, "roleID" asked, "taskID:status:..." answered.
         CMD_SPR_GET_BATTLE_TASKS = 440,
+        // The festival activities (500-529).
+        CMD_SPR_QUERY_JIERI_MEIRICZ = 500,
     }
 }
