@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using AldaRix.GameEngine.Data;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using Server.Data;

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using AldaRix.GameEngine.Logic;
+using AldaRix.GameEngine.SilverLight;
 
 
 // 角色界面的皮肤界面

@@ -4,15 +4,14 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Collections.ObjectModel;
 using UnityEngine;
+using AldaRix.GameEngine.Data;
 using AldaRix.GameFramework.Logic;
 using Server.Data;
 
 using AldaRix.GameEngine.Network;
 using AldaRix.GameEngine.Logic;
-using AldaRix.GameFramework.ModuleManager;
-using Server.Protocol;
+using AldaRix.GameEngine.SilverLight;
 
-using C2S = Server.Protocol.CmdID;
 
 
 /// <summary>

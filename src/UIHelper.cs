@@ -7,7 +7,7 @@ using UnityEngine;
 /// <summary>
 /// Helpers for the interface.
 /// </summary>
-public static class UIHelper
+public static partial class UIHelper
 {
     /// <summary>
     /// The enabled camera that draws the layer; with depth 0 or more, only one of that depth.

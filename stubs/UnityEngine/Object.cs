@@ -508,7 +508,9 @@ namespace UnityEngine
                     {
                         bool serialized = f.IsPublic ? f.GetCustomAttribute<NonSerializedAttribute>() == null
                                                      : f.GetCustomAttribute<SerializeField>() != null;
-                        if (!serialized || f.IsInitOnly || f.GetValue(c) != null) continue;
+                        // A component made with new (no object) is null to Unity: the prefab's value replaces it.
+                        var v = f.GetValue(c);
+                        if (!serialized || f.IsInitOnly || (v != null && !(v is Component k && k.go == null))) continue;
                         var ft = f.FieldType;
                         if (ft == typeof(GameObject))
                         {

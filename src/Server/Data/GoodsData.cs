@@ -25,5 +25,14 @@ namespace Server.Data
         public int BagIndex;
         [ProtoMember(7)]
         public int Binding;
+        /// <summary>
+        /// Its strengthening and addition levels, and the sum of its washed values.
+        /// </summary>
+        [ProtoMember(260)]
+        public int Forge_level;
+        [ProtoMember(261)]
+        public int AppendPropLev;
+        [ProtoMember(262)]
+        public int XiLianValue;
     }
 }

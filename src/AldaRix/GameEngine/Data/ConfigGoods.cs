@@ -33,6 +33,7 @@ namespace AldaRix.GameEngine.Data
                         vo.CDTime = (int?)item.Attribute("CDTime") ?? 0;
                         vo.ResName = (string)item.Attribute("ResName");
                         vo.Title = (string)item.Attribute("Title");
+                        vo.SuitID = (int?)item.Attribute("SuitID") ?? 0;
                         goods[vo.ID] = vo;
                     }
                 }

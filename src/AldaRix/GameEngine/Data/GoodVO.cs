@@ -29,5 +29,10 @@ namespace AldaRix.GameEngine.Data
         /// The 3D model worn with it; empty for goods that change no look.
         /// </summary>
         public string ResName;
+
+        /// <summary>
+        /// The grade of its set.
+        /// </summary>
+        public int SuitID;
     }
 }

@@ -28,6 +28,16 @@ namespace AldaRix.GameEngine.SilverLight
             set { Select(value >= 0 && value < ItemsSource.Count ? ItemsSource[value] : null); }
         }
 
+        public int Length()
+        {
+            return ItemsSource.Count;
+        }
+
+        public GameObject getChildAt(int index)
+        {
+            return ItemsSource[index];
+        }
+
         internal void Select(GameObject item)
         {
             LastSelectedItem = SelectedItem;
