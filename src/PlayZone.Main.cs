@@ -56,6 +56,7 @@ public partial class PlayZone
         zone.LeaderRoleFace.gameObject.AddComponent<GButton>().MouseLeftButtonUp = (s, e) => zone.ShowLeaderPopupMenuWindow((int)e.Position.x, (int)(Screen.height - e.Position.y));
         // The bottom menu's guild button opens the guild (or, without one, the guild to make or join).
         zone.BottomMenu.FindName("FamilyBtn").gameObject.AddComponent<GButton>().MouseLeftButtonUp = (s, e) => zone.ProcessFactionEvent(OpenFamilyNewPartType.Info);
+        zone.InitSevenDayButtons();
         scene.AutoFindRoadDecoNotify += zone.AutoFindRoadDecoNotify;
         zone.GameChangeLineBar.MouseLeftButtonUp = (s, e) => zone.GameChangeLineBar_Container_MouseLeftButtonUp(e);
         zone.NotifyLeaderRoleFace(-1);

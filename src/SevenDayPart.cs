@@ -186,7 +186,7 @@ public class SevenDayPart : UserControl
 
 
         type1Btn.Label.color = NGUIMath.HexToColorEx(0xE5D5BC, 0f);
-        type1Btn.Label.color = NGUIMath.HexToColorEx(0xE5D5BC, 0f);
+        type2Btn.Label.color = NGUIMath.HexToColorEx(0xE5D5BC, 0f);
 
         SetBtnStat(TabList[0], true, 1);
         SetBtnStat(TabList[1], false, 1);
@@ -393,10 +393,15 @@ public class SevenDayPart : UserControl
     /// </summary>
     public void addItemICon()
     {
+        // A category with no rows (or fewer rows after a redraw) stops the coroutine here.
+        if (openNum >= m_ListLeiJiDengLuObC.Count)
+        {
+            StopCoroutine("TimeProc");
+            return;
+        }
         AddIconToList(ref m_ListLeiJiDengLuObC[openNum].GetComponent<SevenDayMubiaoItem>().m_ListWuPinObC, m_ListLeiJiDengLuObC[openNum].GetComponent<SevenDayMubiaoItem>().awardDate, true);
         openNum++;
-        // The coroutine stops once every row has its icons, so openNum never indexes past the row
-        // count.
+        // The coroutine stops once every row has its icons.
         if (openNum == m_ListLeiJiDengLuObC.Count)
         {
             StopCoroutine("TimeProc");

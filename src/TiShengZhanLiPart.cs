@@ -209,13 +209,13 @@ public class TiShengZhanLiPart : UserControl
         btnObj.star.gameObject.SetActive(true);
 
 
-        // Only entries below 1.0 are passed on to the list.
+        // Entries below 1.0 are passed on to the list, and on the Flawless tab the complete ones.
         List<TiShengZhanLiItemVO> list = GetDataList(nIndex);
         List<TiShengZhanLiItemVO> listtemp = new List<TiShengZhanLiItemVO>();
         for (int i = 0; i < list.Count; i++)
         {
             TiShengZhanLiItemVO vo = list[i];
-            if (vo.percent < 1.0f)
+            if (vo.percent < 1.0f || nIndex == 2)
             {
                 listtemp.Add(vo);
             }
