@@ -15,6 +15,9 @@ namespace GameServer
         public List<Account> accounts { get; set; } = new List<Account>();
         public List<MapEntry> maps { get; set; } = new List<MapEntry>();
         public List<GuildEntry> guilds { get; set; } = new List<GuildEntry>();
+        /// <summary>The seven-day goals (the progress each needs) and the closed-beta rewards.</summary>
+        public List<SevenDayGoal> sevenDayGoals { get; set; } = new List<SevenDayGoal>();
+        public List<FengceEntry> fengce { get; set; } = new List<FengceEntry>();
 
         public static ServerData Load(string path)
         {
@@ -70,6 +73,31 @@ namespace GameServer
         public List<Goods> goods { get; set; } = new List<Goods>();
         /// <summary>The skills the role has learnt.</summary>
         public List<int> skills { get; set; } = new List<int>();
+        /// <summary>The day of its seven-day goals, its progress by goal id and the goals and closed-beta
+        /// activities it claimed; its star holes by star id.</summary>
+        public int sevenDayDay { get; set; }
+        public Dictionary<string, int> sevenDayProgress { get; set; } = new Dictionary<string, int>();
+        public List<int> sevenDayClaimed { get; set; } = new List<int>();
+        public List<int> fengceClaimed { get; set; } = new List<int>();
+        public Dictionary<string, int> stars { get; set; } = new Dictionary<string, int>();
+    }
+
+    public class SevenDayGoal
+    {
+        public int id { get; set; }
+        public int target { get; set; }
+    }
+
+    /// <summary>A closed-beta reward: its activity (52 login, 53 level), the level it needs, and what the
+    /// panel shows.</summary>
+    public class FengceEntry
+    {
+        public int activity { get; set; }
+        public int level { get; set; }
+        public string condition { get; set; } = "";
+        public string award { get; set; } = "";
+        public string start { get; set; } = "";
+        public string end { get; set; } = "";
     }
 
     public class Goods

@@ -47,6 +47,7 @@ namespace GameServer
                 Occupation = r.occupation, Level = r.level, LifeV = r.lifeV, MaxLifeV = r.lifeV, MagicV = r.magicV, MaxMagicV = r.magicV,
                 SkillDataList = r.skills.Select(id => new SkillData { SkillID = id, SkillLevel = 1, isReal = true }).ToList(),
                 GoodsDataList = r.goods.Select(g => new GoodsData { Id = g.dbID, GoodsID = g.goodsID, GCount = g.count }).ToList(),
+                SevenDaysTargetCurrentDay = r.sevenDayDay,
             };
         }
 
@@ -152,6 +153,7 @@ namespace GameServer
             lock (this)
             {
                 if (HandleSocial(conn, cmd, f)) return true;
+                if (HandleSevenDay(conn, cmd, f)) return true;
                 maps.TryGetValue(conn.Role.mapCode, out map);
                 switch (cmd)
                 {
