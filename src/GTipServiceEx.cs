@@ -12,6 +12,11 @@ public static class GTipServiceEx
     public static UserControl GGoodTipsPart;
 
     /// <summary>
+    /// Whether tips show only the leader's own bag goods.
+    /// </summary>
+    public static bool SelfBagOnly;
+
+    /// <summary>
     /// Shows the tip of the goods (its name and count) over the UI, in place of the one up.
     /// </summary>
     public static void ShowTip(GIcon icon, TipTypes tipType, GoodsOwnerTypes owner, GoodsData gd)

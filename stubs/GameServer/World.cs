@@ -48,6 +48,7 @@ namespace GameServer
                 Occupation = r.occupation, Level = r.level, LifeV = r.lifeV, MaxLifeV = r.lifeV, MagicV = r.magicV, MaxMagicV = r.magicV,
                 SkillDataList = r.skills.Select(id => new SkillData { SkillID = id, SkillLevel = 1, isReal = true }).ToList(),
                 GoodsDataList = r.goods.Select(g => new GoodsData { Id = g.dbID, GoodsID = g.goodsID, GCount = g.count, Using = g.worn, Forge_level = g.forge }).ToList(),
+                SevenDaysTargetCurrentDay = r.sevenDayDay,
             });
         }
 
@@ -155,6 +156,7 @@ namespace GameServer
                 if (HandleSocial(conn, cmd, f)) return true;
                 if (HandleTasks(conn, cmd, f)) return true;
                 if (HandleJieRi(conn, cmd, f)) return true;
+                if (HandleSevenDay(conn, cmd, f)) return true;
                 maps.TryGetValue(conn.Role.mapCode, out map);
                 switch (cmd)
                 {

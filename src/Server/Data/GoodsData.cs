@@ -32,5 +32,12 @@ namespace Server.Data
         public int Forge_level;
         [ProtoMember(221)]
         public int ExcellenceInfo;
+        /// <summary>
+        /// Its addition level and the sum of its washed values.
+        /// </summary>
+        [ProtoMember(261)]
+        public int AppendPropLev;
+        [ProtoMember(262)]
+        public int XiLianValue;
     }
 }

@@ -35,6 +35,7 @@ namespace AldaRix.GameEngine.Data
                         vo.Title = (string)item.Attribute("Title");
                         vo.Effect = (string)item.Attribute("Effect");
                         vo.PetHigh = (int?)item.Attribute("PetHigh") ?? 0;
+                        vo.SuitID = (int?)item.Attribute("SuitID") ?? 0;
                         goods[vo.ID] = vo;
                     }
                 }

@@ -40,5 +40,9 @@ namespace AldaRix.GameEngine.Data
         /// </summary>
         public string Effect;
         public int PetHigh;
+        /// <summary>
+        /// The grade of its set.
+        /// </summary>
+        public int SuitID;
     }
 }

@@ -117,6 +117,19 @@ namespace AldaRix.GameEngine.SilverLight
             return go.AddComponent<T>();
         }
 
+        /// <summary>
+        /// The sprite that shows normalSprite; Refresh shows it again.
+        /// </summary>
+        public UISprite target
+        {
+            get { return Sprite; }
+        }
+
+        public void Refresh()
+        {
+            target.spriteName = normalSprite;
+        }
+
         private void OnClick()
         {
             if (MouseLeftButtonUp != null && isEnabled)

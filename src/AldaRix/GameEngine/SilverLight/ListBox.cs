@@ -28,9 +28,14 @@ namespace AldaRix.GameEngine.SilverLight
             set { Select(value >= 0 && value < ItemsSource.Count ? ItemsSource[value] : null); }
         }
 
+        public int Length()
+        {
+            return ItemsSource.Count;
+        }
+
         public GameObject getChildAt(int index)
         {
-            return transform.GetChild(index).gameObject;
+            return ItemsSource[index];
         }
 
         internal void Select(GameObject item)

@@ -57,6 +57,9 @@ namespace AldaRix.GameEngine.SilverLight
         /// <summary>
         /// Adds the part as the last row and lays the list out.
         /// </summary>
+        /// <summary>
+        /// Adds the part as the last row and lays the list out.
+        /// </summary>
         public void Add(Component item)
         {
             AddNoUpdate(item);
