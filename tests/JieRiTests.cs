@@ -17,7 +17,6 @@ public class JieRiTests : InGame
         Global.Data.roleData.RoleCommonUseIntPamams = new List<int> { 0, 0, 0, 0, 300 };
         Global.Data.roleData.VIPLevel = 2;
         GameInstance.Game.CurrentSession.UserID = "1001";
-        RightUpIconMgr.Instance().IsShowAll = true;
         Loopback.Pump(() => InHud("RightUpIcons/RightUpIcon9") != null);
     }
 

@@ -80,6 +80,7 @@ public class NetworkTests
         server.Reply(TCPGameServerCmds.CMD_PLAY_GAME, "7:1234");
         Loopback.Pump(() => Global.Data.PlayGame);
         Assert.Equal(1234, game.CurrentSession.RoleRandToken);
+        UnityEngine.Object.DestroyImmediate(PlayZone.GlobalPlayZone.gameObject);
     }
 
     [Fact]
