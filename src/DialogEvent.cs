@@ -3,10 +3,8 @@ using AldaRix.GameFramework.Logic;
 using SysUtils = AldaRix.GameEngine.Logic.U3DUtils;
 using Global = AldaRix.GameEngine.Logic.Global;
 using AldaRix.GameFramework;
-using AldaRix.GameFramework.Logic.TipStringMgr;
 using AldaRix.Tools.AssetLoader;
-using Client_Network;
-using PlayZone;
+using static BasePlayZone;
 
 /// <summary>
 /// One scripted dialogue step. It starts the task plot with this id and ends once the game guide

@@ -3,10 +3,7 @@ using AldaRix.GameFramework.Logic;
 using System.Xml.Linq;
 using Global = AldaRix.GameEngine.Logic.Global;
 using U3DUtils = AldaRix.GameEngine.Logic.U3DUtils;
-using AldaRix.GameEngine.SilverLight;
-using Server.Tools;
-using Client_Network;
-using PlayZone;
+using static BasePlayZone;
 
 /// <summary>
 /// Lazily created singleton that lets only one drama run at a time. m_nCurDramaID is -1 when no
@@ -104,7 +101,7 @@ public class DramaManager
 			}
 			else if(nPostOpenID > 0)
 			{
-				GongnengYugaoMgr.ReadyFlyingImgAnimation((AldaRix.GameEngine.SilverLight.Canvas)GlobalPlayZone, nPostOpenID);
+				GongnengYugaoMgr.ReadyFlyingImgAnimation(GlobalPlayZone, nPostOpenID);
 			}
 		}
 		

@@ -1,3 +1,4 @@
+using UnityEngine;
 using AldaRix.GameEngine.SilverLight;
 
 /// <summary>
@@ -6,4 +7,13 @@ using AldaRix.GameEngine.SilverLight;
 public class GameFubenBoxMiniPart : UserControl
 {
     public bool TimerEnabled;
+
+    /// <summary>
+    /// The cleared effect shows on the box and its timer stops.
+    /// </summary>
+    public void PlayPassTeXiao()
+    {
+        TimerEnabled = false;
+        new GameObject("PassTeXiao").AddComponent<UISprite>().transform.parent = transform;
+    }
 }

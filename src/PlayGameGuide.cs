@@ -12,4 +12,12 @@ public class PlayGameGuide : UserControl
         singleton = this;
         base.Awake();
     }
+
+    /// <summary>
+    /// The guide is done once it has been closed.
+    /// </summary>
+    public bool IsComplete()
+    {
+        return !Visibility;
+    }
 }

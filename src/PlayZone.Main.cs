@@ -61,6 +61,7 @@ public partial class PlayZone
         zone.NotifyLeaderRoleFace(-1);
         zone.RefreshLeaderExprienceBar();
         zone.OnEnterGame();
+        zone.StartStory();
         return zone;
     }
 

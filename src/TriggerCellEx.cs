@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using PlayZone;
+using static BasePlayZone;
 using AldaRix.GameEngine.Logic;
-using HSGameFramework.BroadcastChat;
-using AldaRix.GameFramework;
 
 /// <summary>
 /// Runs one scene. It holds the pending steps, starts each when its trigger condition holds, and

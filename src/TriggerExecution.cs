@@ -2,9 +2,6 @@ using UnityEngine;
 
 using System;
 using AldaRix.GameEngine.Logic;
-using HSGameFramework.BroadcastChat;
-using PlayZone;
-using AldaRix.GameFramework;
 using Server.Tools;
 
 /// <summary>
@@ -212,6 +209,9 @@ public class TriggerExecution
 			}
 		}
 		
-		CommandManager.Instance.AddEvent(commandBase);
+		if (commandBase != null)
+		{
+			CommandManager.Instance.AddEvent(commandBase);
+		}
 	}
 }

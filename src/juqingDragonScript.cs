@@ -1,30 +1,11 @@
 using System;
 using UnityEngine;
-using HSUnityEngine;
 using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.Logic;
-using AldaRix.GameEngine.Logic.UI;
-using AldaRix.GameEngine.Logic.Net;
-using AldaRix.GameEngine.Logic.Chroma;
-using AldaRix.GameEngine.Logic.Effect;
-using AldaRix.GameEngine.Logic.AI;
-using AldaRix.GameEngine.Logic.Skill;
-using AldaRix.GameEngine.Logic.PlayZone.Interface;
-using AldaRix.GameEngine.Logic.ResourcesDynamicLoader;
-using AldaRix.Resource;
-using AldaRix.GameEngine.Logic.Resource;
-using AldaRix.GameEngine.Logic.Camera;
-using AldaRix.File;
-using AldaRix.GameCommon;
-using AldaRix.GameEngine.Logic.Interface;
 using AldaRix.Drawing;
-using AldaRix.GameEngine.Logic.UnityPreferences;
-using AldaRix.GameEngine.Logic.AssetBundlePackager;
-using AldaRix.GameEngine.Logic.Download;
-using AldaRix.GameEngine.Logic.Cache;
-using AldaRix.GameFramework.StateMachine;
 using AldaRix.GameEngine.Decoration;
 using AldaRix.GameFramework.Story;
+using AldaRix.Tools.AssetLoader;
 /// <summary>
 /// Dragon cutscene driver. The camera is moved between three parents: _parent while the path plays,
 /// _parent0 while following the dragon, and _parent1 after landing.

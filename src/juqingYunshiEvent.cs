@@ -1,28 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using HSUnityEngine;
 using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.Logic;
-using AldaRix.GameEngine.Logic.UI;
-using AldaRix.GameEngine.Logic.Net;
-using AldaRix.GameEngine.Logic.Chroma;
-using AldaRix.GameEngine.Logic.Effect;
-using AldaRix.GameEngine.Logic.AI;
-using AldaRix.GameEngine.Logic.Skill;
-using AldaRix.GameEngine.Logic.PlayZone.Interface;
-using AldaRix.GameEngine.Logic.ResourcesDynamicLoader;
-using AldaRix.Resource;
-using AldaRix.GameEngine.Logic.Resource;
-using AldaRix.GameEngine.Logic.Camera;
-using AldaRix.File;
-using AldaRix.GameCommon;
-using AldaRix.GameEngine.Logic.Interface;
 using AldaRix.Drawing;
-using AldaRix.GameEngine.Logic.UnityPreferences;
-using AldaRix.GameEngine.Logic.AssetBundlePackager;
-using AldaRix.GameEngine.Logic.Download;
-using AldaRix.GameEngine.Logic.Cache;
-using AldaRix.GameFramework.StateMachine;
 /// <summary>
 /// Watches the listed falling objects. One whose local x is at least 26 and local y is at most
 /// -24.99 fires a shock at its position and is dropped.

@@ -373,6 +373,8 @@ public class UIButtonMessage : MonoBehaviour
 public class UICamera : MonoBehaviour
 {
     public static Vector2 lastTouchPosition;
+    /// <summary>The layers whose objects get touches.</summary>
+    public int eventReceiverMask = -1;
     public static Camera mainCamera { get { return Camera.main; } }
     public static GameObject hoveredObject;
     public static GameObject selectedObject;

@@ -89,15 +89,20 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f;
+        public float volume = 1f, minDistance = 1f, maxDistance = 500f, spread;
+        public AudioRolloffMode rolloffMode;
         float startedAt = -1f;
         public bool isPlaying
         {
             get { return startedAt >= 0 && clip != null && (loop || Time.time - startedAt < clip.length); }
         }
         public void Play() { startedAt = Time.time; }
+        /// <summary>Starts after delay samples (44.1 kHz).</summary>
+        public void Play(ulong delay) { startedAt = Time.time + delay / 44100f; }
         public void Stop() { startedAt = -1f; }
     }
+
+    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
 
     public class AudioListener : Behaviour
     {

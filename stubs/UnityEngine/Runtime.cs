@@ -138,7 +138,7 @@ namespace UnityEngine
                 return new TextAsset { name = Path.GetFileNameWithoutExtension(file), bytes = bytes, text = Encoding.UTF8.GetString(bytes) };
             }
             if (type == typeof(TextAsset)) return null;
-            if (type == typeof(Object) || type == typeof(GameObject)) return Placeholder(Path.GetFileName(path));
+            if (type == typeof(Object) || type == typeof(GameObject)) return Prefabs.Load(path) ?? Placeholder(Path.GetFileName(path));
             if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && !typeof(Component).IsAssignableFrom(type))
             {
                 var o = (Object)Activator.CreateInstance(type, true);

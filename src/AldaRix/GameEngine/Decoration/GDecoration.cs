@@ -60,6 +60,28 @@ namespace AldaRix.GameEngine.Decoration
 
         public DecorationDestroyNotifyHandler DecorationDestroyNotify;
 
+        /// <summary>
+        /// Called when the effect's life is over (a story effect plays again from it).
+        /// </summary>
+        public Action PlayEnd;
+
+        /// <summary>
+        /// The scene point in hundredths of a unit; sets the map point and the model's height.
+        /// </summary>
+        public Vector3 Position3D
+        {
+            set
+            {
+                x = (int)value.x;
+                y = (int)value.z;
+                Place();
+                if (The3DGameObject != null)
+                {
+                    The3DGameObject.transform.position = value / 100f;
+                }
+            }
+        }
+
         public void Start()
         {
             if (The3DGameObject != null)
@@ -130,6 +152,10 @@ namespace AldaRix.GameEngine.Decoration
                 {
                     ObjectsManager.Remove(Owner);
                     Destroy(gameObject);
+                    if (Owner.PlayEnd != null)
+                    {
+                        Owner.PlayEnd();
+                    }
                 }
             }
 

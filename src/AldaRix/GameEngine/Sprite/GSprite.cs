@@ -312,6 +312,15 @@ namespace AldaRix.GameEngine.Sprite
             label.text = ShowName + " " + vLife + "/" + VLifeMax;
         }
 
+        /// <summary>
+        /// Moves the model by delta (local), stopping at target rather than passing it.
+        /// </summary>
+        public void Move3D(Vector3 delta, Vector3 target)
+        {
+            Vector3 to = Trans.localPosition + delta;
+            Trans.localPosition = Vector3.Distance(Trans.localPosition, target) <= delta.magnitude ? target : to;
+        }
+
         public void ShowObject()
         {
             CurrentObjectState = true;

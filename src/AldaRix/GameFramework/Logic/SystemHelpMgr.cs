@@ -63,6 +63,18 @@ namespace AldaRix.GameFramework.Logic
         }
 
         /// <summary>
+        /// Plays the one guide step id with its parameter (a drama's follow-up hint).
+        /// </summary>
+        public static void ShowHint(int id, int param)
+        {
+            steps = new int[] { id };
+            stepIndex = 0;
+            stepParam = param;
+            helpDone = null;
+            PlayStep();
+        }
+
+        /// <summary>
         /// Takes the step's marks off the screen (the mask and the hint); the guide goes on.
         /// </summary>
         public static void Reset()

@@ -5,7 +5,6 @@ using AldaRix.Drawing;
 using AldaRix.GameEngine;
 using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.Decoration;
-using AldaRix.GameEngine.Event;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network;
 using AldaRix.GameEngine.Sprite;
