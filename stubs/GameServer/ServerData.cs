@@ -70,6 +70,10 @@ namespace GameServer
         public List<Goods> goods { get; set; } = new List<Goods>();
         /// <summary>The skills the role has learnt.</summary>
         public List<int> skills { get; set; } = new List<int>();
+        /// <summary>The last story the role has seen (0 = none, so the opening story plays).</summary>
+        public int storyID { get; set; }
+        /// <summary>Whether the role has seen the opening animation.</summary>
+        public bool openingSeen { get; set; }
     }
 
     public class Goods

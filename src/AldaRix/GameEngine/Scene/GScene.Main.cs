@@ -126,7 +126,8 @@ namespace AldaRix.GameEngine.Scene
             PathFindTick(this, EventArgs.Empty);
             AutoUseSkillManager();
             ProcessPetTrackingLeader();
-            if (Leader != null && Camera.main != null)
+            // During a story its steps place the camera.
+            if (Leader != null && Camera.main != null && !AldaRix.GameFramework.Story.StoryController.IsPlayStorying)
             {
                 Vector3 at = new Vector3(Leader.cx / 100f, 0, Leader.cy / 100f);
                 Camera.main.transform.position = at + new Vector3(0, 10, -10);

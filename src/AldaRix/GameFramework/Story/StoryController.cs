@@ -70,6 +70,8 @@ namespace AldaRix.GameFramework.Story
                 IsPlayStoryEnd = true;
                 IsPlayDialogStorying = false;
                 storyManager.SendCmd(false);
+                // Mode 1: a story has ended (its id); its drama, if any, plays.
+                DramaManager.Instance.CreateDramaByMode(1, cur_story_id);
                 return;
             }
             XElement step = steps[curStep];

@@ -115,6 +115,14 @@ namespace AldaRix.GameFramework.Story
 			{
 				StoryController.ChangeModelLayerDialogStory("ShowModelUI");
 			}
+			if (isRotate && Camera.main != null)
+			{
+				RefreshRotate();
+			}
+			if (isLookUp)
+			{
+				RefreshLookUp();
+			}
 		}
 
 		/// <summary>
