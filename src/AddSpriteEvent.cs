@@ -18,7 +18,7 @@ public class AddSpriteEvent : CommandBase
     public override void Enter()
     {
         base.Enter();
-        CommandManager.Instance.AddSprite(spriteId, "Drama_" + spriteId, 0, pos, rot);
+        CommandManager.Instance.AddSprite(spriteId, spriteId.ToString(), 0, pos, rot);
         Exit();
     }
 }

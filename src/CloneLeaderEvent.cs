@@ -20,7 +20,7 @@ public class CloneLeaderEvent : CommandBase
     {
         base.Enter();
         GSprite leader = Global.Data.GameScene.GetLeader();
-        CommandManager.Instance.AddSprite(TriggerExecution.LEADER_CLONE, leader.Name, leader.Occupation, pos, rot);
+        CommandManager.Instance.AddSprite(TriggerExecution.LEADER_CLONE, leader.ShowName, leader.Occupation, pos, rot);
         Exit();
     }
 }

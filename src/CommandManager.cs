@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Sprite;
 using UnityEngine;
 
@@ -56,16 +57,23 @@ public class CommandManager
     }
 
     /// <summary>
-    /// Makes a drama sprite's model at the local pose and keeps it under the id.
+    /// Makes a drama sprite's model (named "Drama_{id}", showing the name) at the local pose and
+    /// keeps it under the id.
     /// </summary>
     public GSprite AddSprite(int id, string name, int occupation, Vector3 pos, Vector3 rot)
     {
         RemoveSpriteByID(id);
-        GSprite sprite = new GSprite { Name = name, Occupation = occupation };
+        GSprite sprite = new GSprite { Name = "Drama_" + id, ShowName = name, Occupation = occupation };
         sprite.Start();
         sprite.The3DGameObject.layer = LayerMask.NameToLayer("Drama");
         sprite.Trans.localPosition = pos;
         sprite.Trans.localEulerAngles = rot;
+        // The model's clips: one per action, as long as an action played once.
+        Animation anim = sprite.The3DGameObject.AddComponent<Animation>();
+        foreach (string clip in System.Enum.GetNames(typeof(GActions)))
+        {
+            anim.AddClip(new AnimationClip { name = clip, length = 0.8f }, clip);
+        }
         sprites[id] = sprite;
         return sprite;
     }

@@ -26,10 +26,16 @@ public partial class PlayZone
     }
 
     /// <summary>
-    /// At game entry the role's next story plays (the opening one for a new role).
+    /// At game entry the HUD's joystick is made (the drama hides it) and the role's next story
+    /// plays (the opening one for a new role).
     /// </summary>
     private void StartStory()
     {
+        if (null == Global.Joystick)
+        {
+            Global.Joystick = new GameObject("Joystick").AddComponent<UIJoystick>();
+            Global.Joystick.transform.parent = transform;
+        }
         StoryController.PlayStory(Global.Data.roleData.curStoryId + 1);
     }
 
@@ -108,13 +114,9 @@ public partial class PlayZone
     /// </summary>
     public void TriggerTaskPlotByID(int id)
     {
-        if (null == GameGuide)
-        {
-            GameGuide = StoryWidget<PlayGameGuide>("GameGuide");
-            GameGuide.gameObject.AddComponent<UILabel>();
-            GameGuide.gameObject.AddComponent<GButton>().MouseLeftButtonUp = (s, e) => GameGuide.Visibility = false;
-        }
-        GameGuide.GetComponent<UILabel>().text = Global.GetLanguagesByName("TaskPlot_" + id);
+        GButton close = GameGuide.GetComponent<GButton>() ?? GameGuide.gameObject.AddComponent<GButton>();
+        close.MouseLeftButtonUp = (s, e) => GameGuide.Visibility = false;
+        (GameGuide.GetComponent<UILabel>() ?? GameGuide.gameObject.AddComponent<UILabel>()).text = Global.GetLanguagesByName("TaskPlot_" + id);
         GameGuide.Visibility = true;
     }
 

@@ -55,16 +55,16 @@ namespace UnityEngine
             var s = this[name];
             if (s == null) return false;
             queue.Clear();
-            Start(s);
+            Begin(s);
             return true;
         }
         public void CrossFade(string name) { if (current == null || current.name != name) Play(name); }
         public void PlayQueued(string name)
         {
             var s = this[name] ?? throw new ArgumentException("no clip " + name);
-            if (current == null) Start(s); else queue.Enqueue(s);
+            if (current == null) Begin(s); else queue.Enqueue(s);
         }
-        void Start(AnimationState s) { current = s; s.time = 0; }
+        void Begin(AnimationState s) { current = s; s.time = 0; }
         void Update()
         {
             if (current == null) return;
@@ -74,7 +74,7 @@ namespace UnityEngine
                 if (e.time >= from && e.time < current.time) gameObject.SendMessage(e.functionName, e.intParameter, SendMessageOptions.DontRequireReceiver);
             if (current.time < current.length) return;
             if (current.wrapMode == WrapMode.Loop && current.length > 0) current.time -= current.length;
-            else if (queue.Count > 0) Start(queue.Dequeue());
+            else if (queue.Count > 0) Begin(queue.Dequeue());
             else current = null;
         }
     }
