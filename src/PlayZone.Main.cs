@@ -61,7 +61,6 @@ public partial class PlayZone
         zone.NotifyLeaderRoleFace(-1);
         zone.RefreshLeaderExprienceBar();
         zone.OnEnterGame();
-        zone.StartStory();
         return zone;
     }
 

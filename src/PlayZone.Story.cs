@@ -1,21 +1,36 @@
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.SilverLight;
-using AldaRix.GameFramework.Story;
 using Server.Data;
 using UnityEngine;
 
 /// <summary>
 /// The story UI over the HUD (black screen, title, talk lines, caption, half-body picture, guide
-/// arrow), the drama's dialogue panel, and the story's start at game entry.
+/// arrow) and the drama's dialogue panel.
 /// </summary>
 public partial class PlayZone
 {
     private Transform storyUI;
 
+    private PlayGameGuide gameGuide;
+
     /// <summary>
-    /// The drama's dialogue panel; its step is complete once the player has closed it.
+    /// The drama's dialogue panel (made hidden on first use); its step is complete once the
+    /// player has closed it with a click.
     /// </summary>
-    public PlayGameGuide GameGuide;
+    public PlayGameGuide GameGuide
+    {
+        get
+        {
+            if (null == gameGuide)
+            {
+                gameGuide = StoryWidget<PlayGameGuide>("GameGuide");
+                gameGuide.gameObject.AddComponent<UILabel>();
+                gameGuide.gameObject.AddComponent<GButton>().MouseLeftButtonUp = (s, e) => gameGuide.Visibility = false;
+                gameGuide.Visibility = false;
+            }
+            return gameGuide;
+        }
+    }
 
     /// <summary>
     /// The HUD's canvas, hidden while a drama plays.
@@ -23,20 +38,6 @@ public partial class PlayZone
     public Canvas UIRoot
     {
         get { return Root; }
-    }
-
-    /// <summary>
-    /// At game entry the HUD's joystick is made (the drama hides it) and the role's next story
-    /// plays (the opening one for a new role).
-    /// </summary>
-    private void StartStory()
-    {
-        if (null == Global.Joystick)
-        {
-            Global.Joystick = new GameObject("Joystick").AddComponent<UIJoystick>();
-            Global.Joystick.transform.parent = transform;
-        }
-        StoryController.PlayStory(Global.Data.roleData.curStoryId + 1);
     }
 
     /// <summary>
@@ -114,9 +115,7 @@ public partial class PlayZone
     /// </summary>
     public void TriggerTaskPlotByID(int id)
     {
-        GButton close = GameGuide.GetComponent<GButton>() ?? GameGuide.gameObject.AddComponent<GButton>();
-        close.MouseLeftButtonUp = (s, e) => GameGuide.Visibility = false;
-        (GameGuide.GetComponent<UILabel>() ?? GameGuide.gameObject.AddComponent<UILabel>()).text = Global.GetLanguagesByName("TaskPlot_" + id);
+        GameGuide.GetComponent<UILabel>().text = Global.GetLanguagesByName("TaskPlot_" + id);
         GameGuide.Visibility = true;
     }
 

@@ -136,7 +136,11 @@ public class TriggerCellEx : MonoBehaviour
 	public static void ShowOrHideUIRoot(bool isShow)
 	{
 		GlobalPlayZone.UIRoot.Visibility = isShow;
-		NGUITools.SetActive(Global.Joystick.gameObject, isShow);
+		// Without an on-screen joystick (none is made here) there is none to hide.
+		if (Global.Joystick != null)
+		{
+			NGUITools.SetActive(Global.Joystick.gameObject, isShow);
+		}
 		NGUITools.SetActive(HUDTextRoot.go, isShow);
 	}
 }

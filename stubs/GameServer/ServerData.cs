@@ -15,6 +15,8 @@ namespace GameServer
         public List<Account> accounts { get; set; } = new List<Account>();
         public List<MapEntry> maps { get; set; } = new List<MapEntry>();
         public List<GuildEntry> guilds { get; set; } = new List<GuildEntry>();
+        /// <summary>The stories a role plays in order, one at each entry until it has seen them.</summary>
+        public List<int> stories { get; set; } = new List<int>();
 
         public static ServerData Load(string path)
         {

@@ -1,12 +1,21 @@
-// Stand-in for the game server's story side: it records that the role has seen the opening
-// animation and keeps the story progress the client saves, so the next login goes on from it.
-// Heartbeats are answered by the connection itself.
+// Stand-in for the game server's story side: at entry it tells the role the next story of the
+// data's list it has not seen, records that the opening animation was seen, and keeps the story
+// progress the client saves, so the next entry goes on from it. Heartbeats are answered by the
+// connection itself.
+using System.Linq;
 using AldaRix.GameEngine.Network.Protocol;
 
 namespace GameServer
 {
     public partial class World
     {
+        /// <summary>The first story of the list after the role's saved one, if any, plays now.</summary>
+        void StoryOnEnter(GameTcpServer.Connection conn)
+        {
+            int next = data.stories.FirstOrDefault(id => id > conn.Role.storyID);
+            if (next > 0) conn.Reply(TCPGameServerCmds.CMD_SPR_PLAYSTORY, next.ToString());
+        }
+
         /// <summary>The story requests; false for a command that is not one of them.</summary>
         bool HandleStory(GameTcpServer.Connection conn, TCPGameServerCmds cmd, string[] f)
         {

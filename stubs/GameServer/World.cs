@@ -133,6 +133,7 @@ namespace GameServer
                 }
                 players.Add(conn);
             }
+            StoryOnEnter(conn);
         }
 
         public void Leave(GameTcpServer.Connection conn)

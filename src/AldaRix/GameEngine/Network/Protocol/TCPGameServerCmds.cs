@@ -288,5 +288,8 @@ namespace AldaRix.GameEngine.Network.Protocol
         CMD_SPR_PICKUPGOODSPACK = 379,
         CMD_SPR_NEWFAKEROLE = 380,
         CMD_SPR_TEAMDATA = 381,
+
+        // Story
+        CMD_SPR_PLAYSTORY = 400,
     }
 }
