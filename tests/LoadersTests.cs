@@ -61,7 +61,7 @@ public class LoadersTests : InGame
         loader.ShouHuChongGoodsData = new GoodsData { GoodsID = 3001, Using = 1 };
         loader.Complete = (l, go) => old = go;
         Loopback.Pump(() => old != null);
-        Assert.Equal("Run", old.GetComponent<Animation>().playing);
+        Assert.Equal(WrapMode.Loop, old.GetComponent<Animation>().wrapMode);
     }
 
     [Fact]

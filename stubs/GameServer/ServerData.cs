@@ -19,6 +19,8 @@ namespace GameServer
         /// <summary>The seven-day goals (the progress each needs) and the closed-beta rewards.</summary>
         public List<SevenDayGoal> sevenDayGoals { get; set; } = new List<SevenDayGoal>();
         public List<FengceEntry> fengce { get; set; } = new List<FengceEntry>();
+        /// <summary>The stories a role plays in order, one at each entry until it has seen them.</summary>
+        public List<int> stories { get; set; } = new List<int>();
 
         public static ServerData Load(string path)
         {
@@ -94,6 +96,10 @@ namespace GameServer
         public List<int> sevenDayClaimed { get; set; } = new List<int>();
         public List<int> fengceClaimed { get; set; } = new List<int>();
         public Dictionary<string, int> stars { get; set; } = new Dictionary<string, int>();
+        /// <summary>The last story the role has seen (0 = none, so the opening story plays).</summary>
+        public int storyID { get; set; }
+        /// <summary>Whether the role has seen the opening animation.</summary>
+        public bool openingSeen { get; set; }
     }
 
     public class TaskEntry

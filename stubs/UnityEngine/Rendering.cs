@@ -1,15 +1,10 @@
-// Stands in for Unity's renderers, materials, meshes and legacy Animation, and for the
+// Stands in for Unity's renderers, materials and meshes, and for the
 // AssetBundle.LoadAsync request (Unity 4), and skeleton placeholders with a root bone: the loaders
 // read and set them; nothing is drawn.
 using System;
 
 namespace UnityEngine
 {
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
-
     public class Material : Object
     {
         public Shader shader;
@@ -28,16 +23,6 @@ namespace UnityEngine
     public class SkinnedMeshRenderer : Renderer
     {
         public Mesh sharedMesh;
-    }
-
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-
-    /// <summary>Legacy animation: remembers the clip playing.</summary>
-    public class Animation : Behaviour
-    {
-        public WrapMode wrapMode;
-        public string playing;
-        public void CrossFade(string clip) { playing = clip; }
     }
 
     public class AssetBundleRequest : AsyncOperation { public Object asset; }

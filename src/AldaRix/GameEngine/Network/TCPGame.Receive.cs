@@ -122,6 +122,8 @@ namespace AldaRix.GameEngine.Network
                         break;
                     if (null != PlayZone.GlobalPlayZone && ProcessSevenDayCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
                         break;
+                    if (null != PlayZone.GlobalPlayZone && ProcessStoryCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
+                        break;
                     if (null != Global.Data.GameScene)
                         ProcessSceneCmd(Global.Data.GameScene, cmd, fields, e);
                     break;

@@ -289,9 +289,11 @@ namespace AldaRix.GameEngine.Network.Protocol
         CMD_SPR_NEWFAKEROLE = 380,
         CMD_SPR_TEAMDATA = 381,
 
-        // Tasks: the role's battle daily tasks, "roleID" asked, "taskID:status:..." answered.
+        // The server starts a story: "storyID".
+        CMD_SPR_PLAYSTORY = 400,
+        // The role's battle daily tasks, "roleID" asked, "taskID:status:..." answered.
         CMD_SPR_GET_BATTLE_TASKS = 440,
-        // The festival activities (500-529).
+        // The festival's daily top-up.
         CMD_SPR_QUERY_JIERI_MEIRICZ = 500,
     }
 }
