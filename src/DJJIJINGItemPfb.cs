@@ -1,16 +1,11 @@
+using AldaRix.GameEngine.Data;
 using UnityEngine;
 using AldaRix.GameEngine.SilverLight;
 using Server.Tools;
 using AldaRix.GameEngine.Network;
 using AldaRix.GameEngine.Logic;
-using Server.Protocol;
-using AldaRix.GameEngine.Collections;
-using HSGameFramework3.Network.Protocol;
-using AldaRix.GameEngine.Config;
-using Game.Logic;
 using Server.Data;
 using DataProxy.Base;
-using AldaRix.GameEngine.WindowUIManager;
 
 
 /// <summary>

@@ -10,6 +10,9 @@ public class GGoodIcon : GIcon
 {
     public int ItemCode, ItemCategory, GoodsID, BoxTypes;
     public bool isAutoSize;
+    /// <summary>The count text's size and shadow colour (ARGB).</summary>
+    public int TextSize;
+    public uint TextShadowColor;
     public UISprite BindingSprite, BackgroundSprite0, BackgroundSprite1;
     public UILabel SecondText;
     private ImageURL bodyURL;

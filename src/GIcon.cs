@@ -22,6 +22,12 @@ public class GIcon : UserControl
     public object Tag, ItemObject;
     public int HintDecoType = -1;
 
+    /// <summary>
+    /// Whether a click takes the icon, and its image while it does not.
+    /// </summary>
+    public bool EnableIcon = true;
+    public ImageBrush DisableBodySource;
+
     public SolidColorBrush TextColor;
 
     private ImageBrush bodySource;

@@ -5,8 +5,6 @@ using AldaRix.GameEngine.Logic;
 using Server.Data;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using AldaRix.GameEngine.Network.PlayerControl;
-using PlayZone;
 using AldaRix.GameEngine;
 
 /// <summary>

@@ -516,6 +516,7 @@ public class HuoDongDaZhuanPan : UserControl
                 // The collider stays off so repeated clicks are ignored. It is turned back on by a
                 // failed result or when both wheels stop.
                 m_LotteryBtn.gameObject.GetComponent<BoxCollider>().enabled = false;
+                AldaRix.GameEngine.Network.GameInstance.Game.SpriteDaZhuanPanChouJiang();
             }
             else
             {
@@ -702,6 +703,7 @@ public class HuoDongDaZhuanPan : UserControl
             m_WinnerListPanel.gameObject.SetActive(true);
             WinnerListPfb Pfb = U3DUtils.NEW<WinnerListPfb>();
             Pfb.name = "WinnerListPfb" + 1;
+            Pfb.transform.parent = m_WinnerListGrid.transform;
             Pfb.SetWinnerInfo(Name, Info);
             Pfb.transform.localPosition = Vector3.zero;
             Pfb.transform.localScale = Vector3.one;
@@ -747,6 +749,7 @@ public class HuoDongDaZhuanPan : UserControl
   
             WinnerListPfb Pfb = U3DUtils.NEW<WinnerListPfb>();
             Pfb.name = "WinnerListPfb" + 1;
+            Pfb.transform.parent = m_WinnerListGrid.transform;
             Pfb.SetWinnerInfo(Name, Info);
             Pfb.transform.localScale = Vector3.one;
             TweenPosition tp1 = Pfb.gameObject.GetComponent<TweenPosition>();

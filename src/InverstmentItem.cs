@@ -1,8 +1,8 @@
+using AldaRix.GameEngine.Data;
 using UnityEngine;
 using AldaRix.GameFramework.Logic;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.SilverLight;
-using AldaRix.GameEngine.DataCenter.Logic.DataStructCenter;
 
 public class InverstmentItem : UserControl
 {
@@ -129,6 +129,7 @@ public class InverstmentItem : UserControl
 
     private void _SendGetItemToServer()
     {
+        AldaRix.GameEngine.Network.GameInstance.Game.SpriteGetInverstmentAward(m_Id, m_Day);
     }
 
 

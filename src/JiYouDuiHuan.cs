@@ -1,14 +1,9 @@
 using System.Collections.Generic;
 using System.Xml.Linq;
-using GCGame;
-using GCGame.Table;
 using AldaRix.GameEngine.Logic;
-using AldaRix.GameEngine.Logic.UI.Mediators;
 using AldaRix.GameEngine.Network;
 using AldaRix.GameEngine.SilverLight;
-using AldaRix.GameEngine.Xaml;
-using PlayZone;
-using ShenHuo;
+using static BasePlayZone;
 using Server;
 using Server.Data;
 using UnityEngine;

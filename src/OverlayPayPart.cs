@@ -7,7 +7,6 @@ using Server.Data;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameFramework.Logic;
 using AldaRix.GameEngine.Network;
-using Server.Protocol.Commands.Sprite;
 using System.Xml.Linq;
 
 /// <summary>
@@ -207,7 +206,7 @@ public class OverlayPayPart : UserControl
             else
             {
                 temItem.TiaoJian = string.Format(Global.GetLanguagesByName("Public_CumulativeRechargeDiamonds"),
-                    Global.GetColorStringForNGUIText("00ff00", money), 
+                    Global.GetColorStringForNGUIText("00ff00", money.ToString()), 
                     Global.GetColorStringForNGUIText("00ff00", "/"), 
                    Global.GetColorStringForNGUIText("00ff00", temItem.TiaoJianValue.ToString()));
             }

@@ -1,3 +1,4 @@
+using AldaRix.GameEngine.Data;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
@@ -7,7 +8,6 @@ using Server.Data;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameFramework.Logic;
 using AldaRix.GameEngine.Network;
-using Server.Protocol.Commands.Sprite;
 
 public enum OverlayPayGiftGainState
 { 

@@ -242,7 +242,7 @@ public partial class PlayZone
     /// <summary>
     /// The activity window at the page.
     /// </summary>
-    protected void ShowActivityWindow(bool caching, int page)
+    public void ShowActivityWindow(bool caching, int page)
     {
         if (null == ActivityWindow)
         {

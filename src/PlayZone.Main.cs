@@ -41,6 +41,7 @@ public partial class PlayZone
         zone.InitMainQuickKeyBar();
         zone.InitRadarMap();
         zone.InitBaodianIcon();
+        zone.InitXianShi();
         scene.LeftButtonClickOnSprite += (s, e) =>
         {
             zone.ShowObjectRoleFace(e);

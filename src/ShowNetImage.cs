@@ -9,4 +9,15 @@ public class ShowNetImage : UISprite
         get { return spriteName; }
         set { spriteName = value; }
     }
+
+    /// <summary>
+    /// The address by its other name, the shown size, and the image's own size.
+    /// </summary>
+    public string ImageURL
+    {
+        get { return URL; }
+        set { URL = value; }
+    }
+
+    public int Width, Height, ItsSizeWidth, ItsSizeHeight;
 }

@@ -39,6 +39,8 @@ public class UISprite : UIWidget
     public Type type = Type.Simple;
     public string spriteName;
     public float fillAmount = 1f;
+    /// <summary>The sprite's size in its own units.</summary>
+    public Vector2 relativeSize = Vector2.one;
 }
 
 public class UITexture : UIWidget

@@ -139,7 +139,10 @@ namespace UnityEngine
         public Component AddComponent(Type t)
         {
             if (t == typeof(Transform)) return _transform;
-            var c = (Component)Activator.CreateInstance(t, true);
+            return Attach((Component)Activator.CreateInstance(t, true));
+        }
+        internal Component Attach(Component c)
+        {
             c.go = this;
             c.name = name;
             components.Add(c);
@@ -310,6 +313,8 @@ namespace UnityEngine
         internal GameObject go;
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go?.transform; } }
+        /// <summary>A component that the game's code makes with new (a text block) comes on a new object of its own.</summary>
+        protected void AttachToNewObject(string name) { new GameObject(name).Attach(this); }
         public override string name { get { return go != null ? go.name : base.name; } set { if (go != null) go.name = value; else base.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
 

@@ -25,5 +25,7 @@ namespace Server.Data
         public int BagIndex;
         [ProtoMember(7)]
         public int Binding;
+        /// <summary>The goods' excellence flags (not sent).</summary>
+        public int ExcellenceInfo;
     }
 }

@@ -15,6 +15,11 @@ namespace Server.Tools
         /// <summary>
         /// Puts args[n] in place of each {n}; other text, braces included, stays as it is.
         /// </summary>
+        public static string trim(string s)
+        {
+            return null == s ? null : s.Trim();
+        }
+
         public static string substitute(string fmt, params object[] args)
         {
             return Regex.Replace(fmt, @"\{(\d+)\}", m =>

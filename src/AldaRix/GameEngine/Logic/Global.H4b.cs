@@ -93,9 +93,16 @@ namespace AldaRix.GameEngine.Logic
             return LoadXml(Path.ChangeExtension(path, null));
         }
 
+        /// <summary>
+        /// The children of that name ("*" every child); null for no element.
+        /// </summary>
         public static List<XElement> GetXElementList(XElement xml, string name)
         {
-            return xml.Elements(name).ToList();
+            if (null == xml)
+            {
+                return null;
+            }
+            return ("*" == name ? xml.Elements() : xml.Elements(name)).ToList();
         }
 
         public static int GetXElementAttributeInt(XElement xml, string name)

@@ -116,6 +116,8 @@ namespace AldaRix.GameEngine.Network
                 default:
                     if (null != PlayZone.GlobalPlayZone && ProcessHudCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
                         break;
+                    if (null != PlayZone.GlobalPlayZone && ProcessXianShiCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
+                        break;
                     if (null != Global.Data.GameScene)
                         ProcessSceneCmd(Global.Data.GameScene, cmd, fields, e);
                     break;

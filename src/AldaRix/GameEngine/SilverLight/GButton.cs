@@ -102,9 +102,27 @@ namespace AldaRix.GameEngine.SilverLight
             return go.AddComponent<T>();
         }
 
+        /// <summary>
+        /// A button not enabled raises no click.
+        /// </summary>
+        public bool isEnabled = true;
+
+        /// <summary>
+        /// The sprite that shows normalSprite; Refresh shows it again.
+        /// </summary>
+        public UISprite target
+        {
+            get { return Sprite; }
+        }
+
+        public void Refresh()
+        {
+            target.spriteName = normalSprite;
+        }
+
         private void OnClick()
         {
-            if (MouseLeftButtonUp != null)
+            if (isEnabled && MouseLeftButtonUp != null)
             {
                 MouseLeftButtonUp(gameObject, new MouseEvent());
             }

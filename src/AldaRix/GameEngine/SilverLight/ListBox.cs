@@ -28,6 +28,24 @@ namespace AldaRix.GameEngine.SilverLight
             set { Select(value >= 0 && value < ItemsSource.Count ? ItemsSource[value] : null); }
         }
 
+        public int Length()
+        {
+            return ItemsSource.Count;
+        }
+
+        /// <summary>
+        /// Removes and destroys every row.
+        /// </summary>
+        public void Clear()
+        {
+            ItemsSource.Clear();
+        }
+
+        public GameObject getChildAt(int index)
+        {
+            return ItemsSource[index];
+        }
+
         internal void Select(GameObject item)
         {
             LastSelectedItem = SelectedItem;

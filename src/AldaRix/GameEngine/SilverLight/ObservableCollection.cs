@@ -45,6 +45,25 @@ namespace AldaRix.GameEngine.SilverLight
         }
 
         /// <summary>
+        /// Adds the part as the last row and lays the list out.
+        /// </summary>
+        public void Add(Component item)
+        {
+            AddNoUpdate(item);
+            owner.Layout();
+        }
+
+        public int Length
+        {
+            get { return items.Count; }
+        }
+
+        public GameObject GetAt(int index)
+        {
+            return items[index];
+        }
+
+        /// <summary>
         /// Lays the list out after rows were added without it.
         /// </summary>
         public void DelayUpdate()

@@ -61,6 +61,13 @@ namespace AldaRix.GameEngine.SilverLight
         {
         }
 
+        /// <summary>
+        /// Each frame while the part is active.
+        /// </summary>
+        public virtual void Update()
+        {
+        }
+
         public virtual void Destroy()
         {
             Object.Destroy(gameObject);
