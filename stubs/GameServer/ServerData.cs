@@ -15,6 +15,7 @@ namespace GameServer
         public List<Account> accounts { get; set; } = new List<Account>();
         public List<MapEntry> maps { get; set; } = new List<MapEntry>();
         public List<GuildEntry> guilds { get; set; } = new List<GuildEntry>();
+        public XianShiEntry xianShi { get; set; }
 
         public static ServerData Load(string path)
         {
@@ -70,6 +71,42 @@ namespace GameServer
         public List<Goods> goods { get; set; } = new List<Goods>();
         /// <summary>The skills the role has learnt.</summary>
         public List<int> skills { get; set; } = new List<int>();
+        /// <summary>Diamonds, big-wheel draws left and done, today's and all top-ups, investment days, growth fund bought, new-role gift step and its time (ms), what was claimed.</summary>
+        public int userMoney { get; set; }
+        public int wheelLeft { get; set; }
+        public int wheelDone { get; set; }
+        public int dayTopUp { get; set; }
+        public int totalTopUp { get; set; }
+        public int investDays { get; set; }
+        public bool growthBought { get; set; }
+        public int newStep { get; set; }
+        public long stepTime { get; set; }
+        public List<string> claimed { get; set; } = new List<string>();
+    }
+
+    /// <summary>The limited-time activities: dates, wheel prizes, tiers (need = top-up, buys, or rebirth*100+level), gift minutes per step.</summary>
+    public class XianShiEntry
+    {
+        public string start { get; set; } = "";
+        public string end { get; set; } = "";
+        public List<string> wheelPrizes { get; set; } = new List<string>();
+        public List<Tier> single { get; set; } = new List<Tier>();
+        public List<Tier> total { get; set; } = new List<Tier>();
+        public List<Tier> exchange { get; set; } = new List<Tier>();
+        public List<Tier> investment { get; set; } = new List<Tier>();
+        public List<Tier> growth { get; set; } = new List<Tier>();
+        public List<int> giftMinutes { get; set; } = new List<int>();
+    }
+
+    public class Tier
+    {
+        public int id { get; set; }
+        public int need { get; set; }
+        public int day { get; set; }
+        public int count { get; set; }
+        public int itemType { get; set; }
+        public string goodsOne { get; set; } = "";
+        public string goodsTwo { get; set; } = "";
     }
 
     public class Goods

@@ -44,6 +44,7 @@ namespace GameServer
                 BHName = guild?.name, BHZhiWu = Member(guild, r.roleID)?.zhiwu ?? 0, KaiFuTime = KaiFuTime,
                 FriendDataList = friends.TryGetValue(r.roleID, out var fl) ? fl : null,
                 RoleID = r.roleID, RoleName = r.name, MapCode = r.mapCode, Faction = r.faction, PosX = r.posX, PosY = r.posY,
+                UserMoney = r.userMoney, NewStep = r.newStep, StepTime = r.stepTime,
                 Occupation = r.occupation, Level = r.level, LifeV = r.lifeV, MaxLifeV = r.lifeV, MagicV = r.magicV, MaxMagicV = r.magicV,
                 SkillDataList = r.skills.Select(id => new SkillData { SkillID = id, SkillLevel = 1, isReal = true }).ToList(),
                 GoodsDataList = r.goods.Select(g => new GoodsData { Id = g.dbID, GoodsID = g.goodsID, GCount = g.count }).ToList(),
@@ -152,6 +153,7 @@ namespace GameServer
             lock (this)
             {
                 if (HandleSocial(conn, cmd, f)) return true;
+                if (HandleXianShi(conn, cmd, f)) return true;
                 maps.TryGetValue(conn.Role.mapCode, out map);
                 switch (cmd)
                 {
