@@ -22,7 +22,7 @@ namespace GameServer
             switch (cmd)
             {
                 case TCPGameServerCmds.CMD_SPR_QUERY_DAZHUANPAN:
-                    conn.Reply(cmd, string.Join(":", r.wheelLeft, r.wheelDone, "", X.start, X.end));
+                    conn.Reply(cmd, string.Join(":", r.wheelLeft, r.wheelDone, "-", X.start, X.end));
                     return true;
                 case TCPGameServerCmds.CMD_SPR_DAZHUANPAN_CHOUJIANG:
                     // 300 diamonds and a draw left: a prize slot and a multiplier slot, 1..8
