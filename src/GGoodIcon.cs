@@ -15,6 +15,8 @@ public class GGoodIcon : GIcon
     public uint TextShadowColor;
     public UISprite BindingSprite, BackgroundSprite0, BackgroundSprite1;
     public UILabel SecondText;
+    public ShowNetImage GoodImg;
+    public GIconText ContentText;
     private ImageURL bodyURL;
     private MouseEventHandler click;
 

@@ -2,6 +2,7 @@ using AldaRix.GameEngine.Data;
 using AldaRix.GameEngine.SilverLight;
 using AldaRix.GameFramework.Logic;
 using Server.Data;
+using UnityEngine;
 
 /// <summary>
 /// The tips shown over the UI: the goods tip that is up.
@@ -14,17 +15,23 @@ public static class GTipServiceEx
     /// Whether tips show only the leader's own bag goods.
     /// </summary>
     public static bool SelfBagOnly;
-    private static UnityEngine.GameObject tip;
 
     /// <summary>
-    /// Shows the goods' name and count by its icon, in place of the tip shown before.
+    /// Shows the tip of the goods (its name and count) over the UI, in place of the one up.
     /// </summary>
-    public static void ShowTip(GGoodIcon icon, TipTypes type, GoodsOwnerTypes owner, GoodsData gd)
+    public static void ShowTip(GIcon icon, TipTypes tipType, GoodsOwnerTypes owner, GoodsData gd)
     {
-        UnityEngine.Object.Destroy(tip);
-        tip = new UnityEngine.GameObject("GoodsTip");
-        tip.transform.parent = icon.transform;
-        GoodVO vo = ConfigGoods.GetGoodsXmlNodeByID(gd.GoodsID);
-        tip.AddComponent<UILabel>().text = (null == vo ? string.Empty : vo.Title) + " x" + gd.GCount;
+        GoodVO vo = null == gd ? null : ConfigGoods.GetGoodsXmlNodeByID(gd.GoodsID);
+        if (null == vo)
+        {
+            return;
+        }
+        if (null == GGoodTipsPart)
+        {
+            GGoodTipsPart = new GameObject("GGoodTipsPart").AddComponent<UserControl>();
+            Super.MainWindowRoot.Children.Add(GGoodTipsPart);
+            new GameObject("Title").AddComponent<UILabel>().transform.parent = GGoodTipsPart.transform;
+        }
+        GGoodTipsPart.transform.Find("Title").GetComponent<UILabel>().text = vo.Title + " x" + gd.GCount;
     }
 }

@@ -57,6 +57,7 @@ public partial class PlayZone
         zone.LeaderRoleFace.gameObject.AddComponent<GButton>().MouseLeftButtonUp = (s, e) => zone.ShowLeaderPopupMenuWindow((int)e.Position.x, (int)(Screen.height - e.Position.y));
         // The bottom menu's guild button opens the guild (or, without one, the guild to make or join).
         zone.BottomMenu.FindName("FamilyBtn").gameObject.AddComponent<GButton>().MouseLeftButtonUp = (s, e) => zone.ProcessFactionEvent(OpenFamilyNewPartType.Info);
+        zone.InitSevenDayButtons();
         scene.AutoFindRoadDecoNotify += zone.AutoFindRoadDecoNotify;
         zone.GameChangeLineBar.MouseLeftButtonUp = (s, e) => zone.GameChangeLineBar_Container_MouseLeftButtonUp(e);
         zone.NotifyLeaderRoleFace(-1);
@@ -280,6 +281,11 @@ public partial class PlayZone
 
     public void ShowSystemSettingWindow(int page = 0)
     {
+        if (4 == page)
+        {
+            ShowAutoPartWindow();
+            return;
+        }
         ToggleSystemWindow("系统设置");
     }
 
@@ -307,7 +313,6 @@ public partial class PlayZone
         ShowAppErrMessageWindow();
     }
 
-    protected void ShowMuDuiHuanWindow(int page) { ToggleSystemWindow("兑换"); }
     protected void OpenJingLingSystem() { ToggleSystemWindow("精灵"); }
     protected void ShowQiFuWindow(bool caching, int page) { ToggleSystemWindow("祈福"); }
     protected void ShowNPCSaleWindow(int npcID, int saleType) { ToggleSystemWindow("商店"); }

@@ -8,12 +8,18 @@ public class RightUpIconMgr
 {
     private static RightUpIconMgr instance;
 
+    private PlayZone hud;
     private GameObject row;
     private bool isShowAll = true;
 
     public static RightUpIconMgr Instance()
     {
-        return instance ?? (instance = new RightUpIconMgr());
+        // One for each HUD: a new HUD's row starts shown, as its switch does.
+        if (null == instance || instance.hud != PlayZone.GlobalPlayZone)
+        {
+            instance = new RightUpIconMgr { hud = PlayZone.GlobalPlayZone };
+        }
+        return instance;
     }
 
     public bool IsShowAll

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using PlayZone;
+using static BasePlayZone;
 using AldaRix.GameEngine.Logic;
-using HSGameFramework.BroadcastChat;
-using AldaRix.GameFramework;
 
 /// <summary>
 /// Runs one scene. It holds the pending steps, starts each when its trigger condition holds, and
@@ -138,7 +136,11 @@ public class TriggerCellEx : MonoBehaviour
 	public static void ShowOrHideUIRoot(bool isShow)
 	{
 		GlobalPlayZone.UIRoot.Visibility = isShow;
-		NGUITools.SetActive(Global.Joystick.gameObject, isShow);
+		// Without an on-screen joystick (none is made here) there is none to hide.
+		if (Global.Joystick != null)
+		{
+			NGUITools.SetActive(Global.Joystick.gameObject, isShow);
+		}
 		NGUITools.SetActive(HUDTextRoot.go, isShow);
 	}
 }

@@ -39,16 +39,19 @@ namespace GameServer
         public RoleData ToRoleData(Role r)
         {
             var guild = Guild(r.faction);
-            return new RoleData
+            return WithTasks(r, new RoleData
             {
                 BHName = guild?.name, BHZhiWu = Member(guild, r.roleID)?.zhiwu ?? 0, KaiFuTime = KaiFuTime,
+                RoleCommonUseIntPamams = new List<int> { 0, 0, 0, 0, r.jingYuan }, VIPLevel = r.vipLevel,
                 FriendDataList = friends.TryGetValue(r.roleID, out var fl) ? fl : null,
                 RoleID = r.roleID, RoleName = r.name, MapCode = r.mapCode, Faction = r.faction, PosX = r.posX, PosY = r.posY,
+                curStoryId = r.storyID,
                 UserMoney = r.userMoney, NewStep = r.newStep, StepTime = r.stepTime,
                 Occupation = r.occupation, Level = r.level, LifeV = r.lifeV, MaxLifeV = r.lifeV, MagicV = r.magicV, MaxMagicV = r.magicV,
                 SkillDataList = r.skills.Select(id => new SkillData { SkillID = id, SkillLevel = 1, isReal = true }).ToList(),
-                GoodsDataList = r.goods.Select(g => new GoodsData { Id = g.dbID, GoodsID = g.goodsID, GCount = g.count }).ToList(),
-            };
+                GoodsDataList = r.goods.Select(g => new GoodsData { Id = g.dbID, GoodsID = g.goodsID, GCount = g.count, Using = g.worn, Forge_level = g.forge }).ToList(),
+                SevenDaysTargetCurrentDay = r.sevenDayDay,
+            });
         }
 
         static MonsterData ToMonsterData(MonsterEntry m)
@@ -133,6 +136,7 @@ namespace GameServer
                 }
                 players.Add(conn);
             }
+            StoryOnEnter(conn);
         }
 
         public void Leave(GameTcpServer.Connection conn)
@@ -153,6 +157,10 @@ namespace GameServer
             lock (this)
             {
                 if (HandleSocial(conn, cmd, f)) return true;
+                if (HandleTasks(conn, cmd, f)) return true;
+                if (HandleJieRi(conn, cmd, f)) return true;
+                if (HandleSevenDay(conn, cmd, f)) return true;
+                if (HandleStory(conn, cmd, f)) return true;
                 if (HandleXianShi(conn, cmd, f)) return true;
                 maps.TryGetValue(conn.Role.mapCode, out map);
                 switch (cmd)

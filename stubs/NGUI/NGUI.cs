@@ -24,6 +24,7 @@ public class UILabel : UIWidget
     public enum Effect { None, Shadow, Outline }
     string mText = "";
     public Effect effectStyle = Effect.None;
+    public Color effectColor;
     public int maxLineCount;
     public int lineWidth;
     /// <summary>Shown as asterisks.</summary>
@@ -375,6 +376,8 @@ public class UIButtonMessage : MonoBehaviour
 public class UICamera : MonoBehaviour
 {
     public static Vector2 lastTouchPosition;
+    /// <summary>The layers whose objects get touches.</summary>
+    public int eventReceiverMask = -1;
     public static Camera mainCamera { get { return Camera.main; } }
     public static GameObject hoveredObject;
     public static GameObject selectedObject;

@@ -479,6 +479,12 @@ namespace UnityEngine
         public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            var q = Quaternion.AngleAxis(angle, axis);
+            position = point + q * (position - point);
+            rotation = q * rotation;
+        }
         public void LookAt(Transform target) { LookAt(target.position); }
         public void LookAt(Vector3 worldPosition)
         {
@@ -513,7 +519,9 @@ namespace UnityEngine
                     {
                         bool serialized = f.IsPublic ? f.GetCustomAttribute<NonSerializedAttribute>() == null
                                                      : f.GetCustomAttribute<SerializeField>() != null;
-                        if (!serialized || f.IsInitOnly || f.GetValue(c) != null) continue;
+                        // A component made with new (no object) is null to Unity: the prefab's value replaces it.
+                        var v = f.GetValue(c);
+                        if (!serialized || f.IsInitOnly || (v != null && !(v is Component k && k.go == null))) continue;
                         var ft = f.FieldType;
                         if (ft == typeof(GameObject))
                         {

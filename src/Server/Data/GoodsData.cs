@@ -25,7 +25,19 @@ namespace Server.Data
         public int BagIndex;
         [ProtoMember(7)]
         public int Binding;
-        /// <summary>The goods' excellence flags (not sent).</summary>
+        /// <summary>
+        /// The forge (strengthen) level and the excellence flags of worn equipment.
+        /// </summary>
+        [ProtoMember(220)]
+        public int Forge_level;
+        [ProtoMember(221)]
         public int ExcellenceInfo;
+        /// <summary>
+        /// Its addition level and the sum of its washed values.
+        /// </summary>
+        [ProtoMember(261)]
+        public int AppendPropLev;
+        [ProtoMember(262)]
+        public int XiLianValue;
     }
 }

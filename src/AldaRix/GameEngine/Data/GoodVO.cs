@@ -9,6 +9,11 @@ namespace AldaRix.GameEngine.Data
         public int ID;
 
         /// <summary>
+        /// The name of the goods' image: its id.
+        /// </summary>
+        public string IconCode { get { return ID.ToString(); } }
+
+        /// <summary>
         /// 0 to 30 are equipment.
         /// </summary>
         public int Categoriy;
@@ -29,5 +34,15 @@ namespace AldaRix.GameEngine.Data
         /// The 3D model worn with it; empty for goods that change no look.
         /// </summary>
         public string ResName;
+
+        /// <summary>
+        /// The effect shown on the model of the goods (Resources "Effect/"), and a pet's height above the ground.
+        /// </summary>
+        public string Effect;
+        public int PetHigh;
+        /// <summary>
+        /// The grade of its set.
+        /// </summary>
+        public int SuitID;
     }
 }

@@ -116,6 +116,14 @@ namespace AldaRix.GameEngine.Network
                 default:
                     if (null != PlayZone.GlobalPlayZone && ProcessHudCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
                         break;
+                    if (null != PlayZone.GlobalPlayZone && ProcessTasksCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
+                        break;
+                    if (null != PlayZone.GlobalPlayZone && ProcessJieRiCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
+                        break;
+                    if (null != PlayZone.GlobalPlayZone && ProcessSevenDayCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
+                        break;
+                    if (null != PlayZone.GlobalPlayZone && ProcessStoryCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
+                        break;
                     if (null != PlayZone.GlobalPlayZone && ProcessXianShiCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
                         break;
                     if (null != Global.Data.GameScene)

@@ -65,6 +65,11 @@ namespace AldaRix.GameEngine.SilverLight
         public MouseLeftButtonUpEventHandler MouseLeftButtonUp;
         public int TagIndex;
 
+        /// <summary>
+        /// A disabled button takes no clicks.
+        /// </summary>
+        public bool isEnabled = true;
+
         public UILabel Label
         {
             get
@@ -86,6 +91,16 @@ namespace AldaRix.GameEngine.SilverLight
             set { Sprite.spriteName = value; }
         }
 
+        /// <summary>
+        /// The pictures when pressed and hovered; RefreshState shows the normal one.
+        /// </summary>
+        public string pressSprite, hoverSprite;
+
+        public void RefreshState()
+        {
+            Sprite.MakePixelPerfect();
+        }
+
         private UISprite Sprite
         {
             get
@@ -103,11 +118,6 @@ namespace AldaRix.GameEngine.SilverLight
         }
 
         /// <summary>
-        /// A button not enabled raises no click.
-        /// </summary>
-        public bool isEnabled = true;
-
-        /// <summary>
         /// The sprite that shows normalSprite; Refresh shows it again.
         /// </summary>
         public UISprite target
@@ -122,7 +132,7 @@ namespace AldaRix.GameEngine.SilverLight
 
         private void OnClick()
         {
-            if (isEnabled && MouseLeftButtonUp != null)
+            if (MouseLeftButtonUp != null && isEnabled)
             {
                 MouseLeftButtonUp(gameObject, new MouseEvent());
             }

@@ -44,6 +44,19 @@ namespace AldaRix.GameEngine.SilverLight
             items.Add(go);
         }
 
+        public void AddNoUpdate(Component item, bool select)
+        {
+            AddNoUpdate(item);
+        }
+
+        public void Update()
+        {
+            owner.Layout();
+        }
+
+        /// <summary>
+        /// Adds the part as the last row and lays the list out.
+        /// </summary>
         /// <summary>
         /// Adds the part as the last row and lays the list out.
         /// </summary>
@@ -53,14 +66,15 @@ namespace AldaRix.GameEngine.SilverLight
             owner.Layout();
         }
 
+        public GameObject GetAt(int index)
+        {
+            return index >= 0 && index < items.Count ? items[index] : null;
+        }
+
+        /// <summary>
         public int Length
         {
             get { return items.Count; }
-        }
-
-        public GameObject GetAt(int index)
-        {
-            return items[index];
         }
 
         /// <summary>

@@ -63,6 +63,18 @@ namespace AldaRix.GameFramework.Logic
         }
 
         /// <summary>
+        /// Plays the one guide step id with its parameter (a drama's follow-up hint).
+        /// </summary>
+        public static void ShowHint(int id, int param)
+        {
+            steps = new int[] { id };
+            stepIndex = 0;
+            stepParam = param;
+            helpDone = null;
+            PlayStep();
+        }
+
+        /// <summary>
         /// Takes the step's marks off the screen (the mask and the hint); the guide goes on.
         /// </summary>
         public static void Reset()
@@ -74,7 +86,7 @@ namespace AldaRix.GameFramework.Logic
         /// <summary>
         /// A thing the guide waits on changed: the next step plays, or the guide ends after the last.
         /// </summary>
-        public static void OnAction(UIObjIDs objID, HelpStateEvents stateEvent, int arg)
+        public static void OnAction(UIObjIDs objID, HelpStateEvents stateEvent, int arg = 0)
         {
             if (null == steps)
             {

@@ -288,6 +288,14 @@ namespace AldaRix.GameEngine.Network.Protocol
         CMD_SPR_PICKUPGOODSPACK = 379,
         CMD_SPR_NEWFAKEROLE = 380,
         CMD_SPR_TEAMDATA = 381,
+
+        // The server starts a story: "storyID".
+        CMD_SPR_PLAYSTORY = 400,
+        // The role's battle daily tasks, "roleID" asked, "taskID:status:..." answered.
+        CMD_SPR_GET_BATTLE_TASKS = 440,
+        // The festival's daily top-up.
+        CMD_SPR_QUERY_JIERI_MEIRICZ = 500,
+        // The big wheel and the investment plan.
         CMD_SPR_QUERY_DAZHUANPAN = 530,
         CMD_SPR_DAZHUANPAN_CHOUJIANG = 531,
         CMD_SPR_DAZHUANPAN_WINNER = 532,
