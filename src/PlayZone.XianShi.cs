@@ -7,9 +7,9 @@ using AldaRix.GameFramework.Logic;
 /// </summary>
 public partial class PlayZone
 {
-    public XianShiHuoDongPart XianShiPart;
+    internal XianShiHuoDongPart XianShiPart;
     private GChildWindow XianShiWindow;
-    public NewRoleGiftBox NewRoleGift;
+    private NewRoleGiftBox NewRoleGift;
 
     /// <summary>
     /// The HUD's activity button, and the gift box that counts down each second.
@@ -21,6 +21,8 @@ public partial class PlayZone
         NewRoleGift.name = "NewRoleGiftBox";
         Root.Children.Add(NewRoleGift);
         NewRoleGift.InitBox();
+        // Its icon by a name of its own: the HUD's other icons are plain "GIcon".
+        NewRoleGift.GetComponentInChildren<GIcon>().name = "GiftIcon";
         NewRoleGift.ProcessNewStep();
         InvokeRepeating("TickNewRoleGift", 0f, 1f);
     }

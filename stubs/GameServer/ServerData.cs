@@ -101,11 +101,10 @@ namespace GameServer
         public int storyID { get; set; }
         /// <summary>Whether the role has seen the opening animation.</summary>
         public bool openingSeen { get; set; }
-        /// <summary>Diamonds, big-wheel draws left and done, today's and all top-ups, investment days, growth fund bought, new-role gift step and its time (ms), what was claimed.</summary>
+        /// <summary>Diamonds, big-wheel draws left and done, all top-ups, investment days, growth fund bought, new-role gift step and its time (ms), what was claimed.</summary>
         public int userMoney { get; set; }
         public int wheelLeft { get; set; }
         public int wheelDone { get; set; }
-        public int dayTopUp { get; set; }
         public int totalTopUp { get; set; }
         public int investDays { get; set; }
         public bool growthBought { get; set; }

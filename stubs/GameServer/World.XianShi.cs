@@ -34,7 +34,7 @@ namespace GameServer
                     return true;
                 case TCPGameServerCmds.CMD_SPR_XIANSHIHUODONGRENWU:
                     // roleID:58:0 → 58:start:end:dayTopUp:id,state|...
-                    conn.Reply(cmd, string.Join(":", 58, X.start, X.end, r.dayTopUp, string.Join("|", X.single.Select(t => t.id + "," + TierState(r, 58, t.id, r.dayTopUp >= t.need)))));
+                    conn.Reply(cmd, string.Join(":", 58, X.start, X.end, r.todayYuanBao, string.Join("|", X.single.Select(t => t.id + "," + TierState(r, 58, t.id, r.todayYuanBao >= t.need)))));
                     return true;
                 case TCPGameServerCmds.CMD_SPR_REXIAOFEI_LEIJICHONGZHI_INFO:
                     conn.Reply(cmd, string.Join(":", X.start, X.end, r.totalTopUp, string.Join(",", X.total.Select(t => TierState(r, 61, t.id, r.totalTopUp >= t.need))),
@@ -45,7 +45,7 @@ namespace GameServer
                     // roleID:type:id → type:id:state (1 taken when reached)
                     int type = int.Parse(f[1]), id = int.Parse(f[2]);
                     var tier = (type == 58 ? X.single : X.total).FirstOrDefault(t => t.id == id);
-                    if (tier != null && TierState(r, type, id, (type == 58 ? r.dayTopUp : r.totalTopUp) >= tier.need) == 0) r.claimed.Add(type + ":" + id);
+                    if (tier != null && TierState(r, type, id, (type == 58 ? r.todayYuanBao : r.totalTopUp) >= tier.need) == 0) r.claimed.Add(type + ":" + id);
                     conn.Reply(cmd, string.Join(":", type, id, tier == null ? 2 : TierState(r, type, id, false)));
                     return true;
                 }
@@ -86,8 +86,9 @@ namespace GameServer
                 }
                 case TCPGameServerCmds.CMD_SPR_GETNEWSTEPGIFT:
                 {
-                    // roleID:step → result:newStep:stepTime, once the step's minutes have passed
-                    long now = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+                    // roleID:step → result:newStep:stepTime, once the step's minutes have passed (ms since
+                    // 0001-01-01, the client's clock as the ping reply sets it)
+                    long now = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond;
                     int minutes = X.giftMinutes.ElementAtOrDefault(r.newStep);
                     bool ok = r.newStep < X.giftMinutes.Count && now - r.stepTime >= minutes * 60000L;
                     if (ok) { r.newStep++; r.stepTime = now; }
