@@ -72,6 +72,8 @@ namespace AldaRix.GameEngine.SilverLight
         }
 
         /// <summary>
+        /// The number of rows.
+        /// </summary>
         public int Length
         {
             get { return items.Count; }
