@@ -21,6 +21,7 @@ namespace GameServer
         public List<FengceEntry> fengce { get; set; } = new List<FengceEntry>();
         /// <summary>The stories a role plays in order, one at each entry until it has seen them.</summary>
         public List<int> stories { get; set; } = new List<int>();
+        public XianShiEntry xianShi { get; set; }
 
         public static ServerData Load(string path)
         {
@@ -100,6 +101,16 @@ namespace GameServer
         public int storyID { get; set; }
         /// <summary>Whether the role has seen the opening animation.</summary>
         public bool openingSeen { get; set; }
+        /// <summary>Diamonds, big-wheel draws left and done, all top-ups, investment days, growth fund bought, new-role gift step and its time (ms), what was claimed.</summary>
+        public int userMoney { get; set; }
+        public int wheelLeft { get; set; }
+        public int wheelDone { get; set; }
+        public int totalTopUp { get; set; }
+        public int investDays { get; set; }
+        public bool growthBought { get; set; }
+        public int newStep { get; set; }
+        public long stepTime { get; set; }
+        public List<string> claimed { get; set; } = new List<string>();
     }
 
     public class TaskEntry
@@ -137,6 +148,31 @@ namespace GameServer
         public string award { get; set; } = "";
         public string start { get; set; } = "";
         public string end { get; set; } = "";
+    }
+
+    /// <summary>The limited-time activities: dates, wheel prizes, tiers (need = top-up, buys, or rebirth*100+level), gift minutes per step.</summary>
+    public class XianShiEntry
+    {
+        public string start { get; set; } = "";
+        public string end { get; set; } = "";
+        public List<string> wheelPrizes { get; set; } = new List<string>();
+        public List<Tier> single { get; set; } = new List<Tier>();
+        public List<Tier> total { get; set; } = new List<Tier>();
+        public List<Tier> exchange { get; set; } = new List<Tier>();
+        public List<Tier> investment { get; set; } = new List<Tier>();
+        public List<Tier> growth { get; set; } = new List<Tier>();
+        public List<int> giftMinutes { get; set; } = new List<int>();
+    }
+
+    public class Tier
+    {
+        public int id { get; set; }
+        public int need { get; set; }
+        public int day { get; set; }
+        public int count { get; set; }
+        public int itemType { get; set; }
+        public string goodsOne { get; set; } = "";
+        public string goodsTwo { get; set; } = "";
     }
 
     public class Goods

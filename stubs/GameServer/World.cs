@@ -46,6 +46,7 @@ namespace GameServer
                 FriendDataList = friends.TryGetValue(r.roleID, out var fl) ? fl : null,
                 RoleID = r.roleID, RoleName = r.name, MapCode = r.mapCode, Faction = r.faction, PosX = r.posX, PosY = r.posY,
                 curStoryId = r.storyID,
+                UserMoney = r.userMoney, NewStep = r.newStep, StepTime = r.stepTime,
                 Occupation = r.occupation, Level = r.level, LifeV = r.lifeV, MaxLifeV = r.lifeV, MagicV = r.magicV, MaxMagicV = r.magicV,
                 SkillDataList = r.skills.Select(id => new SkillData { SkillID = id, SkillLevel = 1, isReal = true }).ToList(),
                 GoodsDataList = r.goods.Select(g => new GoodsData { Id = g.dbID, GoodsID = g.goodsID, GCount = g.count, Using = g.worn, Forge_level = g.forge }).ToList(),
@@ -160,6 +161,7 @@ namespace GameServer
                 if (HandleJieRi(conn, cmd, f)) return true;
                 if (HandleSevenDay(conn, cmd, f)) return true;
                 if (HandleStory(conn, cmd, f)) return true;
+                if (HandleXianShi(conn, cmd, f)) return true;
                 maps.TryGetValue(conn.Role.mapCode, out map);
                 switch (cmd)
                 {

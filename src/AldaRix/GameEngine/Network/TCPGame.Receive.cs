@@ -124,6 +124,8 @@ namespace AldaRix.GameEngine.Network
                         break;
                     if (null != PlayZone.GlobalPlayZone && ProcessStoryCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
                         break;
+                    if (null != PlayZone.GlobalPlayZone && ProcessXianShiCmd(PlayZone.GlobalPlayZone, cmd, fields, e))
+                        break;
                     if (null != Global.Data.GameScene)
                         ProcessSceneCmd(Global.Data.GameScene, cmd, fields, e);
                     break;

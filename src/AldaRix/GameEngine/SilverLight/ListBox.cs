@@ -33,6 +33,14 @@ namespace AldaRix.GameEngine.SilverLight
             return ItemsSource.Count;
         }
 
+        /// <summary>
+        /// Removes and destroys every row.
+        /// </summary>
+        public void Clear()
+        {
+            ItemsSource.Clear();
+        }
+
         public GameObject getChildAt(int index)
         {
             return ItemsSource[index];

@@ -72,6 +72,14 @@ namespace AldaRix.GameEngine.SilverLight
         }
 
         /// <summary>
+        /// The number of rows.
+        /// </summary>
+        public int Length
+        {
+            get { return items.Count; }
+        }
+
+        /// <summary>
         /// Lays the list out after rows were added without it.
         /// </summary>
         public void DelayUpdate()

@@ -295,5 +295,11 @@ namespace AldaRix.GameEngine.Network.Protocol
         CMD_SPR_GET_BATTLE_TASKS = 440,
         // The festival's daily top-up.
         CMD_SPR_QUERY_JIERI_MEIRICZ = 500,
+        // The big wheel and the investment plan.
+        CMD_SPR_QUERY_DAZHUANPAN = 530,
+        CMD_SPR_DAZHUANPAN_CHOUJIANG = 531,
+        CMD_SPR_DAZHUANPAN_WINNER = 532,
+        CMD_SPR_QUERY_INVERSTMENT = 533,
+        CMD_SPR_GET_INVERSTMENT_AWARD = 534,
     }
 }
