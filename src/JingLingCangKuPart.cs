@@ -1,43 +1,20 @@
-using System.Collections;
 using System.Collections.Generic;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network;
-using AldaRix.GameEngine.SilverLight;
 using Server.Data;
-using UnityEngine;
 
 /// <summary>
-/// The pet storage: the pets and pet goods kept (Global.Data.JingLingGoodsDataList), with
-/// its page navigation while ForceShowNavi; Close raises ID -1.
+/// The pet storage: the pets and pet goods kept (Global.Data.JingLingGoodsDataList).
 /// </summary>
-public class JingLingCangKuPart : UserControl
+public class JingLingCangKuPart : CangKuPart
 {
-    public bool ForceShowNavi;
-
-    protected override void InitializeComponent()
+    protected override List<GoodsData> Goods
     {
-        AddButton("Close", -1);
-        AddChild<UILabel>("Navi").text = "1/1";
+        get { return Global.Data.JingLingGoodsDataList; }
     }
 
-    public void InitPartData()
+    protected override void RequestGoods()
     {
-        Global.ShowTextList(this, "Goods", Global.GetGoodsTexts(Global.Data.JingLingGoodsDataList));
-        transform.Find("Navi").gameObject.SetActive(ForceShowNavi);
-    }
-
-    /// <summary>
-    /// Asks the server for the storage's goods and shows them when they have come (a coroutine).
-    /// </summary>
-    public IEnumerator GetNewData()
-    {
-        List<GoodsData> old = Global.Data.JingLingGoodsDataList;
         GameInstance.Game.SpriteResetJingLingBag();
-        float until = Time.time + 5;
-        while (Global.Data.JingLingGoodsDataList == old && Time.time < until)
-        {
-            yield return null;
-        }
-        InitPartData();
     }
 }

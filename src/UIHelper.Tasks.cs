@@ -16,7 +16,7 @@ public static partial class UIHelper
         {
             return string.Empty;
         }
-        return (secs >= 60 ? (secs / 60).ToString("00") + ":" + (secs % 60).ToString("00") : secs.ToString("00")) + unit;
+        return (secs >= 60 ? FormatSecsMS(secs, null) : secs.ToString("00")) + unit;
     }
 
     /// <summary>

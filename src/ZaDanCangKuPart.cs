@@ -1,43 +1,20 @@
-using System.Collections;
 using System.Collections.Generic;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network;
-using AldaRix.GameEngine.SilverLight;
 using Server.Data;
-using UnityEngine;
 
 /// <summary>
-/// The golden-egg storage: the goods won by smashing eggs (Global.Data.JinDanGoodsDataList), with
-/// its page navigation while ForceShowNavi; Close raises ID -1.
+/// The golden-egg storage: the goods won by smashing eggs (Global.Data.JinDanGoodsDataList).
 /// </summary>
-public class ZaDanCangKuPart : UserControl
+public class ZaDanCangKuPart : CangKuPart
 {
-    public bool ForceShowNavi;
-
-    protected override void InitializeComponent()
+    protected override List<GoodsData> Goods
     {
-        AddButton("Close", -1);
-        AddChild<UILabel>("Navi").text = "1/1";
+        get { return Global.Data.JinDanGoodsDataList; }
     }
 
-    public void InitPartData()
+    protected override void RequestGoods()
     {
-        Global.ShowTextList(this, "Goods", Global.GetGoodsTexts(Global.Data.JinDanGoodsDataList));
-        transform.Find("Navi").gameObject.SetActive(ForceShowNavi);
-    }
-
-    /// <summary>
-    /// Asks the server for the storage's goods and shows them when they have come (a coroutine).
-    /// </summary>
-    public IEnumerator GetNewData()
-    {
-        List<GoodsData> old = Global.Data.JinDanGoodsDataList;
         GameInstance.Game.SpriteResetJinDanBag();
-        float until = Time.time + 5;
-        while (Global.Data.JinDanGoodsDataList == old && Time.time < until)
-        {
-            yield return null;
-        }
-        InitPartData();
     }
 }
