@@ -26,10 +26,7 @@ public class ForgePart : UserControl
 
     private void Start()
     {
-        UISprite background = AddChild<UISprite>("Background");
-        background.spriteName = BodyBackgroundURL.URL;
-        background.width = (int)Width;
-        background.height = (int)Height;
+        ShowBodyBackground();
     }
 
     private void Update()

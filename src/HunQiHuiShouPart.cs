@@ -7,9 +7,6 @@ public class HunQiHuiShouPart : UserControl
 {
     private void Start()
     {
-        UISprite background = AddChild<UISprite>("Background");
-        background.spriteName = BodyBackgroundURL.URL;
-        background.width = (int)Width;
-        background.height = (int)Height;
+        ShowBodyBackground();
     }
 }

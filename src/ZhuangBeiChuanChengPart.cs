@@ -10,10 +10,7 @@ public class ZhuangBeiChuanChengPart : UserControl
 {
     private void Start()
     {
-        UISprite background = AddChild<UISprite>("Background");
-        background.spriteName = BodyBackgroundURL.URL;
-        background.width = (int)Width;
-        background.height = (int)Height;
+        ShowBodyBackground();
     }
 
     public void InitPartData()

@@ -48,6 +48,17 @@ namespace AldaRix.GameEngine.SilverLight
         /// </summary>
         public ImageURL BodyBackgroundURL;
 
+        /// <summary>
+        /// Shows BodyBackgroundURL behind the part, at the part's size.
+        /// </summary>
+        protected void ShowBodyBackground()
+        {
+            UISprite background = AddChild<UISprite>("Background");
+            background.spriteName = BodyBackgroundURL.URL;
+            background.width = (int)Width;
+            background.height = (int)Height;
+        }
+
         protected virtual void Awake()
         {
             if (!initialized)
