@@ -13,13 +13,13 @@ public class ActiveTaskView : BaseActiveTask
 {
     #region 变量
     public List<string> TabFileList;
-    public ListBox m_ListTabBtn;
+    public ListBox m_ListTabBtn = new ListBox();
     private ObservableCollection m_TabBtnOBC;
 
-    public ListBox m_ListTabItem;
+    public ListBox m_ListTabItem = new ListBox();
     private ObservableCollection m_TabItemOBC;
 
-    public ListBox m_ListItem;
+    public ListBox m_ListItem = new ListBox();
     private ObservableCollection m_ItemOBC;
 
     public GButton m_BtnLastSelect;

@@ -216,43 +216,43 @@ public class FengceHaoLiPart:UserControl {
 
 
     /// <summary>
-    /// This uses the same widget mapping as setDate: typ 1 acts on the first set and typ 2 on the
+    /// This uses the same widget mapping as setDate: typ 2 acts on the first set and typ 1 on the
     /// second. State "1" marks the reward claimed and "0" shows the not-met hint. A null state
     /// converts to 0.
     /// </summary>
     public void lingqu(int typ, string state)
     {
-        if (typ == 1 && Convert.ToInt32(state) == 1)
+        if (typ == 2 && Convert.ToInt32(state) == 1)
         {
             lingquBtn1.gameObject.SetActive(false);
             lingquState1.gameObject.SetActive(true);
         }
-        else if (typ == 1 && Convert.ToInt32(state) == 0)
+        else if (typ == 2 && Convert.ToInt32(state) == 0)
         {
             AldaRix.GameFramework.Logic.Super.HintMainText(AldaRix.GameEngine.Logic.Global.GetLang(AldaRix.GameEngine.Logic.Global.GetLanguagesByName("public_TJWDCBKLQ")), 10, 3);
         }
 
         //封测领取成功1
-        if (typ == 2 && Convert.ToInt32(state) == 1)
+        if (typ == 1 && Convert.ToInt32(state) == 1)
         {
             lingquBtn2.gameObject.SetActive(false);
             lingquState2.gameObject.SetActive(true);
         }
-        else if (typ == 2 && Convert.ToInt32(state) == 0)
+        else if (typ == 1 && Convert.ToInt32(state) == 0)
         {
             AldaRix.GameFramework.Logic.Super.HintMainText(AldaRix.GameEngine.Logic.Global.GetLang(AldaRix.GameEngine.Logic.Global.GetLanguagesByName("public_TJWDCBKLQ")), 10, 3);
         }
     }
 
     /// <summary>
-    /// Type 1 (login) fills the first widget set (tiaojian1/tiaojian11, lingquBtn1, lingquState1,
-    /// goodsBox1), as initDate does, and type 2 (level) fills the second. State "0" shows a disabled button, "1" shows the
+    /// Type 2 fills the first widget set (tiaojian1/tiaojian11, lingquBtn1, lingquState1,
+    /// goodsBox1) and type 1 fills the second. State "0" shows a disabled button, "1" shows the
     /// claimed sprite in place of the button, and "2" enables the button. Any other number leaves
     /// the widgets as they were, and a non-numeric state throws FormatException.
     /// </summary>
     public void setDate(fengcehuodongServerDate FDate)
     {
-        if (FDate.type == 1)
+        if (FDate.type == 2)
         {
            
             if (null != FDate.condition)
@@ -298,7 +298,7 @@ public class FengceHaoLiPart:UserControl {
 
         }
 
-        if (FDate.type == 2)
+        if (FDate.type == 1)
         {
             if (null != FDate.condition)
             {

@@ -247,8 +247,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             CloseChildWindow(ZaDanCangKuWindow);
 			zadancangkuPart = null;
             ZaDanCangKuWindow.Visibility = false;
-			if (null != QiFuWindow)
-				QiFuWindow.Visibility = true;
+			QiFuWindow.Visibility = true;
         }
         if (qiFuPart != null)
         {

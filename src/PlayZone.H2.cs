@@ -103,7 +103,8 @@ public partial class PlayZone
 
     /// <summary>
     /// Opens the treasure house of golden eggs, or closes it when it is open; its ID 0 opens the
-    /// storage of the goods won.
+    /// storage of the goods won. The house is the blessing system's window, which the storage shows
+    /// again when it closes.
     /// </summary>
     protected void ShowZaDanWindow(bool caching)
     {
@@ -114,7 +115,7 @@ public partial class PlayZone
         }
         zaDanPart = U3DUtils.NEW<ZaDanPart>();
         zaDanPart.DPSelectedItem = (s, e) => ShowZaDanCangKuWindow();
-        ZaDanWindow = OpenPartWindow("幸运金蛋", zaDanPart, CloseZaDanWindow);
+        QiFuWindow = ZaDanWindow = OpenPartWindow("幸运金蛋", zaDanPart, CloseZaDanWindow);
         zaDanPart.InitPartData();
     }
 

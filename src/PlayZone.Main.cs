@@ -157,16 +157,16 @@ public partial class PlayZone
     }
 
     /// <summary>
-    /// Opens the system's window, or closes it when it is open.
+    /// Opens the system's window and gives it, or closes it when it is open and gives null.
     /// </summary>
-    private void ToggleSystemWindow(string title)
+    private GChildWindow ToggleSystemWindow(string title)
     {
         GChildWindow window;
         if (SystemWindows.TryGetValue(title, out window) && null != window)
         {
             SystemWindows.Remove(title);
             CloseChildWindow(window);
-            return;
+            return null;
         }
         window = U3DUtils.NEW<GChildWindow>();
         window.name = title;
@@ -179,6 +179,7 @@ public partial class PlayZone
         };
         Root.Children.Add(window);
         SystemWindows[title] = window;
+        return window;
     }
 
     #region NPC dialogs
@@ -314,7 +315,7 @@ public partial class PlayZone
     }
 
     protected void OpenJingLingSystem() { ToggleSystemWindow("精灵"); }
-    protected void ShowQiFuWindow(bool caching, int page) { ToggleSystemWindow("祈福"); }
+    protected void ShowQiFuWindow(bool caching, int page) { QiFuWindow = ToggleSystemWindow("祈福"); }
     protected void ShowNPCSaleWindow(int npcID, int saleType) { ToggleSystemWindow("商店"); }
     protected void ShowMallWindow(bool caching, int page, int tab) { ToggleSystemWindow("商城"); }
     protected void OpenChengJiuSystem() { ToggleSystemWindow("成就"); }

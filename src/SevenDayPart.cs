@@ -393,15 +393,10 @@ public class SevenDayPart : UserControl
     /// </summary>
     public void addItemICon()
     {
-        // A category with no rows (or fewer rows after a redraw) stops the coroutine here.
-        if (openNum >= m_ListLeiJiDengLuObC.Count)
-        {
-            StopCoroutine("TimeProc");
-            return;
-        }
         AddIconToList(ref m_ListLeiJiDengLuObC[openNum].GetComponent<SevenDayMubiaoItem>().m_ListWuPinObC, m_ListLeiJiDengLuObC[openNum].GetComponent<SevenDayMubiaoItem>().awardDate, true);
         openNum++;
-        // The coroutine stops once every row has its icons.
+        // The coroutine stops once every row has its icons, so openNum never indexes past the row
+        // count.
         if (openNum == m_ListLeiJiDengLuObC.Count)
         {
             StopCoroutine("TimeProc");

@@ -209,9 +209,6 @@ public class TriggerExecution
 			}
 		}
 		
-		if (commandBase != null)
-		{
-			CommandManager.Instance.AddEvent(commandBase);
-		}
+		CommandManager.Instance.AddEvent(commandBase);
 	}
 }

@@ -79,4 +79,12 @@ public class GuildTests : InGame
         Loopback.Pump(() => Names().Count == 2);
         Assert.Equal(new[] { "Hero", "Scout" }, Names());
     }
+
+    [Fact]
+    public void TheQuitReplyClosesTheWindowAndLeavesTheGuild()
+    {
+        server.Reply(TCPGameServerCmds.CMD_SPR_QUITFROMBANGHUI, "0:1:7");
+        Loopback.Pump(() => InHud("FamilyNewPart") == null);
+        Assert.Equal(0, Global.Data.roleData.Faction);
+    }
 }

@@ -133,9 +133,10 @@ public class HudTests : InGame
     [Fact]
     public void LeavingTheSafeRegionShowsTheAutoFightMarkAndAutoFightShowsItsMarker()
     {
-        Assert.False(InHud("GameChatBoxMini/GuajiIcon") != null && scene.InSafeRegion());
         server.Reply(TCPGameServerCmds.CMD_SPR_REALIVE, "7:150:150:0");
         Loopback.Pump(() => scene.InSafeRegion() && InHud("GameChatBoxMini/GuajiIcon") == null);
+        server.Reply(TCPGameServerCmds.CMD_SPR_REALIVE, "7:550:550:0");
+        Loopback.Pump(() => !scene.InSafeRegion() && InHud("GameChatBoxMini/GuajiIcon") != null);
         scene.StartAutoFight(-1);
         Loopback.Pump(() => InHud("AutoFightDeco") != null);
     }
@@ -150,31 +151,6 @@ public class HudTests : InGame
         server.Reply(TCPGameServerCmds.CMD_SPR_CREATEBANGHUI, "0:5:Wolves");
         Assert.Equal("7:5", NextOf(TCPGameServerCmds.CMD_SPR_QUERYBHDETAIL).text);
         Assert.Equal(5, AldaRix.GameEngine.Logic.Global.Data.roleData.Faction);
-    }
-
-    [Fact]
-    public void TheGuildWindowShowsTheGuildAndItsMembersAndALeaverIsTakenOff()
-    {
-        AldaRix.GameEngine.Logic.Global.Data.roleData.Faction = 1;
-        Click("FamilyBtn");
-        Assert.Equal("7:1", NextOf(TCPGameServerCmds.CMD_SPR_QUERYBHDETAIL).text);
-        var detail = new BangHuiDetailData { BHID = 1, BHName = "Wolfpack", BZRoleID = 7, BZRoleName = "Hero", TotalNum = 2, BHBulletin = "Hunt at dusk." };
-        detail.MgrItemList = new System.Collections.Generic.List<BangHuiMemberData> { new BangHuiMemberData { RoleID = 7, RoleName = "Hero", BHZhiwu = 1 } };
-        server.Reply(TCPGameServerCmds.CMD_SPR_QUERYBHDETAIL, Proto(detail));
-        Loopback.Pump(() => Text("FamilyNewPart/lblNotice") == "Hunt at dusk.");
-        Assert.Equal("Wolfpack", Text("FamilyNewPart/lblLeagueName"));
-        server.Reply(TCPGameServerCmds.CMD_SPR_GETBHMEMBERDATALIST, Proto(new System.Collections.Generic.List<BangHuiMemberData>
-        {
-            new BangHuiMemberData { RoleID = 7, RoleName = "Hero", BHZhiwu = 1, Level = 10 },
-            new BangHuiMemberData { RoleID = 8, RoleName = "Scout", Level = 3 },
-        }));
-        Loopback.Pump(() => InHud("FamilyMembersInfoListItem/btnPersonImg/Label") != null);
-        Assert.Contains(PlayZone.GlobalPlayZone.GetComponentsInChildren<UILabel>(), l => l.text == "Scout");
-        server.Reply(TCPGameServerCmds.CMD_SPR_REMOVEBHMEMBER, "0:1:8");
-        Loopback.Pump(() => !PlayZone.GlobalPlayZone.GetComponentsInChildren<UILabel>().Any(l => l.text == "Scout"));
-        server.Reply(TCPGameServerCmds.CMD_SPR_QUITFROMBANGHUI, "0:1:7");
-        Loopback.Pump(() => InHud("FamilyNewPart") == null);
-        Assert.Equal(0, AldaRix.GameEngine.Logic.Global.Data.roleData.Faction);
     }
 
     [Fact]

@@ -95,12 +95,13 @@ public class LoadersTests : InGame
     {
         RoleDataProxy proxy = DataProxyInstance.GetInstance().roleDataProxy;
         proxy.openedDragonChipCount = 3;
-        proxy.dragonEggTimeProcess = new TimeProcess(Global.GetCorrectLocalTime() + 90500);
+        // Each end time leaves ten seconds of the real clock in which the text keeps its first digits.
+        proxy.dragonEggTimeProcess = new TimeProcess(Global.GetCorrectLocalTime() + 99500);
         var panel = new GameObject("Egg").AddComponent<DragonEggMainPanel>();
-        Loopback.Pump(() => panel.lb_time.text == "01:30后可领取");
+        Loopback.Pump(() => System.Text.RegularExpressions.Regex.IsMatch(panel.lb_time.text, "^01:3\\d后可领取$"));
         Assert.False(panel.go_des.activeSelf);
-        proxy.dragonEggTimeProcess = new TimeProcess(Global.GetCorrectLocalTime() + 3605500);
-        Loopback.Pump(() => panel.lb_time.text == "01:00:05后可领取");
+        proxy.dragonEggTimeProcess = new TimeProcess(Global.GetCorrectLocalTime() + 3609500);
+        Loopback.Pump(() => System.Text.RegularExpressions.Regex.IsMatch(panel.lb_time.text, "^01:00:0\\d后可领取$"));
         proxy.dragonEggTimeProcess = new TimeProcess(Global.GetCorrectLocalTime() - 1);
         Loopback.Pump(() => !panel.lb_time.gameObject.activeSelf);
         Assert.False(panel.IsInvoking("repeatFun"));

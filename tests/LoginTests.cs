@@ -68,7 +68,11 @@ public class LoginTests
         Loopback.Pump(() => carriedOn);
         var session = GameInstance.Game.CurrentSession;
         Assert.Equal(("1001", "alice", "tok2"), (session.UserID, session.UserName, session.UserToken));
-        Assert.Null(Record.Exception(() => login.ConnectToLoginServer()));
+        using var second = new Loopback();
+        login.SetCurServerInfo(new ServerInfoVO { strServerName = "Dawn", nServerID = 1, strURL = "127.0.0.1", nServerPort = second.Port });
+        login.ConnectToLoginServer();
+        Loopback.Pump(() => second.Received.Count > 0);
+        Assert.Equal("1:1001:tok:APP_ID_PLACEHOLDER:tw:unity:unity", second.Next().text);
         login.Destroy();
     }
 

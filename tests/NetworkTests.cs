@@ -89,10 +89,13 @@ public class NetworkTests
         using var server = new Loopback();
         var game = Entering(server);
         server.Reply(TCPGameServerCmds.CMD_ROLE_LIST, "-1");
-        Thread.Sleep(200);
-        Loopback.Pump(() => true);
+        TCPPing.LastPing = -1;
         game.SpriteHeart();
         Assert.Equal(TCPGameServerCmds.CMD_SPR_HEART, server.Next().cmd);
+        server.Reply(TCPGameServerCmds.CMD_SPR_HEART, TimeManager.GetCorrectLocalTime().ToString());
+        // Replies are handled in order: once the heartbeat's is, the role list's was.
+        Loopback.Pump(() => TCPPing.LastPing >= 0);
+        Assert.Empty(server.Received);
         Assert.Equal(0, game.CurrentSession.RoleID);
     }
 

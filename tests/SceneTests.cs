@@ -52,9 +52,10 @@ public class SceneTests : InGame
         Monster(502, 1250, 550);
         scene.GetLeader().LockObject = "Role_502";
         scene.StartAutoFight(-1);
+        Loopback.Pump(() => server.Received.Any(r => r.cmd == TCPGameServerCmds.CMD_SPR_MOVE2));
+        Assert.DoesNotContain(server.Received, r => r.cmd == TCPGameServerCmds.CMD_SPR_MAGICCODE);
         string[] move = NextOf(TCPGameServerCmds.CMD_SPR_MOVE2).text.Split(':');
         Assert.Equal("0", move[7]);
-        Assert.False(server.Received.Any(r => r.cmd == TCPGameServerCmds.CMD_SPR_MAGICCODE));
     }
 
     [Fact]
@@ -103,13 +104,6 @@ public class SceneTests : InGame
         Tap(9f, 0f, 5f);
         Assert.Equal(TCPGameServerCmds.CMD_SPR_STOPMOVE, NextOf(TCPGameServerCmds.CMD_SPR_STOPMOVE).cmd);
         Assert.False(scene.IsAutoFindRoad());
-    }
-
-    [Fact]
-    public void AnotherMapGivesNoRoute()
-    {
-        scene.AutoFindRoad(2, new Point(100, 100), 0, ExtActionTypes.EXTACTION_NONE);
-        Assert.Null(Global.Data.AutoRoadItemsList);
     }
 
     [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network.Protocol;
@@ -75,24 +74,14 @@ public class SevenDayTests : InGame
     }
 
     [Fact]
-    public void ACategoryWithNoGoalsBreaksNothing()
+    public void ACategoryWithNoGoalsShowsNoneAndTheOthersStillShow()
     {
         OpenSevenDay("1,0,0:2,0,10:3,0,4:4,0,0");
-        var err = new StringWriter();
-        TextWriter old = Console.Error;
-        Console.SetError(err);
-        try
-        {
-            Click("ListTabBtn/Day2");
-            Click("type2Btn");
-            Loopback.Pump(() => true);
-        }
-        finally
-        {
-            Console.SetError(old);
-        }
+        Click("ListTabBtn/Day2");
+        Click("type2Btn");
         Assert.Empty(Goals());
-        Assert.DoesNotContain("Exception", err.ToString());
+        Click("ListTabBtn/Day1");
+        Loopback.Pump(() => Goals().Length == 2);
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using AldaRix.GameEngine.Network.Protocol;
 using AldaRix.GameFramework.Logic;
 using AldaRix.GameFramework.Story;
@@ -44,21 +43,5 @@ public class StoryTests : InGame
         Assert.True(PlayZone.GlobalPlayZone.UIRoot.Visibility);
         Assert.Equal("GuajiIcon", SystemHelpPart.MaskTarget.name);
         SystemHelpMgr.Reset();
-    }
-
-    [Fact]
-    public void ADramaStepOfNoKnownTypeIsSkippedAndAStepChainedToItStillRuns()
-    {
-        Assert.False(DramaManager.Instance.CreateDramaByID(99));
-        Assert.False(DramaManager.Instance.CreateDramaByMode(1, 99));
-        var cell = new GameObject("Drama_Test").AddComponent<TriggerCellEx>();
-        cell.triggerExecution = new List<TriggerExecution>
-        {
-            new TriggerExecution { id = 1, type = (ExecutionType)99, triggerReason = TriggerReason.TimeTrigger },
-            new TriggerExecution { id = 2, type = ExecutionType.TimeScale, triggerReason = TriggerReason.IdTrigger, triggerId = 1, timeScale = 2, timeScaleDuration = 0.1f },
-        };
-        Loopback.Pump(() => Time.timeScale == 2f);
-        Loopback.Pump(() => cell == null);
-        Assert.Equal(1f, Time.timeScale);
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network.Protocol;
 using AldaRix.GameEngine.SilverLight;
@@ -83,9 +82,12 @@ public class TasksTests : InGame
     {
         Global.Data.roleData.TaskDataList = new List<TaskData> { new TaskData { DbID = 11, DoingTaskID = 500, StarLevel = 3, TaskAwards = new TaskAwardsData { Experienceaward = 1000, XingHunaward = 10 } } };
         Global.Data.roleData.MyDailyTaskDataList = new List<DailyTaskData> { new DailyTaskData { TaskClass = 1, RecNum = recNum } };
-        typeof(PlayZone).GetMethod("ProcessNpcClickOnResult", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(PlayZone.GlobalPlayZone, new object[] { new NPCData { NPCID = 1610612855, ExtensionID = 119, RoleID = 7, MapCode = 1 } });
-        Loopback.Pump(() => true);
+        // The Clerk (NPC 119) stands by the leader: a tap on him talks to him through the NPC router.
+        if (scene.FindSprite(Global.GetNPCName(119)) == null)
+            server.Reply(TCPGameServerCmds.CMD_SPR_NEWNPC, Proto(new NPCRole { RoleString = "<NPC ID=\"119\" SName=\"Clerk\"/>", PosX = 650, PosY = 550, MapCode = 1 }));
+        Loopback.Pump(() => scene.FindSprite(Global.GetNPCName(119)) != null);
+        Tap(6.5f, 0.5f, 5.5f);
+        Loopback.Pump(() => InHud("RiChangTaskFellowPart") != null);
     }
 
     static List<string> Awards()

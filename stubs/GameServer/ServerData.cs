@@ -99,8 +99,6 @@ namespace GameServer
         public Dictionary<string, int> stars { get; set; } = new Dictionary<string, int>();
         /// <summary>The last story the role has seen (0 = none, so the opening story plays).</summary>
         public int storyID { get; set; }
-        /// <summary>Whether the role has seen the opening animation.</summary>
-        public bool openingSeen { get; set; }
         /// <summary>Diamonds, big-wheel draws left and done, all top-ups, investment days, growth fund bought, new-role gift step and its time (ms), what was claimed.</summary>
         public int userMoney { get; set; }
         public int wheelLeft { get; set; }

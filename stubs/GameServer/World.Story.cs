@@ -22,8 +22,7 @@ namespace GameServer
             switch (cmd)
             {
                 case TCPGameServerCmds.CMD_SPR_STARTCMDANIMATION:
-                    // roleID
-                    conn.Role.openingSeen = true;
+                    // roleID: nothing to keep
                     return true;
                 case TCPGameServerCmds.TCP_SAVE_STORY_CMD:
                     // roleID:storyID:isInit:deviceMode; a save never goes back

@@ -11,6 +11,7 @@ namespace GameServer
     public partial class World
     {
         readonly System.Random wheelRnd = new System.Random();
+        readonly List<string> wheelWinners = new List<string>();
         XianShiEntry X { get { return data.xianShi ?? (data.xianShi = new XianShiEntry()); } }
 
         int TierState(Role r, int type, int id, bool reached) { return r.claimed.Contains(type + ":" + id) ? 1 : reached ? 0 : 2; }
@@ -22,7 +23,7 @@ namespace GameServer
             switch (cmd)
             {
                 case TCPGameServerCmds.CMD_SPR_QUERY_DAZHUANPAN:
-                    conn.Reply(cmd, string.Join(":", r.wheelLeft, r.wheelDone, "-", X.start, X.end));
+                    conn.Reply(cmd, string.Join(":", r.wheelLeft, r.wheelDone, string.Join("|", wheelWinners), X.start, X.end));
                     return true;
                 case TCPGameServerCmds.CMD_SPR_DAZHUANPAN_CHOUJIANG:
                     // 300 diamonds and a draw left: a prize slot and a multiplier slot, 1..8
@@ -30,7 +31,8 @@ namespace GameServer
                     int item = wheelRnd.Next(1, 9), rate = wheelRnd.Next(1, 9);
                     r.wheelLeft--; r.wheelDone++; r.userMoney -= 300;
                     conn.Reply(cmd, string.Join(":", 1, r.wheelLeft, item, rate, r.wheelDone, 0, r.userMoney));
-                    foreach (var p in players) p.Reply(TCPGameServerCmds.CMD_SPR_DAZHUANPAN_WINNER, r.name + " " + X.wheelPrizes.ElementAtOrDefault(item - 1) + " x" + rate);
+                    wheelWinners.Add(r.name + " " + X.wheelPrizes.ElementAtOrDefault(item - 1) + " x" + rate);
+                    foreach (var p in players) p.Reply(TCPGameServerCmds.CMD_SPR_DAZHUANPAN_WINNER, wheelWinners[wheelWinners.Count - 1]);
                     return true;
                 case TCPGameServerCmds.CMD_SPR_XIANSHIHUODONGRENWU:
                     // roleID:58:0 → 58:start:end:dayTopUp:id,state|...

@@ -1,3 +1,4 @@
+// Replacement for NGUI's SpringPanel: moves its panel to the target position while enabled.
 using UnityEngine;
 
 /// <summary>Stands in for NGUI's SpringPanel: moves its panel to the target position while enabled.</summary>

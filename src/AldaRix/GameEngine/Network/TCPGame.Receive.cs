@@ -94,9 +94,10 @@ namespace AldaRix.GameEngine.Network
                     // "roleID:randToken"
                     CurrentSession.RoleRandToken = int.Parse(fields[1]);
                     Global.Data.PlayGame = true;
+                    // The scene runs under the HUD: the HUD is made before the map brings the leader in.
                     Global.Data.GameScene = new GScene();
-                    Global.Data.GameScene.LoadMap(Global.Data.roleData.MapCode);
                     PlayZone.Create(Global.Data.GameScene);
+                    Global.Data.GameScene.LoadMap(Global.Data.roleData.MapCode);
                     break;
                 case TCPGameServerCmds.CMD_SPR_GETLINEINFO:
                     // "currentLineID:lineID:lineID…"

@@ -7,7 +7,7 @@ using Server.Data;
 namespace AldaRix.GameEngine.Network
 {
     /// <summary>
-    /// The replies of the seven-day goals, the closed-beta rewards (activities 52 login, 53 level)
+    /// The replies of the seven-day goals, the closed-beta rewards (activities 52 login, 53 level: the part's types 2 and 1)
     /// and the combat-power guide's star holes.
     /// </summary>
     public partial class TCPGame
@@ -41,7 +41,7 @@ namespace AldaRix.GameEngine.Network
                     }
                     if (null != zone.fengceHaoLiPart)
                     {
-                        zone.fengceHaoLiPart.setDate(new fengcehuodongServerDate { type = fields[0] == "52" ? 1 : 2, state = fields[1], condition = fields[2], Award = fields[3], stareTime = fields[4], endTime = fields[5] });
+                        zone.fengceHaoLiPart.setDate(new fengcehuodongServerDate { type = fields[0] == "52" ? 2 : 1, state = fields[1], condition = fields[2], Award = fields[3], stareTime = fields[4], endTime = fields[5] });
                     }
                     return true;
                 case TCPGameServerCmds.CMD_SPR_GETACTIVITYAWARD:
@@ -52,7 +52,7 @@ namespace AldaRix.GameEngine.Network
                     }
                     if (null != zone.fengceHaoLiPart)
                     {
-                        zone.fengceHaoLiPart.lingqu(fields[0] == "52" ? 1 : 2, fields[1]);
+                        zone.fengceHaoLiPart.lingqu(fields[0] == "52" ? 2 : 1, fields[1]);
                     }
                     return true;
                 case TCPGameServerCmds.CMD_SPR_QUERY_STARCONSTELLATION_INFO:

@@ -403,7 +403,7 @@ namespace AldaRix.GameEngine.Scene
                 sprite.LifeWidth = Math.Max(0, (double)(sprite.VLife) / sprite.VLifeMax * sprite.LifeTotalWidth);
             }
 
-            if (null != PlayZone.GlobalPlayZone && sprite.RoleID == Leader.RoleID &&
+            if (sprite.RoleID == Leader.RoleID &&
                 sprite.VLife >= 0 &&
                 sprite.VLife <= sprite.VLifeMax)
             {

@@ -115,7 +115,7 @@ namespace AldaRix.GameFramework.Story
 			{
 				StoryController.ChangeModelLayerDialogStory("ShowModelUI");
 			}
-			if (isRotate && Camera.main != null)
+			if (isRotate)
 			{
 				RefreshRotate();
 			}
