@@ -1,7 +1,7 @@
 // The host does Unity's part: it makes the first scene's object carrying MainGame and runs the frame
 // loop. It is also the device stand-in: it reads commands from standard input (click NAME,
-// click NAME X Z, type NAME TEXT, show, quit), taps world objects on the screen and prints the
-// active UI tree.
+// click NAME X Z, key, keyboard, stick X Y, type NAME TEXT, show, quit), taps world objects on the
+// screen, holds the on-screen joystick and prints the active UI tree.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -90,6 +90,14 @@ static class Program
                 if (TouchScreenKeyboard.Current == null || TouchScreenKeyboard.Current.done) Console.WriteLine("no keyboard open");
                 else { TouchScreenKeyboard.Current.text = cmd.Length > 9 ? cmd.Substring(9) : ""; TouchScreenKeyboard.Current.done = true; }
                 break;
+            case "stick":
+                // The finger holds the on-screen joystick at an offset, each axis -1..1; "stick 0 0" lets go.
+                var at = Regex.Match(cmd, @"^stick (-?\d+(?:\.\d+)?) (-?\d+(?:\.\d+)?)$");
+                var stick = AldaRix.GameEngine.Logic.Global.Joystick;
+                if (!at.Success) Console.WriteLine("stick X Y, each -1..1");
+                else if (stick == null || !stick.gameObject.activeInHierarchy) Console.WriteLine("no active joystick");
+                else stick.position = new Vector2(float.Parse(at.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(at.Groups[2].Value, CultureInfo.InvariantCulture));
+                break;
             case "type":
                 var field = parts.Length > 2 ? FindActive(parts[1]) : null;
                 var input = field?.GetComponentInChildren<UIInput>();
@@ -99,7 +107,7 @@ static class Program
                 else Console.WriteLine("no input " + (parts.Length > 1 ? parts[1] : ""));
                 break;
             default:
-                Console.WriteLine("commands: click NAME, click NAME X Z (a point on the ground), key NAME (Escape), keyboard TEXT, type NAME TEXT, show, quit");
+                Console.WriteLine("commands: click NAME, click NAME X Z (a point on the ground), key NAME (Escape), keyboard TEXT, stick X Y, type NAME TEXT, show, quit");
                 break;
         }
         return true;

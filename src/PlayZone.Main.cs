@@ -22,6 +22,11 @@ public partial class PlayZone
     private readonly System.Collections.Generic.Dictionary<string, GChildWindow> SystemWindows = new System.Collections.Generic.Dictionary<string, GChildWindow>();
 
     /// <summary>
+    /// The on-screen joystick that the scene walks the leader by, as the HUD's prefab holds it.
+    /// </summary>
+    public UIJoystick Joystick;
+
+    /// <summary>
     /// Makes the HUD over the scene under the main window root and builds its widgets.
     /// </summary>
     public static PlayZone Create(GScene scene)
@@ -30,6 +35,7 @@ public partial class PlayZone
         Super.MainWindowRoot.Children.Add(zone);
         GlobalPlayZone = zone;
         zone.scene = scene;
+        Global.Joystick = zone.Joystick;
         zone.InitializeObjectRoleFace();
         zone.InitializeMonsterFace();
         zone.InitSwitchControls();

@@ -136,11 +136,7 @@ public class TriggerCellEx : MonoBehaviour
 	public static void ShowOrHideUIRoot(bool isShow)
 	{
 		GlobalPlayZone.UIRoot.Visibility = isShow;
-		// Without an on-screen joystick (none is made here) there is none to hide.
-		if (Global.Joystick != null)
-		{
-			NGUITools.SetActive(Global.Joystick.gameObject, isShow);
-		}
+		NGUITools.SetActive(Global.Joystick.gameObject, isShow);
 		NGUITools.SetActive(HUDTextRoot.go, isShow);
 	}
 }

@@ -6,4 +6,12 @@ using UnityEngine;
 public class UIJoystick : MonoBehaviour
 {
     public Vector2 position;
+
+    /// <summary>
+    /// A hidden stick lets go of the finger.
+    /// </summary>
+    void OnDisable()
+    {
+        position = Vector2.zero;
+    }
 }

@@ -1,5 +1,9 @@
 using System.Linq;
+using AldaRix.Drawing;
+using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network.Protocol;
+using AldaRix.GameEngine.Sprite;
+using AldaRix.GameFramework.Story;
 using Server.Data;
 using UnityEngine;
 using Xunit;
@@ -97,7 +101,7 @@ public class HudTests : InGame
     public void AnNpcInTalkingRangeOpensTheNpcDialogThroughTheRouter()
     {
         server.Reply(TCPGameServerCmds.CMD_SPR_NEWNPC, Proto(new NPCRole { RoleString = "<NPC ID=\"1\" SName=\"Elder\"/>", PosX = 750, PosY = 550, MapCode = 1 }));
-        Loopback.Pump(() => scene.FindSprite(AldaRix.GameEngine.Logic.Global.GetNPCName(1)) != null);
+        Loopback.Pump(() => scene.FindSprite(Global.GetNPCName(1)) != null);
         Tap(7.5f, 0.5f, 5.5f);
         Loopback.Pump(() => InHud("NpcDialogPart/Name") != null);
         Assert.Equal("Elder", Text("NpcDialogPart/Name"));
@@ -150,7 +154,7 @@ public class HudTests : InGame
         Assert.Equal("7:Wolves:", NextOf(TCPGameServerCmds.CMD_SPR_CREATEBANGHUI).text);
         server.Reply(TCPGameServerCmds.CMD_SPR_CREATEBANGHUI, "0:5:Wolves");
         Assert.Equal("7:5", NextOf(TCPGameServerCmds.CMD_SPR_QUERYBHDETAIL).text);
-        Assert.Equal(5, AldaRix.GameEngine.Logic.Global.Data.roleData.Faction);
+        Assert.Equal(5, Global.Data.roleData.Faction);
     }
 
     [Fact]
@@ -164,7 +168,32 @@ public class HudTests : InGame
         Click("GMenuPart/MenuItem6");
         Assert.Equal("7:-1:Sage:0", NextOf(TCPGameServerCmds.CMD_SPR_ADD_FRIEND).text);
         server.Reply(TCPGameServerCmds.CMD_SPR_ADD_FRIEND, Proto(new FriendData { DbID = 3, OtherRoleName = "Sage" }));
-        Loopback.Pump(() => AldaRix.GameEngine.Logic.Global.Data.roleData.FriendDataList?.Count == 1);
+        Loopback.Pump(() => Global.Data.roleData.FriendDataList?.Count == 1);
+    }
+
+    [Fact]
+    public void TheHudsJoystickWalksTheLeaderTillTheWallStopsWhenLetGoAndHidesInAStory()
+    {
+        GSprite leader = scene.GetLeader();
+        // Held up (map +Y): the wall on row 10 stops the leader in row 9.
+        Global.Joystick.position = new Vector2(0, 1);
+        Loopback.Pump(() => leader.Coordinate == new Point(550, 950));
+        for (int i = 0; i < 30; i++) EngineLoop.Frame(0.02f);
+        Assert.Equal(new Point(550, 950), leader.Coordinate);
+        Assert.Equal(new[] { "550", "950" }, server.Received.Last(r => r.cmd == TCPGameServerCmds.CMD_SPR_MOVE2).text.Split(':').Skip(4).Take(2));
+
+        Global.Joystick.position = new Vector2(1, 0);
+        Loopback.Pump(() => leader.Coordinate.X > 550);
+        Global.Joystick.position = Vector2.zero;
+        Loopback.Pump(() => leader.Action == GActions.Stand);
+        Point stopped = leader.Coordinate;
+        for (int i = 0; i < 30; i++) EngineLoop.Frame(0.02f);
+        Assert.Equal(stopped, leader.Coordinate);
+
+        server.Reply(TCPGameServerCmds.CMD_SPR_PLAYSTORY, "2");
+        Loopback.Pump(() => StoryController.IsPlayStorying);
+        Assert.False(Global.Joystick.gameObject.activeInHierarchy);
+        Loopback.Pump(() => StoryController.IsPlayStoryEnd);
+        Assert.True(Global.Joystick.gameObject.activeInHierarchy);
     }
 }
-

@@ -52,6 +52,8 @@ namespace AldaRix.GameFramework.Story
             curStep = -1;
             IsPlayStorying = true;
             IsPlayStoryEnd = false;
+            // The story stands over the real stage: its joystick is hidden until the story ends.
+            NGUITools.SetActive(Global.Joystick.gameObject, false);
             storyManager.StartHeartBeat();
             PlayNextActions();
             return true;
@@ -69,6 +71,7 @@ namespace AldaRix.GameFramework.Story
                 IsPlayStorying = false;
                 IsPlayStoryEnd = true;
                 IsPlayDialogStorying = false;
+                NGUITools.SetActive(Global.Joystick.gameObject, true);
                 storyManager.SendCmd(false);
                 // Mode 1: a story has ended (its id); its drama, if any, plays.
                 DramaManager.Instance.CreateDramaByMode(1, cur_story_id);
