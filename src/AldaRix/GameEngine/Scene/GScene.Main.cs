@@ -119,8 +119,7 @@ namespace AldaRix.GameEngine.Scene
             if (null != Leader && InSafeRegion() != IsInSafeRegion)
             {
                 IsInSafeRegion = !IsInSafeRegion;
-                if (null != PlayZone.GlobalPlayZone)
-                    PlayZone.GlobalPlayZone.SafeRegionNotfiy(IsInSafeRegion);
+                PlayZone.GlobalPlayZone.SafeRegionNotfiy(IsInSafeRegion);
             }
             OnFrameEvents();
             PathFindTick(this, EventArgs.Empty);
@@ -432,8 +431,7 @@ namespace AldaRix.GameEngine.Scene
             if (skillID > 0)
                 AutoFightSkillID = skillID;
             Global.Data.AutoFightData.Fighting = true;
-            if (null != PlayZone.GlobalPlayZone)
-                PlayZone.GlobalPlayZone.AutoFightDecoNotify(this, new StateNotifyEventArgs { state = 0 });
+            PlayZone.GlobalPlayZone.AutoFightDecoNotify(this, new StateNotifyEventArgs { state = 0 });
             CancelAutoFindRoad();
             if (null != Leader && null == FindSprite(Leader.LockObject))
             {
@@ -452,8 +450,7 @@ namespace AldaRix.GameEngine.Scene
         public void CancelAutoFight(int state, bool unlock)
         {
             Global.Data.AutoFightData.Fighting = false;
-            if (null != PlayZone.GlobalPlayZone)
-                PlayZone.GlobalPlayZone.AutoFightDecoNotify(this, new StateNotifyEventArgs { state = 1 });
+            PlayZone.GlobalPlayZone.AutoFightDecoNotify(this, new StateNotifyEventArgs { state = 1 });
             if (unlock && null != Leader && null != Leader.LockObject)
             {
                 SetLockDeco(FindSprite(Leader.LockObject), false);
