@@ -260,7 +260,13 @@ namespace AldaRix.GameEngine.Scene
 					Vector3 vector = new Vector3(trans.x, 0f, Leader.Trans.position.z);
 					Vector3 point2 = hitInfo.point;
 					Vector3 vector2 = new Vector3(point2.x, 0f, hitInfo.point.z);
-					int num5 = (int)Vector3.Angle(vector, vector2);
+					Vector3 forward = Leader.Trans.forward;
+					forward.y = 0f;
+					int num5 = (int)Vector3.Angle(forward, vector2 - vector);
+					if (Vector3.Cross(forward, vector2 - vector).y < 0f)
+					{
+						num5 = 360 - num5;
+					}
 					if (num5 > 180)
 					{
 						num5 = (360 - num5) * -1;
