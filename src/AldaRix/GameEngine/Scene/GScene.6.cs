@@ -437,7 +437,7 @@ namespace AldaRix.GameEngine.Scene
                 return;
             }
 
-            string url = StringUtil.substitute("NetImages/GameRes/Images/JieRiWords/{0}.png", 0);
+            string url = StringUtil.substitute("NetImages/GameRes/Images/JieRiWords/{0}.png", nJieri);
             if (null != url)
             {
                 sprite.JieriWordVisible = true;
