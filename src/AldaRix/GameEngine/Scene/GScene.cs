@@ -30,7 +30,7 @@ namespace AldaRix.GameEngine.Scene
             int skillID = GetTempWaitingSkillID();
             if (skillID > 0 && Global.CanMapUseMagic(CurrentMapData, skillID))
             {
-                if (Global.SkillCoolDown(skillID))
+                if (!Global.SkillCoolDown(skillID))
                 {
                     if (SkillNeedMagicVOk(skillID))
                     {
