@@ -107,8 +107,8 @@ namespace AldaRix.GameEngine.SilverLight
                 this.Visibility = false;
                 return false;
             }
-            // Negative values are clamped to 0, and a wait of 0 makes ProcessStepTime return
-            // early, so the icon stays disabled.
+            // Negative values are clamped to 0, and a wait of 0 lets ProcessStepTime enable the
+            // icon on its first tick.
             ThisStepTime = AldaRix.GameEngine.Logic.Global.GMax(AldaRix.GameEngine.Logic.Global.GetXElementAttributeInt(XThisStep, "TimeSecs"),0);
             // The attribute is scaled as minutes: TimeSecs 5 gives 300 seconds.
             ThisStepTime *= 60;
@@ -125,7 +125,7 @@ namespace AldaRix.GameEngine.SilverLight
             {
                 return;
             }
-            if (ThisStepTime <= 0)
+            if (ThisStepTime < 0)
             {
                 return ;
             }
