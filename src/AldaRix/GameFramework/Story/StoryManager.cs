@@ -1091,9 +1091,11 @@ namespace AldaRix.GameFramework.Story
 							decoration.Position3D = new Vector3(pos.x * 100f, pos.y * 100f, pos.z * 100f);
 							decoration.PlayEnd = delegate
 							{
+								bool isRemoved = removeTeXiaoIdList.Contains(id);
 								RemoveTeXiao(res, time);
-								if (!removeTeXiaoIdList.Contains(id))
+								if (!isRemoved)
 								{
+									removeTeXiaoIdList.Remove(id);
 									if (time <= 0f)
 									{
 										CreateTeXiao(res, pos, time);
@@ -1122,8 +1124,8 @@ namespace AldaRix.GameFramework.Story
 				{
 					int decorationId = int.Parse(parts[0]);
 					int id = int.Parse(parts[1]);
-					// The id stays recorded until CleanData, and the PlayEnd handler checks for
-					// it.
+					// An id removed by a story step stays recorded until CleanData, and the
+					// PlayEnd handler checks for it.
 					removeTeXiaoIdList.Add(id);
 					GDecoration decoration = null;
 					if (decorationDic.TryGetValue(id, out decoration))
