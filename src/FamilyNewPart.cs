@@ -241,6 +241,7 @@ public class FamilyNewPart : UserControl
             }
             // The filter result is asynchronous. ret > 0 is treated as a filter failure and
             // is_dirty > 0 as rejected text. Only result.msg is sent, never the raw keyboard text.
+            isInput = false;
             WordsFilterMgr.ExecWordsFilter(keyboard.text, (content, result) =>
             {
                 if (result.ret > 0)
