@@ -162,15 +162,18 @@ public class HuangJinZhenPin : UserControl
         this.startTime.text = string.Format("{0} 00:00:00", startTime);
         this.endTime.text = string.Format("{0} 00:00:00", endTime);
 
-        // a cycles through 0..9, and k advances only when item k's id equals a. So every item id
-        // must lie in 0..9 and be a key of ItemDic, or the loop never finishes. Example: with ids
-        // 3,1, item 0 matches at a=3, then a wraps past 9 and item 1 matches at a=1.
+        // Each item takes its state from ItemDic by its own id. An id missing from ItemDic gets
+        // the default state.
         int a = 0;
         for (int k = 0; k < huangJinZhenPinItemList.Count; )
         {
-            if (huangJinZhenPinItemList[k].id == a)
+            a = huangJinZhenPinItemList[k].id;
             {
-                setReceiveState(huangJinZhenPinItemList[k], ItemDic[a]);
+                int state;
+                if (ItemDic.TryGetValue(a, out state))
+                    setReceiveState(huangJinZhenPinItemList[k], state);
+                else
+                    setReceiveState(huangJinZhenPinItemList[k]);
 
                 // Progress is capped at the requirement. With money 100 and 150 topped up, it
                 // shows 100/100.
