@@ -161,10 +161,10 @@ public class OverlayPayPart : UserControl
                 string str2 = DataList[i].GoodsTwo;
                 if (!string.IsNullOrEmpty(str2))
                 {
-                    // There is no length check here, so GoodsTwo must hold an entry at the
-                    // player's occupation index.
+                    // GoodsTwo is used only when it holds an entry at the player's occupation
+                    // index.
                     string[] tempStr = str2.Split('|');
-                    if (tempStr != null)
+                    if (tempStr != null && tempStr.Length > Global.Data.roleData.Occupation)
                     {
                         str = str + "|" + tempStr[Global.Data.roleData.Occupation];
                     }
