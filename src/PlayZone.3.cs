@@ -13,6 +13,10 @@ public partial class PlayZone
     /// </summary>
     protected void ShowZhuangBeiChuanChengWindow()
     {
+        if (null != ZhuangBeiChuanChengWindow)
+        {
+            return;
+        }
         Global.GlobalEventDispatcher.dispatchEvent(U3DUtils.NEW<PlayGameContolEvent>());
         ZhuangBeiChuanChengWindow = U3DUtils.NEW<GChildWindow>();
         // The window is centred for a 1000 by 600 box, then shifted by 105 + 78 = 183 to the right
