@@ -704,27 +704,32 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                     // The temporary skill number and the control bar animation index are not the
                     // same value. 1015 adds skill 2 with animation 0, 1016 adds skill 3 with
                     // animation 3, and 1017 adds skill 1 with animation 2.
-                    GameCtrlBar.AddTempSkill(2, 1);
+                    if (null != GameCtrlBar)
+                        GameCtrlBar.AddTempSkill(2, 1);
                     if (null != GameCtrlBar)
                         GameCtrlBar.ShowHelpAnim(0, 1);
                     break;
                 case 1016:
                     if (null != GameTaskBoxMini)
                         GameTaskBoxMini.ShowHelpAnim(1, 0);
-                    GameCtrlBar.AddTempSkill(3, 1);
+                    if (null != GameCtrlBar)
+                        GameCtrlBar.AddTempSkill(3, 1);
                     if (null != GameCtrlBar)
                         GameCtrlBar.ShowHelpAnim(3, 1);
                     break;
                 case 1017:
-                    GameCtrlBar.AddTempSkill(1, 1);
+                    if (null != GameCtrlBar)
+                        GameCtrlBar.AddTempSkill(1, 1);
                     if (null != GameCtrlBar)
                         GameCtrlBar.ShowHelpAnim(2, 1);
                     break;
                 case 1064:
                     // The radar body is set visible before the hint is attached to its icon.
                     if (null != RadarMap)
+                    {
                         RadarMap.BodyVisible = true;
-                    SystemHelpPart.ShowHintText(true, SystemHelpMgr.ActiveHintText, RadarMap.GaujiIcon, Dircetions.DR_UP);
+                        SystemHelpPart.ShowHintText(true, SystemHelpMgr.ActiveHintText, RadarMap.GaujiIcon, Dircetions.DR_UP);
+                    }
                     break;
                 case 1065:
                 case 1066:
