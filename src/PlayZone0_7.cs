@@ -71,9 +71,16 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
         }
         LastChongzhiFanliIconTicks = ticks;
 
-        // This sits after the timestamp update, so once the rebate is claimed this method leaves
-        // the icon's visibility exactly as it was.
-        if (Global.IsLingquChongzhiFanli) return;
+        // This sits after the timestamp update, so once the rebate is claimed this method hides
+        // the icon and does nothing more.
+        if (Global.IsLingquChongzhiFanli)
+        {
+            if (null != ChongzhiFanliIcon)
+            {
+                ChongzhiFanliIcon.Visibility = false;
+            }
+            return;
+        }
 
         string beginTime    = Global.GetHuodongTimeStr(0, 0, 0, 0);
         string endTime      = Global.GetHuodongTimeStr(5, 23, 59, 59);
