@@ -31,12 +31,12 @@ public class ScaleTimeEvent : CommandBase
 			return;
 		}
 		
-		// Time.deltaTime is already scaled, so dividing by the scale gives real seconds. With
-		// scale 0.5 and duration 2, t reaches 1 after 2 real seconds.
-		m_fTimer += Time.deltaTime;
+		// Time.unscaledDeltaTime is real time, so the timer counts real seconds at any scale. With
+		// scale 0.5 and duration 2, the event ends after 2 real seconds.
+		m_fTimer += Time.unscaledDeltaTime;
 		
 		float t = m_fTimer;
-		if((t / Time.timeScale) > m_fDuration)
+		if(t > m_fDuration)
 		{
 			Time.timeScale = 1;
 			Exit();
