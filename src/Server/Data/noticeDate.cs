@@ -5,6 +5,7 @@ using Server;
 using ProtoBuf;
 namespace Server.Data
 {
+    [ProtoContract]
     public class noticeDate
     {
         /// <summary>
