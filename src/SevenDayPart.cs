@@ -385,7 +385,11 @@ public class SevenDayPart : UserControl
         }   
         // Reward icons are filled in one row per frame by TimeProc rather than here. openNum was
         // reset above because addItemICon indexes rows with it.
-        StartCoroutine("TimeProc");
+        StopCoroutine("TimeProc");
+        if (tdata.Count > 0)
+        {
+            StartCoroutine("TimeProc");
+        }
     }
 
     /// <summary>
@@ -458,7 +462,7 @@ public class SevenDayPart : UserControl
     {
         SDate2.Clear();
 
-        int a = 0, b = 0;
+        int a = 0, b = 0, miss = 0;
 
         // The two counts must match. If they differ, SDate2 stays empty because it was cleared
         // above, and the list is not redrawn.
@@ -468,9 +472,8 @@ public class SevenDayPart : UserControl
         }
 
         // The server list is walked in a cycle, and b moves on only when a match is found, so
-        // SDate2 always comes out in config order whatever order the server sends. The loop exits
-        // only once every config row has been matched, so every configured ID must appear in the
-        // server list.
+        // SDate2 always comes out in config order whatever order the server sends. If a configured
+        // ID is missing from the server list, SDate2 is cleared and the list is not redrawn.
         while (true)
         {
             if (Convert.ToInt32(SDate[b].id) == sevenDayTargetOnedateList[a].GoalID)
@@ -488,6 +491,7 @@ public class SevenDayPart : UserControl
                 SDate2.Add(tDate);
 
                 a++; b++;
+                miss = 0;
                 if (a == sevenDayTargetOnedateList.Count)
                 {
                     a=0;
@@ -495,6 +499,12 @@ public class SevenDayPart : UserControl
             }
             else
             {
+                miss++;
+                if (miss >= sevenDayTargetOnedateList.Count)
+                {
+                    SDate2.Clear();
+                    return;
+                }
                 a++;
                 if (a == sevenDayTargetOnedateList.Count)
                 {
