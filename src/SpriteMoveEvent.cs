@@ -28,7 +28,7 @@ public class SpriteMoveEvent : CommandBase
 		m_vSpriteMoveRotation = spriteMoveRotation;
 		m_fSpriteMoveSpeed = spriteMoveSpeed;
 		
-		// Resolved at creation time, so the sprite must already exist when the step is triggered.
+		// Resolved at creation time when possible, and looked up again when the step is triggered.
 		m_CurSprite = CommandManager.Instance.GetSpriteByID(m_nSpriteMoveId);
 		if(m_CurSprite == null)
 		{
@@ -39,6 +39,11 @@ public class SpriteMoveEvent : CommandBase
 	public override void Enter()
 	{
 		base.Enter();
+		
+		if(m_CurSprite == null)
+		{
+			m_CurSprite = CommandManager.Instance.GetSpriteByID(m_nSpriteMoveId);
+		}
 		
 		m_vForward = m_vSpriteMovePos - m_CurSprite.Trans.localPosition;
 		// Flattened so the heading and facing stay horizontal.
