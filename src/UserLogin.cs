@@ -153,7 +153,7 @@ public class UserLogin : UserControl
 			Hashtable jsonData = GCDJson.jsonDecode(www.text) as Hashtable;
 			this.jsonData = jsonData;
 
-			if ("ok" == (jsonData["result"] as string)) {
+			if (jsonData != null && "ok" == (jsonData["result"] as string)) {
 				this.ConnectToLoginServer();	
 				UnityEngine.PlayerPrefs.SetString("USERNAME", LoginPlatName.text);
 				UnityEngine.PlayerPrefs.SetString("USERPWD", LoginPlayPwd.text);
