@@ -50,7 +50,19 @@ public class playAnimQueue1 : MonoBehaviour
                 evt.functionName = "addEffect";
                 evt.time = this.scaleTime[index] * state.clip.length;
                 evt.intParameter = index;
-                state.clip.AddEvent(evt);
+                bool exists = false;
+                foreach (AnimationEvent existing in state.clip.events)
+                {
+                    if (existing.functionName == evt.functionName && existing.intParameter == evt.intParameter && Mathf.Approximately(existing.time, evt.time))
+                    {
+                        exists = true;
+                        break;
+                    }
+                }
+                if (!exists)
+                {
+                    state.clip.AddEvent(evt);
+                }
             }
         }
         base.InvokeRepeating("play", 0, this.totalTime);

@@ -11,8 +11,9 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length;
-        internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
-        public void AddEvent(AnimationEvent e) { events.Add(e); }
+        readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
+        public AnimationEvent[] events { get { return eventList.ToArray(); } }
+        public void AddEvent(AnimationEvent e) { eventList.Add(e); }
     }
 
     public class AnimationEvent
@@ -71,7 +72,7 @@ namespace UnityEngine
             if (current == null) return;
             float from = current.time;
             current.time += Time.deltaTime * current.speed;
-            foreach (var e in current.clip.events.ToArray())
+            foreach (var e in current.clip.events)
                 if (e.time >= from && e.time < current.time) gameObject.SendMessage(e.functionName, e.intParameter, SendMessageOptions.DontRequireReceiver);
             if (current.time < current.length) return;
             if (current.wrapMode == WrapMode.Loop && current.length > 0) current.time -= current.length;
