@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network.Protocol;
 using AldaRix.GameEngine.SilverLight;
@@ -142,5 +143,16 @@ public class SevenDayTests : InGame
         Assert.Equal(1, Global.Data.roleData.MyWingData.WingID);
         Click("RoleShiZhuangPart/PeiDaiBtn");
         Assert.True(wings[8].TakeState.activeSelf);
+    }
+
+    [Fact]
+    public void AServerListLackingAConfiguredGoalShowsNoneAndTheClientGoesOn()
+    {
+        Click("SevenDayBtn");
+        NextOf(TCPGameServerCmds.CMD_SPR_GET_QIRIMUBIAO_INFO);
+        server.Reply(TCPGameServerCmds.CMD_SPR_GET_QIRIMUBIAO_INFO, "1,0,0:2,2,20:3,0,4:9,0,0");
+        server.Reply(TCPGameServerCmds.CMD_SPR_EXPCHANGE, "7:2300:10:100");
+        Assert.True(Task.Run(() => Loopback.Pump(() => Text("LeaderExperience/ProgressText") == "50%")).Wait(10000), "the client hangs on the goal list");
+        Assert.Empty(Goals());
     }
 }

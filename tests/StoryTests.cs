@@ -44,4 +44,17 @@ public class StoryTests : InGame
         Assert.Equal("GuajiIcon", SystemHelpPart.MaskTarget.name);
         SystemHelpMgr.Reset();
     }
+
+    [Fact]
+    public void ADramaMovesASpriteAddedInTheSameFrameAndAStopOfTimeEndsInRealTime()
+    {
+        var drama = new GameObject("Drama_9").AddComponent<TriggerCellEx>();
+        // The pause waits for the move, which is then started in the frame that adds its sprite.
+        drama.triggerExecution.Add(new TriggerExecution { id = 1, type = ExecutionType.AddSprite, AddSpriteId = 3, SpritePos = "1,0,1", SpriteRotation = "0,0,0" });
+        drama.triggerExecution.Add(new TriggerExecution { id = 3, type = ExecutionType.TimeScale, triggerReason = TriggerReason.IdTrigger, triggerId = 2, timeScale = 0, timeScaleDuration = 0.5f });
+        drama.triggerExecution.Add(new TriggerExecution { id = 2, type = ExecutionType.SpriteMove, SpriteMoveId = 3, SpriteMovePos = "4,0,1", SpriteMoveRotation = "0,0,0", SpriteMoveSpeed = 3 });
+        Loopback.Pump(() => CommandManager.Instance.GetSpriteByID(3).Trans.localPosition == new Vector3(4, 0, 1));
+        Loopback.Pump(() => Time.timeScale == 0f);
+        Loopback.Pump(() => Time.timeScale == 1f);
+    }
 }

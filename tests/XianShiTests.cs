@@ -82,6 +82,15 @@ public class XianShiTests : InGame
     }
 
     [Fact]
+    public void ATierTheServerLeavesOutOffersTheTopUp()
+    {
+        Tab("DanBiTab", TCPGameServerCmds.CMD_SPR_XIANSHIHUODONGRENWU, "7:58:0", "58:" + Start + ":" + End + ":200:0,0", () => Text("DanBiPart/startTime") == Start + " 00:00:00");
+        var rows = PlayZone.GlobalPlayZone.GetComponentsInChildren<HuangJinZhenPinItem>();
+        Assert.Equal("Topped up: [00ff00]200[-][00ff00]/[-][00ff00]500[-]", rows[1].tiaoJianlabel.text);
+        Assert.Equal("Top up", rows[1].btnLingQu.Label.text);
+    }
+
+    [Fact]
     public void TheCumulativeTopUpClaimsAReachedTierAndAnUnreachedOneOpensTheTopUp()
     {
         Tab("LeiJiTab", TCPGameServerCmds.CMD_SPR_REXIAOFEI_LEIJICHONGZHI_INFO, "7:61", Start + ":" + End + ":500:0,2:1#100#8012,10,1,0,0,0,0#;2#1000#8013,20,1,0,0,0,0#", () => Text("LeiJiPart/startLable") == Start + " 00:00:00");
