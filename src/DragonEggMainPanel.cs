@@ -27,7 +27,7 @@ public class DragonEggMainPanel : MonoBehaviour {
 
     private void repeatFun() {
         TimeProcess time = DataProxyInstance.GetInstance().roleDataProxy.dragonEggTimeProcess;
-        long currentTime = time.GetCurrentTimeMicroSec();
+        long currentTime = time.GetCurrentTimeMs();
         // The difference divided by 1000 gives whole seconds left, which goes to zero or below
         // once the end time has passed.
         long totalSec = (time.GetEndMs() - currentTime) / 1000;

@@ -22,7 +22,7 @@ namespace AldaRix.GameEngine.Network.Tools
         /// <summary>
         /// The server's time now, in ms.
         /// </summary>
-        public long GetCurrentTimeMicroSec()
+        public long GetCurrentTimeMs()
         {
             return Global.GetCorrectLocalTime();
         }
