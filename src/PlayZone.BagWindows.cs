@@ -80,7 +80,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 // is only moved up, never down.
                 GChildWindow.ZZ++;
                 if (GChildWindow.ZZ > Canvas.GetZIndex(SkillStudyWindow))
-                    Canvas.SetZIndex(SkillStudyWindow, (double)GChildWindow.ZZ);
+                    Canvas.SetZIndex(SkillStudyWindow, GChildWindow.ZZ);
             }
 
             return;
@@ -182,7 +182,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
                 GChildWindow.ZZ++;
                 if (GChildWindow.ZZ > Canvas.GetZIndex(PortableBagWindow))
-                    Canvas.SetZIndex(PortableBagWindow, (double)GChildWindow.ZZ);
+                    Canvas.SetZIndex(PortableBagWindow, GChildWindow.ZZ);
 
                 portableBagPart.ForceShowNavi = forceShowNavi;
                 portableBagPart.GetNewData();
@@ -284,7 +284,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
                 GChildWindow.ZZ++;
                 if (GChildWindow.ZZ > Canvas.GetZIndex(ZaDanCangKuWindow))
-                    Canvas.SetZIndex(ZaDanCangKuWindow, (double)GChildWindow.ZZ);
+                    Canvas.SetZIndex(ZaDanCangKuWindow, GChildWindow.ZZ);
 
                 zadancangkuPart.ForceShowNavi = forceShowNavi;
                 StartCoroutine(zadancangkuPart.GetNewData());
@@ -391,7 +391,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
                 GChildWindow.ZZ++;
                 if (GChildWindow.ZZ > Canvas.GetZIndex(JingLingCangKuWindow))
-                    Canvas.SetZIndex(JingLingCangKuWindow, (double)GChildWindow.ZZ);
+                    Canvas.SetZIndex(JingLingCangKuWindow, GChildWindow.ZZ);
 
                 jingLingCangKuPart.ForceShowNavi = forceShowNavi;
                 StartCoroutine(jingLingCangKuPart.GetNewData());
@@ -472,7 +472,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
                 GChildWindow.ZZ++;
                 if (GChildWindow.ZZ > Canvas.GetZIndex(JiFenHuiShouWindow))
-                    Canvas.SetZIndex(JiFenHuiShouWindow, (double)GChildWindow.ZZ);
+                    Canvas.SetZIndex(JiFenHuiShouWindow, GChildWindow.ZZ);
             }
 
             return;
@@ -552,7 +552,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
                 GChildWindow.ZZ++;
                 if (GChildWindow.ZZ > Canvas.GetZIndex(YijianHuishouWindow))
-                    Canvas.SetZIndex(YijianHuishouWindow, (double)GChildWindow.ZZ);
+                    Canvas.SetZIndex(YijianHuishouWindow, GChildWindow.ZZ);
 
                 yijianHuishouPart.InitPartData();
             }
@@ -782,7 +782,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
                 GChildWindow.ZZ++;
                 if (GChildWindow.ZZ > Canvas.GetZIndex(YijianChushouWindow))
-                    Canvas.SetZIndex(YijianChushouWindow, (double)GChildWindow.ZZ);
+                    Canvas.SetZIndex(YijianChushouWindow, GChildWindow.ZZ);
 
                 yijianChushouPart.InitPartData();
             }

@@ -42,12 +42,12 @@ public partial class PlayZone
         {
             // On first open the window is created, added under Root and made visible before its
             // content is set. The ChatBox is sized only here and reused on later opens.
-            GameChatBoxWindow = (GChildWindow)GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
+            GameChatBoxWindow = GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
             GameChatBoxWindow.ModalType = GameEngine.Logic.ChildWindowModalType.BlackBak;
             GameChatBoxWindow.IsWindow = true;
             InitChildWindow(GameChatBoxWindow, GameEngine.Logic.Global.GetLang("聊天"));
             Root.Children.Add(GameChatBoxWindow);
-            GameChatBox = (ChatBox)GameEngine.Logic.U3DUtils.NEW<ChatBox>();
+            GameChatBox = GameEngine.Logic.U3DUtils.NEW<ChatBox>();
             GameChatBox.InitPartSize();
             GameChatBoxWindow.Visibility = true;
             if ((0 == nChatMode) && (null != GameChatBoxMini) && (true == GameChatBoxMini.HasNewMessage))
@@ -103,12 +103,12 @@ public partial class PlayZone
         }
         else
         {
-            m_ChatBoxFriendListWindow = (GChildWindow)GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
+            m_ChatBoxFriendListWindow = GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
             // Non-modal, so the chat box underneath stays usable while a friend is chosen.
             m_ChatBoxFriendListWindow.Modal = false;
             InitChildWindow(m_ChatBoxFriendListWindow, GameEngine.Logic.Global.GetLang("CharBoxFriendList"));
             Root.Children.Add(m_ChatBoxFriendListWindow);
-            m_ChatBoxFriendListPart = (ChatBoxFriendPart)GameEngine.Logic.U3DUtils.NEW<ChatBoxFriendPart>();
+            m_ChatBoxFriendListPart = GameEngine.Logic.U3DUtils.NEW<ChatBoxFriendPart>();
             m_ChatBoxFriendListPart.DPSelectedItem = delegate(object s, AldaRix.GameFramework.Logic.DPSelectedItemEventArgs e)
             {
                 // ID 1 is a pick. The chosen name goes into the chat input as "/name ", and the
@@ -176,11 +176,11 @@ public partial class PlayZone
         }
         else
         {
-            m_ChatBoxWuPinWindow = (GChildWindow)GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
+            m_ChatBoxWuPinWindow = GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
             m_ChatBoxWuPinWindow.Modal = false;
             InitChildWindow(m_ChatBoxWuPinWindow, GameEngine.Logic.Global.GetLang("CharBoxWuPin"));
             Root.Children.Add(m_ChatBoxWuPinWindow);
-            m_ChatBoxWuPinPart = (ChatBoxWuPinPart)GameEngine.Logic.U3DUtils.NEW<ChatBoxWuPinPart>();
+            m_ChatBoxWuPinPart = GameEngine.Logic.U3DUtils.NEW<ChatBoxWuPinPart>();
             m_ChatBoxWuPinPart.DPSelectedItem = delegate(object s, AldaRix.GameFramework.Logic.DPSelectedItemEventArgs e)
             {
                 if (1 == e.ID)
@@ -255,11 +255,11 @@ public partial class PlayZone
         }
         else
         {
-            m_InteractionWindow = (GChildWindow)GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
+            m_InteractionWindow = GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
             m_InteractionWindow.ModalType = GameEngine.Logic.ChildWindowModalType.TransBak;
             InitChildWindow(m_InteractionWindow, GameEngine.Logic.Global.GetLang(string.Empty));
             Root.Children.Add(m_InteractionWindow);
-            m_InteractionPart = (InteractionPart)GameEngine.Logic.U3DUtils.NEW<InteractionPart>();
+            m_InteractionPart = GameEngine.Logic.U3DUtils.NEW<InteractionPart>();
             m_InteractionPart.DPSelectedItem = delegate(object s, AldaRix.GameFramework.Logic.DPSelectedItemEventArgs e)
             {
                 // IDType 1 only closes the menu. IDType 2 passes the title to DoInteractionAction
@@ -317,7 +317,7 @@ public partial class PlayZone
         }        
         else
         {            
-            testWindow = (GChildWindow)GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
+            testWindow = GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
             testWindow.Modal = true;
             InitChildWindow(testWindow, GameEngine.Logic.Global.GetLang("测试"));
             testWindow.ChildWindowClose = delegate(object s, EventArgs e)
@@ -325,7 +325,7 @@ public partial class PlayZone
                 return true;
             };
             Root.Children.Add(testWindow);
-            testPart = (RoleAttributeDetailPart)GameEngine.Logic.U3DUtils.NEW<RoleAttributeDetailPart>();
+            testPart = GameEngine.Logic.U3DUtils.NEW<RoleAttributeDetailPart>();
             testPart.InitPartData();
             testWindow.SetContent(testWindow.BodyPresenter, testPart);            
         }

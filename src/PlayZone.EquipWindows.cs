@@ -21,8 +21,8 @@ public partial class PlayZone
         ZhuangBeiChuanChengWindow = U3DUtils.NEW<GChildWindow>();
         // The window is centred for a 1000 by 600 box, then shifted by 105 + 78 = 183 to the right
         // and 50 - 10 = 40 down.
-        ZhuangBeiChuanChengWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, (int)500 * 2) + 105 + 39 * 2;
-        ZhuangBeiChuanChengWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, (int)300 * 2) + 50 - 5 * 2;
+        ZhuangBeiChuanChengWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 500 * 2) + 105 + 39 * 2;
+        ZhuangBeiChuanChengWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 300 * 2) + 50 - 5 * 2;
 
         ZhuangBeiChuanChengWindow.HeadLeft = 0;
         ZhuangBeiChuanChengWindow.HeadTop = 0;
@@ -87,8 +87,8 @@ public partial class PlayZone
             // closed.
             if (!ShiLianTaWindow.Visibility)
             {
-                ShiLianTaWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, (int)648);
-                ShiLianTaWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, (int)570);
+                ShiLianTaWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 648);
+                ShiLianTaWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 570);
                 ShiLianTaWindow.Visibility = true;
                 // ZZ is shared by all child windows; raising it and applying it lifts this window
                 // above the others, and the index is only ever raised here.
@@ -103,8 +103,8 @@ public partial class PlayZone
             return;
         }
         ShiLianTaWindow = U3DUtils.NEW<GChildWindow>();
-        ShiLianTaWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, (int)304);
-        ShiLianTaWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, (int)377);
+        ShiLianTaWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 304);
+        ShiLianTaWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 377);
 
         ShiLianTaWindow.HeadLeft = 0;
         ShiLianTaWindow.HeadTop = 0;
@@ -171,9 +171,9 @@ public partial class PlayZone
         }
         Global.GlobalEventDispatcher.dispatchEvent(U3DUtils.NEW<PlayGameContolEvent>());
         ForgeWindow = U3DUtils.NEW<GChildWindow>();
-        ForgeWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, (int)500 * 2) + 105 + 39 * 2;
+        ForgeWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 500 * 2) + 105 + 39 * 2;
         // Same centring as the inheritance window, but lowered by 50 - 16 = 34 instead of 40.
-        ForgeWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, (int)300 * 2) + 50 - 8 * 2;
+        ForgeWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 300 * 2) + 50 - 8 * 2;
 
         ForgeWindow.HeadLeft = 0;
         ForgeWindow.HeadTop = 0;
@@ -255,8 +255,8 @@ public partial class PlayZone
         }
         Global.GlobalEventDispatcher.dispatchEvent(U3DUtils.NEW<PlayGameContolEvent>());
         SubForgeWindow = U3DUtils.NEW<GChildWindow>();
-        SubForgeWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, (int)500 * 2) + 105 + 39 * 2;
-        SubForgeWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, (int)300 * 2) + 50 - 8 * 2;
+        SubForgeWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 500 * 2) + 105 + 39 * 2;
+        SubForgeWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 300 * 2) + 50 - 8 * 2;
 
         SubForgeWindow.HeadLeft = 0;
         SubForgeWindow.HeadTop = 0;
@@ -334,8 +334,8 @@ public partial class PlayZone
             // z-order; a visible one is closed.
             if (!HunQiHuiShouWindow.Visibility)
             {
-                HunQiHuiShouWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, (int)730) + 105;
-                HunQiHuiShouWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, (int)650) + 50;
+                HunQiHuiShouWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 730) + 105;
+                HunQiHuiShouWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 650) + 50;
                 HunQiHuiShouWindow.Visibility = true;
                 GChildWindow.ZZ++;
                 if (GChildWindow.ZZ > Canvas.GetZIndex(HunQiHuiShouWindow))
@@ -349,8 +349,8 @@ public partial class PlayZone
         }
 
         HunQiHuiShouWindow = U3DUtils.NEW<GChildWindow>();
-        HunQiHuiShouWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, (int)730) + 105;
-        HunQiHuiShouWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, (int)650) + 50;
+        HunQiHuiShouWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 730) + 105;
+        HunQiHuiShouWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 650) + 50;
 
         HunQiHuiShouWindow.HeadLeft = 0;
         HunQiHuiShouWindow.HeadTop = 0;
@@ -401,8 +401,8 @@ public partial class PlayZone
             // 105 and 50.
             if (!HuiZhangHuiShouWindow.Visibility)
             {
-                HuiZhangHuiShouWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, (int)730) + 105;
-                HuiZhangHuiShouWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, (int)650) + 50;
+                HuiZhangHuiShouWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 730) + 105;
+                HuiZhangHuiShouWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 650) + 50;
                 HuiZhangHuiShouWindow.Visibility = true;
                 GChildWindow.ZZ++;
                 if (GChildWindow.ZZ > Canvas.GetZIndex(HuiZhangHuiShouWindow))
@@ -416,8 +416,8 @@ public partial class PlayZone
         }
 
         HuiZhangHuiShouWindow = U3DUtils.NEW<GChildWindow>();
-        HuiZhangHuiShouWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, (int)730) + 105;
-        HuiZhangHuiShouWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, (int)650) + 50;
+        HuiZhangHuiShouWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 730) + 105;
+        HuiZhangHuiShouWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 650) + 50;
 
         HuiZhangHuiShouWindow.HeadLeft = 0;
         HuiZhangHuiShouWindow.HeadTop = 0;
@@ -473,8 +473,8 @@ public partial class PlayZone
                 {
                     Super.SetChildCoordinate((int)Global.GlobalMainWindow.ActualWidth, (int)Global.GlobalMainWindow.ActualHeight, DuiHuanWindow, ParcelWindow);
                 }
-                DuiHuanWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, (int)276);
-                DuiHuanWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, (int)394);
+                DuiHuanWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 276);
+                DuiHuanWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 394);
                 DuiHuanWindow.Visibility = true;
                 GChildWindow.ZZ++;
                 if (GChildWindow.ZZ > Canvas.GetZIndex(DuiHuanWindow))
@@ -487,8 +487,8 @@ public partial class PlayZone
             return;
         }
         DuiHuanWindow = U3DUtils.NEW<GChildWindow>();
-        DuiHuanWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, (int)276);
-        DuiHuanWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, (int)394);
+        DuiHuanWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 276);
+        DuiHuanWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 394);
 
         DuiHuanWindow.HeadLeft = 0;
         DuiHuanWindow.HeadTop = 0;
@@ -508,8 +508,8 @@ public partial class PlayZone
         }
         else
         {
-            DuiHuanWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, (int)276);
-            DuiHuanWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, (int)394);
+            DuiHuanWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 276);
+            DuiHuanWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 394);
         }
         this.InitChildWindow(DuiHuanWindow, Global.GetLang("兑 换"));
 

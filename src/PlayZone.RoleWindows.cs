@@ -121,7 +121,7 @@ public partial class PlayZone
         }
         else
         {
-            OtherAttributeWindow = (GChildWindow)U3DUtils.NEW<GChildWindow>();
+            OtherAttributeWindow = U3DUtils.NEW<GChildWindow>();
             InitChildWindow(OtherAttributeWindow, Global.GetLang(string.Empty));
             OtherAttributeWindow.ModalType = GameEngine.Logic.ChildWindowModalType.TransBak;
             OtherAttributeWindow.IsWindow = true;
@@ -136,7 +136,7 @@ public partial class PlayZone
             };
 
             Root.Children.Add(OtherAttributeWindow);
-            otherAttributePart = (OtherAttributePart)U3DUtils.NEW<OtherAttributePart>();
+            otherAttributePart = U3DUtils.NEW<OtherAttributePart>();
             otherAttributePart.DataFields = dataFields;
             otherAttributePart.GetNewData();
             otherAttributePart.DPSelectedItem = delegate(object s, DPSelectedItemEventArgs e)
@@ -293,7 +293,7 @@ public partial class PlayZone
         }
         else
         {
-            SkillWindow = (GChildWindow)U3DUtils.NEW<GChildWindow>();
+            SkillWindow = U3DUtils.NEW<GChildWindow>();
             SkillWindow.Left = Super.GetChildLeft((int)Global.GlobalMainWindow.ActualWidth, 1000) + 300;
             SkillWindow.Top = Super.GetChildTop((int)Global.GlobalMainWindow.ActualHeight, 600) + 20;
             SkillWindow.HeadLeft = 0;
@@ -314,7 +314,7 @@ public partial class PlayZone
                 return true;
             };
             Root.Children.Add(SkillWindow);
-            skillPart = (SkillPart)U3DUtils.NEW<SkillPart>();
+            skillPart = U3DUtils.NEW<SkillPart>();
             skillPart.BodyBackgroundURL = new ImageURL(Global.GetGameResImageURL("Images/Plate/jn_bak.png"), false, 0);
             // The part is 18 narrower and 9 shorter than the body, 285x361, matching the content
             // offset of 9 below.
@@ -388,12 +388,12 @@ public partial class PlayZone
         }
         else
         {
-            FriendsWindow = (GChildWindow)GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
+            FriendsWindow = GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
             FriendsWindow.Modal = true;
             FriendsWindow.IsWindow = true;
             InitChildWindow(FriendsWindow, GameEngine.Logic.Global.GetLang("好友列表"));
             Root.Children.Add(FriendsWindow);
-            friendsPart = (FriendsPart)GameEngine.Logic.U3DUtils.NEW<FriendsPart>();
+            friendsPart = GameEngine.Logic.U3DUtils.NEW<FriendsPart>();
             friendsPart.DPSelectedItem = delegate(object s, AldaRix.GameFramework.Logic.DPSelectedItemEventArgs e)
             {
                 // IDType 1 closes the list and opens chat in mode 4. A newly created chat box gets

@@ -115,7 +115,7 @@ public partial class PlayZone
           ++GChildWindow.ZZ;
           if (GChildWindow.ZZ > Canvas.GetZIndex(RepetitionWindow))
           {
-              Canvas.SetZIndex(RepetitionWindow, (double)GChildWindow.ZZ);
+              Canvas.SetZIndex(RepetitionWindow, GChildWindow.ZZ);
           }
           #endregion
           repetitionPart.NpcID = npcID;
@@ -251,7 +251,7 @@ public partial class PlayZone
           ++GChildWindow.ZZ;
           if (GChildWindow.ZZ > Canvas.GetZIndex(SyntesizeWindow))
           {
-            Canvas.SetZIndex(SyntesizeWindow, (double)GChildWindow.ZZ);
+            Canvas.SetZIndex(SyntesizeWindow, GChildWindow.ZZ);
           }
           #endregion
           synthesizePart.SelectType(typeID);
@@ -647,7 +647,7 @@ public partial class PlayZone
               ++GChildWindow.ZZ;
               if (GChildWindow.ZZ > Canvas.GetZIndex(ChangeServerLineWindow))
               {
-                  Canvas.SetZIndex(ChangeServerLineWindow, (double)GChildWindow.ZZ);
+                  Canvas.SetZIndex(ChangeServerLineWindow, GChildWindow.ZZ);
               }
               #endregion
           }

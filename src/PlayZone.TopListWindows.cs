@@ -16,7 +16,7 @@ public partial class PlayZone
             TopListWindow.Visibility = false;
             CloseChildWindow(TopListWindow);            
             topListPart = null; 
-            UnityEngine.Camera currCamera = (UnityEngine.Camera)AldaRix.GameEngine.Logic.Global.MainCamera;
+            UnityEngine.Camera currCamera = AldaRix.GameEngine.Logic.Global.MainCamera;
             currCamera.enabled = true;
         }
     }
@@ -46,7 +46,7 @@ public partial class PlayZone
         }
         else
         {
-            TopListWindow = (GChildWindow)GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
+            TopListWindow = GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
             TopListWindow.Modal = true;
             TopListWindow.IsShowModal = true;
             TopListWindow.IsWindow = true;
@@ -59,7 +59,7 @@ public partial class PlayZone
                 return true;
             };
             Root.Children.Add(TopListWindow);
-            topListPart = (TopListPart)GameEngine.Logic.U3DUtils.NEW<TopListPart>();
+            topListPart = GameEngine.Logic.U3DUtils.NEW<TopListPart>();
             topListPart.InitPartData(nType);
             topListPart.DPSelectedItem = delegate(object s, AldaRix.GameFramework.Logic.DPSelectedItemEventArgs e)
             {
@@ -117,7 +117,7 @@ public partial class PlayZone
         }
         else
         {
-            GongnengIconWindow = (GChildWindow)GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
+            GongnengIconWindow = GameEngine.Logic.U3DUtils.NEW<GChildWindow>();
             GongnengIconWindow.ModalType = GameEngine.Logic.ChildWindowModalType.TransBak;
             InitChildWindow(GongnengIconWindow, GameEngine.Logic.Global.GetLang("功能"));                                                
 
@@ -129,7 +129,7 @@ public partial class PlayZone
             };
 
             Root.Children.Add(GongnengIconWindow);
-            gongnengIconPart = (GongnengIconPart)GameEngine.Logic.U3DUtils.NEW<GongnengIconPart>();
+            gongnengIconPart = GameEngine.Logic.U3DUtils.NEW<GongnengIconPart>();
             gongnengIconPart.DPSelectedItem = delegate(object s, AldaRix.GameFramework.Logic.DPSelectedItemEventArgs e)
             {
                 // The panel closes before any action and for every ID. ID 2 and any unlisted IDs
