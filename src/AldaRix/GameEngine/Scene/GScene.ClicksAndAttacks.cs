@@ -24,23 +24,23 @@ namespace AldaRix.GameEngine.Scene
         /// </summary>
         public void HandleMouseDownPoint(Vector3 position, bool shiftPressed, bool ctrlPressed)
 		{
-			Vector3 position2 = Camera.main.ScreenToWorldPoint(position);
-			Point pt = new Point((int)(position2.x * 100), (int)(position2.z * 100));
+			Vector3 worldPosition = Camera.main.ScreenToWorldPoint(position);
+			Point pt = new Point((int)(worldPosition.x * 100), (int)(worldPosition.z * 100));
 			Leader.IsMagicMove = false;
-			string text = null;
-			bool flag = true;
+			string spriteName = null;
+			bool clickUnhandled = true;
 			GSprite gSprite = null;
 			// The branches below read SelectedSprite and SelectedGoodsPack after this hit test has
 			// run on the same screen position.
 			HitIObject(position);
 			if (SelectedSprite != null)
 			{
-				text = SelectedSprite.Name;
-				bool flag2 = false;
-				if (text != null)
+				spriteName = SelectedSprite.Name;
+				bool lockChanged = false;
+				if (spriteName != null)
 				{
-					flag = false;
-					gSprite = FindSprite(text);
+					clickUnhandled = false;
+					gSprite = FindSprite(spriteName);
 					if (gSprite != null)
 					{
 						// Sprites of type Other are only locked while Shift is held. Every other
@@ -49,9 +49,9 @@ namespace AldaRix.GameEngine.Scene
 						{
 							if (Leader.LockObject == null)
 							{
-								flag2 = true;
+								lockChanged = true;
 							}
-							else if (text != Leader.LockObject)
+							else if (spriteName != Leader.LockObject)
 							{
 								// The old target loses its decorations before the lock switches.
 								// The leader's own name is skipped so the leader is never
@@ -61,15 +61,15 @@ namespace AldaRix.GameEngine.Scene
 									SetLockDeco(FindSprite(Leader.LockObject), bLock: false);
 									SetLockTargetDeco(FindSprite(Leader.LockObject), bLock: false);
 								}
-								flag2 = true;
+								lockChanged = true;
 							}
 							else if (Leader.Action == GActions.Stand)
 							{
-								flag2 = true;
+								lockChanged = true;
 							}
-							Leader.LockObject = text;
+							Leader.LockObject = spriteName;
 						}
-						if (flag2)
+						if (lockChanged)
 						{
 							gSprite = FindSprite(Leader.LockObject);
 							if (gSprite != null && gSprite != Leader)
@@ -81,10 +81,10 @@ namespace AldaRix.GameEngine.Scene
 					}
 					if (gSprite != null)
 					{
-						bool flag3 = true;
+						bool reportClick = true;
 						// CaiJi and CaiJiByTime monsters are handled here: within 250 units the
 						// click is reported and the leader faces the monster, otherwise the leader
-						// runs to it. Either way flag3 turns off the generic click report below.
+						// runs to it. Either way reportClick turns off the generic click report below.
 						if (gSprite.SpriteType == GSpriteTypes.Monster && (gSprite.MonsterType == MonsterTypes.CaiJi || gSprite.MonsterType == MonsterTypes.CaiJiByTime))
 						{
 							if (Global.InCircle(Leader.Coordinate, gSprite.Coordinate, 250.0))
@@ -111,18 +111,18 @@ namespace AldaRix.GameEngine.Scene
 								Global.Data.AutoRoadExtActionType = ExtActionTypes.EXTACTION_NONE;
 								LinearMoveByRunTo(gSprite.Coordinate, 60, 4, isaddwaittime: false);
 							}
-							flag3 = false;
+							reportClick = false;
 						}
-						if (flag3 && LeftButtonClickOnSprite != null)
+						if (reportClick && LeftButtonClickOnSprite != null)
 						{
-							SpriteNotifyEventHandler leftButtonClickOnSprite2 = LeftButtonClickOnSprite;
-							GScene sender2 = this;
-							SpriteNotifyEventArgs args2 = new SpriteNotifyEventArgs();
-							args2.RoleID = gSprite.RoleID;
-							args2.SpriteType = gSprite.SpriteType;
-							args2.ShowDlg = false;
-							args2.ExtensionID = gSprite.ExtensionID;
-							leftButtonClickOnSprite2(sender2, args2);
+							SpriteNotifyEventHandler leftButtonClickOnSprite = LeftButtonClickOnSprite;
+							GScene sender = this;
+							SpriteNotifyEventArgs args = new SpriteNotifyEventArgs();
+							args.RoleID = gSprite.RoleID;
+							args.SpriteType = gSprite.SpriteType;
+							args.ShowDlg = false;
+							args.ExtensionID = gSprite.ExtensionID;
+							leftButtonClickOnSprite(sender, args);
 						}
 						// An NPC gets two notifications: the ShowDlg=false one above, and a
 						// ShowDlg=true one when within 310 units.
@@ -136,14 +136,14 @@ namespace AldaRix.GameEngine.Scene
 									{
 										gSprite.PlayNpcTalkSound();
 									}
-									SpriteNotifyEventHandler leftButtonClickOnSprite3 = LeftButtonClickOnSprite;
-									GScene sender3 = this;
-									SpriteNotifyEventArgs args3 = new SpriteNotifyEventArgs();
-									args3.RoleID = gSprite.RoleID;
-									args3.SpriteType = GSpriteTypes.NPC;
-									args3.ShowDlg = true;
-									args3.ExtensionID = gSprite.ExtensionID;
-									leftButtonClickOnSprite3(sender3, args3);
+									SpriteNotifyEventHandler leftButtonClickOnSprite = LeftButtonClickOnSprite;
+									GScene sender = this;
+									SpriteNotifyEventArgs args = new SpriteNotifyEventArgs();
+									args.RoleID = gSprite.RoleID;
+									args.SpriteType = GSpriteTypes.NPC;
+									args.ShowDlg = true;
+									args.ExtensionID = gSprite.ExtensionID;
+									leftButtonClickOnSprite(sender, args);
 								}
 							}
 							else
@@ -162,16 +162,16 @@ namespace AldaRix.GameEngine.Scene
 									{
 										gSprite.PlayNpcTalkSound();
 									}
-									SpriteNotifyEventHandler leftButtonClickOnSprite4 = LeftButtonClickOnSprite;
-									GScene sender4 = this;
-									SpriteNotifyEventArgs args4 = new SpriteNotifyEventArgs();
+									SpriteNotifyEventHandler leftButtonClickOnSprite = LeftButtonClickOnSprite;
+									GScene sender = this;
+									SpriteNotifyEventArgs args = new SpriteNotifyEventArgs();
 									// A FakeRole NPC is reported as a plain NPC, with its RoleID
 									// rebuilt from ExtensionID plus the offset.
-									args4.RoleID = 1610612736 + gSprite.ExtensionID;
-									args4.SpriteType = GSpriteTypes.NPC;
-									args4.ShowDlg = true;
-									args4.ExtensionID = gSprite.ExtensionID;
-									leftButtonClickOnSprite4(sender4, args4);
+									args.RoleID = 1610612736 + gSprite.ExtensionID;
+									args.SpriteType = GSpriteTypes.NPC;
+									args.ShowDlg = true;
+									args.ExtensionID = gSprite.ExtensionID;
+									leftButtonClickOnSprite(sender, args);
 								}
 							}
 							else
@@ -195,11 +195,11 @@ namespace AldaRix.GameEngine.Scene
 				{
 					// Compares grid cells, not raw coordinates. With GridSizeX 100, cx 350 and cx
 					// 399 are both cell 3, so the pack is picked up without moving.
-					int num = SelectedGoodsPack.cx / CurrentMapData.GridSizeX;
-					int num2 = SelectedGoodsPack.cy / CurrentMapData.GridSizeY;
-					int num3 = Leader.cx / CurrentMapData.GridSizeX;
-					int num4 = Leader.cy / CurrentMapData.GridSizeY;
-					if (num != num3 || num2 != num4)
+					int packCellX = SelectedGoodsPack.cx / CurrentMapData.GridSizeX;
+					int packCellY = SelectedGoodsPack.cy / CurrentMapData.GridSizeY;
+					int leaderCellX = Leader.cx / CurrentMapData.GridSizeX;
+					int leaderCellY = Leader.cy / CurrentMapData.GridSizeY;
+					if (packCellX != leaderCellX || packCellY != leaderCellY)
 					{
 						LinearMoveByRunTo(SelectedGoodsPack.Coordinate, 0, 3, isaddwaittime: false);
 					}
@@ -207,7 +207,7 @@ namespace AldaRix.GameEngine.Scene
 					{
 						GameInstance.Game.SpriteNotifyGetGoodsPack();
 					}
-					flag = false;
+					clickUnhandled = false;
 				}
 			}
 			else
@@ -219,9 +219,9 @@ namespace AldaRix.GameEngine.Scene
 				SetLockDeco(LastSelectedSprite, bLock: false);
 				SetLockTargetDeco(LastSelectedSprite, bLock: false);
 			}
-			// flag is cleared once a named sprite was clicked or a goods pack handler ran. Only
+			// clickUnhandled is cleared once a named sprite was clicked or a goods pack handler ran. Only
 			// the remaining clicks reach the movement code.
-			if (!flag)
+			if (!clickUnhandled)
 			{
 				return;
 			}
@@ -251,36 +251,33 @@ namespace AldaRix.GameEngine.Scene
 			// moves, but LeftButtonDown and the tick are already set.
 			if (Physics.Raycast(ray, out hitInfo, 2000f, 1 << LayerMask.NameToLayer("Non-Barrier")))
 			{
-				Vector3 point = hitInfo.point;
-				pt = new Point((int)(point.x * 100), (int)(hitInfo.point.z * 100));
+				pt = new Point((int)(hitInfo.point.x * 100), (int)(hitInfo.point.z * 100));
 				// With a Rotate skill move type the leader turns in place instead of walking.
 				if (Leader.SkillMoveType == GSkillMoveType.Rotate)
 				{
-					Vector3 trans = Leader.Trans.position;
-					Vector3 vector = new Vector3(trans.x, 0f, Leader.Trans.position.z);
-					Vector3 point2 = hitInfo.point;
-					Vector3 vector2 = new Vector3(point2.x, 0f, hitInfo.point.z);
+					Vector3 leaderPosition = new Vector3(Leader.Trans.position.x, 0f, Leader.Trans.position.z);
+					Vector3 targetPosition = new Vector3(hitInfo.point.x, 0f, hitInfo.point.z);
 					Vector3 forward = Leader.Trans.forward;
 					forward.y = 0f;
-					int num5 = (int)Vector3.Angle(forward, vector2 - vector);
-					if (Vector3.Cross(forward, vector2 - vector).y < 0f)
+					int angle = (int)Vector3.Angle(forward, targetPosition - leaderPosition);
+					if (Vector3.Cross(forward, targetPosition - leaderPosition).y < 0f)
 					{
-						num5 = 360 - num5;
+						angle = 360 - angle;
 					}
-					if (num5 > 180)
+					if (angle > 180)
 					{
-						num5 = (360 - num5) * -1;
+						angle = (360 - angle) * -1;
 					}
-					int num6 = 0;
+					int directionSteps = 0;
 					// Rounds the angle to 45-degree steps: 67 gives 67 % 45 = 22, so 67 / 45 + 1 =
 					// 2. An angle of 30 gives 0.
-					num6 = ((num5 % 45 >= 22) ? (num5 / 45 + 1) : (num5 / 45));
+					directionSteps = ((angle % 45 >= 22) ? (angle / 45 + 1) : (angle / 45));
 					// Direction and rotation change only on even frames, and SpriteChangeAngleCmd
 					// is issued only on every fifth frame, which limits how often it is sent.
 					if (Time.frameCount % 2 == 0)
 					{
-						Leader.Direction += num6;
-						Leader.Rotation = Quaternion.LookRotation(vector2 - vector, Vector3.up);
+						Leader.Direction += directionSteps;
+						Leader.Rotation = Quaternion.LookRotation(targetPosition - leaderPosition, Vector3.up);
 					}
 					if (Time.frameCount % 5 == 0)
 					{
@@ -301,8 +298,8 @@ namespace AldaRix.GameEngine.Scene
 		/// </summary>
 		public void ExternalCallNpcDialog(int extensionID, int distance = 300)
 		{
-			string nPCName = Global.GetNPCName(extensionID);
-			GSprite gSprite = FindSprite(nPCName);
+			string npcName = Global.GetNPCName(extensionID);
+			GSprite gSprite = FindSprite(npcName);
 			if (gSprite == null)
 			{
 				return;
@@ -311,12 +308,12 @@ namespace AldaRix.GameEngine.Scene
 			{
 				return;
 			}
-			string text = null;
+			string spriteName = null;
 			if (gSprite != null)
 			{
-				text = gSprite.Name;
-				bool flag = false;
-				if (text != null)
+				spriteName = gSprite.Name;
+				bool lockChanged = false;
+				if (spriteName != null)
 				{
 					if (gSprite != null)
 					{
@@ -324,31 +321,31 @@ namespace AldaRix.GameEngine.Scene
 						{
 							if (Leader.LockObject == null)
 							{
-								Leader.LockObject = text;
-								flag = true;
+								Leader.LockObject = spriteName;
+								lockChanged = true;
 							}
-							else if (text != Leader.LockObject)
+							else if (spriteName != Leader.LockObject)
 							{
 								if (Leader.LockObject != null && Leader.LockObject != Leader.Name)
 								{
 									SetLockDeco(FindSprite(Leader.LockObject), bLock: false);
 								}
-								Leader.LockObject = text;
-								flag = true;
+								Leader.LockObject = spriteName;
+								lockChanged = true;
 							}
-							else if (text == Leader.LockObject)
+							else if (spriteName == Leader.LockObject)
 							{
 								if (Leader.LockObject == null)
 								{
-									flag = true;
+									lockChanged = true;
 								}
 								else if (Leader.Action == GActions.Stand)
 								{
-									flag = true;
+									lockChanged = true;
 								}
 							}
 						}
-						if (flag)
+						if (lockChanged)
 						{
 							gSprite = FindSprite(Leader.LockObject);
 							if (gSprite != null && gSprite != Leader)
@@ -359,8 +356,7 @@ namespace AldaRix.GameEngine.Scene
 					}
 					if (gSprite != null)
 					{
-						bool flag2 = true;
-						if (flag2 && LeftButtonClickOnSprite != null)
+						if (LeftButtonClickOnSprite != null)
 						{
 							SpriteNotifyEventHandler leftButtonClickOnSprite = LeftButtonClickOnSprite;
 							GScene sender = this;
@@ -381,14 +377,14 @@ namespace AldaRix.GameEngine.Scene
 									{
 										gSprite.PlayNpcTalkSound();
 									}
-									SpriteNotifyEventHandler leftButtonClickOnSprite2 = LeftButtonClickOnSprite;
-									GScene sender2 = this;
-									SpriteNotifyEventArgs args2 = new SpriteNotifyEventArgs();
-									args2.RoleID = gSprite.RoleID;
-									args2.SpriteType = GSpriteTypes.NPC;
-									args2.ShowDlg = true;
-									args2.ExtensionID = gSprite.ExtensionID;
-									leftButtonClickOnSprite2(sender2, args2);
+									SpriteNotifyEventHandler leftButtonClickOnSprite = LeftButtonClickOnSprite;
+									GScene sender = this;
+									SpriteNotifyEventArgs args = new SpriteNotifyEventArgs();
+									args.RoleID = gSprite.RoleID;
+									args.SpriteType = GSpriteTypes.NPC;
+									args.ShowDlg = true;
+									args.ExtensionID = gSprite.ExtensionID;
+									leftButtonClickOnSprite(sender, args);
 								}
 							}
 							else
@@ -441,118 +437,117 @@ namespace AldaRix.GameEngine.Scene
 			{
 				return;
 			}
-			string text = null;
-			GSprite gSprite2 = null;
+			string spriteName = null;
+			GSprite talkTarget = null;
 			if (gSprite != null)
 			{
-				text = gSprite.Name;
-				bool flag = false;
-				if (text != null)
+				spriteName = gSprite.Name;
+				bool lockChanged = false;
+				if (spriteName != null)
 				{
-					gSprite2 = FindSprite(text);
-					if (gSprite2 != null)
+					talkTarget = FindSprite(spriteName);
+					if (talkTarget != null)
 					{
-						if (gSprite2.SpriteType != GSpriteTypes.Other)
+						if (talkTarget.SpriteType != GSpriteTypes.Other)
 						{
 							if (Leader.LockObject == null)
 							{
-								Leader.LockObject = text;
-								flag = true;
+								Leader.LockObject = spriteName;
+								lockChanged = true;
 							}
-							else if (text != Leader.LockObject)
+							else if (spriteName != Leader.LockObject)
 							{
 								if (Leader.LockObject != null && Leader.LockObject != Leader.Name)
 								{
 									SetLockDeco(FindSprite(Leader.LockObject), bLock: false);
 								}
-								Leader.LockObject = text;
-								flag = true;
+								Leader.LockObject = spriteName;
+								lockChanged = true;
 							}
-							else if (text == Leader.LockObject)
+							else if (spriteName == Leader.LockObject)
 							{
 								if (Leader.LockObject == null)
 								{
-									flag = true;
+									lockChanged = true;
 								}
 								else if (Leader.Action == GActions.Stand)
 								{
-									flag = true;
+									lockChanged = true;
 								}
 							}
 						}
-						if (flag)
+						if (lockChanged)
 						{
-							gSprite2 = FindSprite(Leader.LockObject);
-							if (gSprite2 != null && gSprite2 != Leader)
+							talkTarget = FindSprite(Leader.LockObject);
+							if (talkTarget != null && talkTarget != Leader)
 							{
-								SetLockDeco(gSprite2, bLock: true);
+								SetLockDeco(talkTarget, bLock: true);
 							}
 						}
 					}
-					if (gSprite2 != null)
+					if (talkTarget != null)
 					{
-						bool flag2 = true;
-						if (flag2 && LeftButtonClickOnSprite != null)
+						if (LeftButtonClickOnSprite != null)
 						{
 							SpriteNotifyEventHandler leftButtonClickOnSprite = LeftButtonClickOnSprite;
 							GScene sender = this;
 							SpriteNotifyEventArgs args = new SpriteNotifyEventArgs();
-							args.RoleID = gSprite2.RoleID;
-							args.SpriteType = gSprite2.SpriteType;
+							args.RoleID = talkTarget.RoleID;
+							args.SpriteType = talkTarget.SpriteType;
 							args.ShowDlg = false;
-							args.ExtensionID = gSprite2.ExtensionID;
+							args.ExtensionID = talkTarget.ExtensionID;
 							leftButtonClickOnSprite(sender, args);
 						}
-						if (gSprite2.SpriteType == GSpriteTypes.NPC)
+						if (talkTarget.SpriteType == GSpriteTypes.NPC)
 						{
-							if (Global.InCircle(Leader.Coordinate, gSprite2.Coordinate, 310.0))
+							if (Global.InCircle(Leader.Coordinate, talkTarget.Coordinate, 310.0))
 							{
 								if (LeftButtonClickOnSprite != null)
 								{
-									if (gSprite2 != null)
+									if (talkTarget != null)
 									{
-										gSprite2.PlayNpcTalkSound();
+										talkTarget.PlayNpcTalkSound();
 									}
-									SpriteNotifyEventHandler leftButtonClickOnSprite2 = LeftButtonClickOnSprite;
-									GScene sender2 = this;
-									SpriteNotifyEventArgs args2 = new SpriteNotifyEventArgs();
-									args2.RoleID = gSprite2.RoleID;
-									args2.SpriteType = GSpriteTypes.NPC;
-									args2.ShowDlg = true;
-									args2.ExtensionID = gSprite2.ExtensionID;
-									leftButtonClickOnSprite2(sender2, args2);
+									SpriteNotifyEventHandler leftButtonClickOnSprite = LeftButtonClickOnSprite;
+									GScene sender = this;
+									SpriteNotifyEventArgs args = new SpriteNotifyEventArgs();
+									args.RoleID = talkTarget.RoleID;
+									args.SpriteType = GSpriteTypes.NPC;
+									args.ShowDlg = true;
+									args.ExtensionID = talkTarget.ExtensionID;
+									leftButtonClickOnSprite(sender, args);
 								}
 							}
 							else
 							{
-								Global.Data.TargetNpcID = gSprite2.RoleID - 1610612736;
-								LinearMoveByRunTo(gSprite2.Coordinate, 120, 1, isaddwaittime: false);
+								Global.Data.TargetNpcID = talkTarget.RoleID - 1610612736;
+								LinearMoveByRunTo(talkTarget.Coordinate, 120, 1, isaddwaittime: false);
 							}
 						}
-						else if (gSprite2.SpriteType == GSpriteTypes.FakeRole && gSprite2.FakeRoleType == FakeRoleType.FAKEROLE_NPC)
+						else if (talkTarget.SpriteType == GSpriteTypes.FakeRole && talkTarget.FakeRoleType == FakeRoleType.FAKEROLE_NPC)
 						{
-							if (Global.InCircle(Leader.Coordinate, gSprite2.Coordinate, 310.0))
+							if (Global.InCircle(Leader.Coordinate, talkTarget.Coordinate, 310.0))
 							{
 								if (LeftButtonClickOnSprite != null)
 								{
-									if (gSprite2 != null)
+									if (talkTarget != null)
 									{
-										gSprite2.PlayNpcTalkSound();
+										talkTarget.PlayNpcTalkSound();
 									}
-									SpriteNotifyEventHandler leftButtonClickOnSprite3 = LeftButtonClickOnSprite;
-									GScene sender3 = this;
-									SpriteNotifyEventArgs args3 = new SpriteNotifyEventArgs();
-									args3.RoleID = 1610612736 + gSprite2.ExtensionID;
-									args3.SpriteType = GSpriteTypes.NPC;
-									args3.ShowDlg = true;
-									args3.ExtensionID = gSprite2.ExtensionID;
-									leftButtonClickOnSprite3(sender3, args3);
+									SpriteNotifyEventHandler leftButtonClickOnSprite = LeftButtonClickOnSprite;
+									GScene sender = this;
+									SpriteNotifyEventArgs args = new SpriteNotifyEventArgs();
+									args.RoleID = 1610612736 + talkTarget.ExtensionID;
+									args.SpriteType = GSpriteTypes.NPC;
+									args.ShowDlg = true;
+									args.ExtensionID = talkTarget.ExtensionID;
+									leftButtonClickOnSprite(sender, args);
 								}
 							}
 							else
 							{
-								Global.Data.TargetNpcID = gSprite2.ExtensionID;
-								LinearMoveByRunTo(gSprite2.Coordinate, 120, 1, isaddwaittime: false);
+								Global.Data.TargetNpcID = talkTarget.ExtensionID;
+								LinearMoveByRunTo(talkTarget.Coordinate, 120, 1, isaddwaittime: false);
 							}
 						}
 					}
@@ -581,8 +576,7 @@ namespace AldaRix.GameEngine.Scene
 			{
 				return;
 			}
-			bool flag = Global.SkillCoolDown(skillID);
-			if (flag)
+			if (Global.SkillCoolDown(skillID))
 			{
 				return;
 			}
@@ -622,20 +616,20 @@ namespace AldaRix.GameEngine.Scene
 			int skillAttackGridNum = GetSkillAttackGridNum(skillID);
 			// Range in map units is grid count times GridSizeX. For example, 3 grids × 100 = 300,
 			// which is used as the seek radius for TargetType 3.
-			int num = skillAttackGridNum * CurrentMapData.GridSizeX;
+			int attackRange = skillAttackGridNum * CurrentMapData.GridSizeX;
 			GSprite gSprite = null;
-			GSprite gSprite2 = null;
+			GSprite targetSprite = null;
 			if (Leader.LockObject != null)
 			{
-				gSprite2 = FindSprite(Leader.LockObject);
-				gSprite = gSprite2;
-				if (gSprite2 != null)
+				targetSprite = FindSprite(Leader.LockObject);
+				gSprite = targetSprite;
+				if (targetSprite != null)
 				{
 					// A locked sprite that is not hostile stays locked but is not taken as the
 					// attack target.
-					if (!Global.IsOpposition(Leader, gSprite2, isPromptUnderAttackMessage: false, CurrentMapData.PKMode))
+					if (!Global.IsOpposition(Leader, targetSprite, isPromptUnderAttackMessage: false, CurrentMapData.PKMode))
 					{
-						gSprite2 = null;
+						targetSprite = null;
 					}
 				}
 				else if (gSprite != null && gSprite != Leader)
@@ -647,8 +641,8 @@ namespace AldaRix.GameEngine.Scene
 			if (magicsXmlNodeByID != null)
 			{
 				int targetType = magicsXmlNodeByID.TargetType;
-				GSprite gSprite3 = FindSprite(Leader.LockObject);
-				if (gSprite3 == null)
+				GSprite lockedSprite = FindSprite(Leader.LockObject);
+				if (lockedSprite == null)
 				{
 					Leader.LockObject = null;
 				}
@@ -656,15 +650,14 @@ namespace AldaRix.GameEngine.Scene
 				{
 					SelectedSprite = null;
 				}
-				int num2 = targetType;
 				// TargetType 1 and 2 never use a target. Type 3 prefers a hostile, living
 				// SelectedSprite, and seeks within range only when nothing is selected or locked.
 				// Type 4 uses the locked sprite whether or not it is hostile.
-				switch (num2)
+				switch (targetType)
 				{
 				case 1:
 				case 2:
-					gSprite2 = null;
+					targetSprite = null;
 					break;
 				case 3:
 					if (UICtrlBar.IsPress() && StoryBoard.ContainStoryBoard(Leader.Name))
@@ -675,7 +668,7 @@ namespace AldaRix.GameEngine.Scene
 					{
 						if (Global.IsOpposition(Leader, SelectedSprite, isPromptUnderAttackMessage: false, CurrentMapData.PKMode) && SelectedSprite.VLife > 0.0)
 						{
-							gSprite2 = SelectedSprite;
+							targetSprite = SelectedSprite;
 						}
 						else
 						{
@@ -685,11 +678,11 @@ namespace AldaRix.GameEngine.Scene
 					}
 					if (SelectedSprite == null && Leader.LockObject == null)
 					{
-						gSprite2 = SeekSpriteToLock(isNPC: false, num);
+						targetSprite = SeekSpriteToLock(isNPC: false, attackRange);
 					}
-					if (gSprite2 == null && gSprite3 != null)
+					if (targetSprite == null && lockedSprite != null)
 					{
-						SetLockDeco(gSprite3, bLock: false);
+						SetLockDeco(lockedSprite, bLock: false);
 						Leader.LockObject = null;
 						if (PlayZone.GlobalPlayZone != null)
 						{
@@ -698,52 +691,52 @@ namespace AldaRix.GameEngine.Scene
 					}
 					break;
 				case 4:
-					if (gSprite3 != null)
+					if (lockedSprite != null)
 					{
-						gSprite2 = gSprite3;
+						targetSprite = lockedSprite;
 					}
 					break;
 				}
 			}
 			// Set before any attack path runs, including the attack in the facing direction.
 			AutoSelectSkillID = skillID;
-			string text = null;
+			string targetName = null;
 			gSprite = null;
-			if (gSprite2 != null)
+			if (targetSprite != null)
 			{
-				text = gSprite2.Name;
-				bool flag2 = false;
-				if (text != null)
+				targetName = targetSprite.Name;
+				bool attackLocked = false;
+				if (targetName != null)
 				{
-					gSprite = FindSprite(text);
+					gSprite = FindSprite(targetName);
 					if (gSprite != null)
 					{
 						if (Leader.LockObject == null)
 						{
-							Leader.LockObject = text;
-							flag2 = true;
+							Leader.LockObject = targetName;
+							attackLocked = true;
 						}
-						else if (text != Leader.LockObject)
+						else if (targetName != Leader.LockObject)
 						{
 							if (Leader.LockObject != null && Leader.LockObject != Leader.Name)
 							{
 								SetLockDeco(FindSprite(Leader.LockObject), bLock: false);
 							}
-							Leader.LockObject = text;
-							flag2 = true;
+							Leader.LockObject = targetName;
+							attackLocked = true;
 						}
-						else if (text == Leader.LockObject)
+						else if (targetName == Leader.LockObject)
 						{
 							if (Leader.LockObject == null)
 							{
-								flag2 = true;
+								attackLocked = true;
 							}
 							else if (Leader.Action == GActions.Stand)
 							{
-								flag2 = true;
+								attackLocked = true;
 							}
 						}
-						if (flag2)
+						if (attackLocked)
 						{
 							gSprite = FindSprite(Leader.LockObject);
 							if (gSprite != null && gSprite != Leader)
@@ -752,15 +745,15 @@ namespace AldaRix.GameEngine.Scene
 							}
 						}
 					}
-					// Any existing lock forces flag2 on, so the attack branch runs even when
+					// Any existing lock forces attackLocked on, so the attack branch runs even when
 					// decorations were not reapplied.
 					if (Leader.LockObject != null)
 					{
-						flag2 = true;
+						attackLocked = true;
 					}
 					if (gSprite != null)
 					{
-						bool flag3 = true;
+						bool reportClick = true;
 						if (gSprite.SpriteType == GSpriteTypes.Monster && (gSprite.MonsterType == MonsterTypes.CaiJi || gSprite.MonsterType == MonsterTypes.CaiJiByTime))
 						{
 							if (Global.InCircle(Leader.Coordinate, gSprite.Coordinate, 100.0))
@@ -782,75 +775,75 @@ namespace AldaRix.GameEngine.Scene
 							{
 								Global.Data.TargetNpcID = gSprite.RoleID - 1610612736;
 								LinearMoveByRunTo(gSprite.Coordinate, 60, 4, isaddwaittime: false);
-								flag3 = false;
+								reportClick = false;
 							}
-							flag3 = false;
+							reportClick = false;
 						}
-						if (flag3 && LeftButtonClickOnSprite != null)
+						if (reportClick && LeftButtonClickOnSprite != null)
 						{
-							SpriteNotifyEventHandler leftButtonClickOnSprite2 = LeftButtonClickOnSprite;
-							GScene sender2 = this;
-							SpriteNotifyEventArgs args2 = new SpriteNotifyEventArgs();
-							args2.RoleID = gSprite.RoleID;
-							args2.SpriteType = gSprite.SpriteType;
-							args2.ShowDlg = false;
-							args2.ExtensionID = gSprite.ExtensionID;
-							leftButtonClickOnSprite2(sender2, args2);
+							SpriteNotifyEventHandler leftButtonClickOnSprite = LeftButtonClickOnSprite;
+							GScene sender = this;
+							SpriteNotifyEventArgs args = new SpriteNotifyEventArgs();
+							args.RoleID = gSprite.RoleID;
+							args.SpriteType = gSprite.SpriteType;
+							args.ShowDlg = false;
+							args.ExtensionID = gSprite.ExtensionID;
+							leftButtonClickOnSprite(sender, args);
 						}
 					}
 				}
-				if (flag2)
+				if (attackLocked)
 				{
 					// A dead or missing target falls through to attackToDirection, which clears
 					// the lock and fires forward.
 					if (gSprite != null && gSprite.VLife > 0.0)
 					{
-						bool flag4 = false;
+						bool isHostile = false;
 						if (gSprite.SpriteType == GSpriteTypes.Monster)
 						{
-							flag4 = Global.IsOpposition(Leader, gSprite, isPromptUnderAttackMessage: false, CurrentMapData.PKMode);
+							isHostile = Global.IsOpposition(Leader, gSprite, isPromptUnderAttackMessage: false, CurrentMapData.PKMode);
 						}
 						else if (gSprite.SpriteType == GSpriteTypes.Other)
 						{
-							flag4 = Global.IsOpposition(Leader, gSprite, isPromptUnderAttackMessage: false, CurrentMapData.PKMode);
+							isHostile = Global.IsOpposition(Leader, gSprite, isPromptUnderAttackMessage: false, CurrentMapData.PKMode);
 						}
 						else if (gSprite.SpriteType == GSpriteTypes.NPC)
 						{
-							// NPCs are never attacked. Sprite types not listed here leave flag4
+							// NPCs are never attacked. Sprite types not listed here leave isHostile
 							// false, so nothing is cast.
-							flag4 = false;
+							isHostile = false;
 						}
 						else if (gSprite.SpriteType == GSpriteTypes.BiaoChe)
 						{
-							flag4 = Global.IsOpposition(Leader, gSprite, isPromptUnderAttackMessage: false, CurrentMapData.PKMode);
+							isHostile = Global.IsOpposition(Leader, gSprite, isPromptUnderAttackMessage: false, CurrentMapData.PKMode);
 						}
 						else if (gSprite.SpriteType == GSpriteTypes.JunQi)
 						{
-							flag4 = Global.IsOpposition(Leader, gSprite, isPromptUnderAttackMessage: false, CurrentMapData.PKMode);
+							isHostile = Global.IsOpposition(Leader, gSprite, isPromptUnderAttackMessage: false, CurrentMapData.PKMode);
 						}
 						else if (gSprite.SpriteType == GSpriteTypes.FakeRole)
 						{
-							flag4 = Global.IsOpposition(Leader, gSprite, isPromptUnderAttackMessage: false, CurrentMapData.PKMode);
+							isHostile = Global.IsOpposition(Leader, gSprite, isPromptUnderAttackMessage: false, CurrentMapData.PKMode);
 						}
-						if (flag4)
+						if (isHostile)
 						{
 							// While attacking or casting, the skill is held in
 							// ExternalWaitingSkillID instead of interrupting.
 							if (Leader.Action != GActions.Attack && Leader.Action != GActions.Magic)
 							{
-								int num3 = (int)CalcDirection(Leader, gSprite.Coordinate);
+								int direction = (int)CalcDirection(Leader, gSprite.Coordinate);
 								// Rotation is recomputed only when the direction to the target
 								// differs from the current one.
-								if (num3 == Leader.Direction)
+								if (direction == Leader.Direction)
 								{
-									num3 = Leader.Direction;
+									direction = Leader.Direction;
 								}
 								else
 								{
 									Leader.Rotation = Global.GetRotationByTwoPoint(Leader.Coordinate, gSprite.Coordinate);
 								}
 								Leader.EnemyTarget = gSprite.Coordinate;
-								GCD_Attack(num3, Leader.YAngle, Leader.Coordinate, Leader.EnemyTarget, skillAttackGridNum, skillID, CheckTarget: false, doTween: false);
+								GCD_Attack(direction, Leader.YAngle, Leader.Coordinate, Leader.EnemyTarget, skillAttackGridNum, skillID, CheckTarget: false, doTween: false);
 							}
 							else
 							{
@@ -901,8 +894,7 @@ namespace AldaRix.GameEngine.Scene
 		/// </summary>
 		private bool InputPublicCD(int skillID)
 		{
-			int num = skillID;
-			if (num != 100 && num != 200 && num != 300)
+			if (skillID != 100 && skillID != 200 && skillID != 300)
 			{
 				if (Leader != null)
 				{

@@ -35,42 +35,42 @@ namespace AldaRix.GameEngine.Scene
                         Global.Data.strAttackName = sprite.VSName;
                     }
                 }
-                GSprite sprite2 = null;
+                GSprite injuredSprite = null;
                 if (injuredRoleID == this.Leader.RoleID)
                 {
-                    sprite2 = this.FindSprite("Leader");
+                    injuredSprite = this.FindSprite("Leader");
                 }
                 else
                 {
-                    sprite2 = this.FindSprite(StringUtil.substitute("Role_{0}", new object[] { injuredRoleID }));
+                    injuredSprite = this.FindSprite(StringUtil.substitute("Role_{0}", new object[] { injuredRoleID }));
                 }
-                GSprite sprite3 = null;
+                GSprite victim = null;
                 int iFlyDirect = 0;
                 if (injuredRoleID == this.Leader.RoleID)
                 {
                     Global.Data.roleData.LifeV = (int)injuredRoleLife;
-                    sprite3 = sprite2;
-                    if (sprite3 != null)
+                    victim = injuredSprite;
+                    if (victim != null)
                     {
                         // A direction of 0 means no injury sound is played below.
-                        iFlyDirect = (sprite2 == null) ? 2 : sprite2.Direction;
-                        Global.BattleHandleEx(sprite3, burst, (double)injure, injuredRoleLife, iFlyDirect);
-                        sprite3.VLife = (int)injuredRoleLife;
-                        this.RefreshSpriteLife(sprite3);
+                        iFlyDirect = (injuredSprite == null) ? 2 : injuredSprite.Direction;
+                        Global.BattleHandleEx(victim, burst, (double)injure, injuredRoleLife, iFlyDirect);
+                        victim.VLife = (int)injuredRoleLife;
+                        this.RefreshSpriteLife(victim);
                         // Only a standing sprite switches to the injured action, so attack and
                         // move animations are not cut off.
-                        if (sprite3.Action == GActions.Stand)
+                        if (victim.Action == GActions.Stand)
                         {
                             if (injure > 0)
                             {
-                                sprite3.Action = GActions.Injured;
+                                victim.Action = GActions.Injured;
                             }
                             if (iFlyDirect > 0)
                             {
                                 string strOccu = string.Empty;
                                 // Occupations 0, 1 and 2 select a sound file. Any other value
                                 // leaves the suffix empty.
-                                switch (sprite2.Occupation)
+                                switch (injuredSprite.Occupation)
                                 {
                                     case 0:
                                         strOccu = "zs";
@@ -85,36 +85,36 @@ namespace AldaRix.GameEngine.Scene
                                         break;
                                 }
                                 string strSoundPath = StringUtil.substitute("Audio/Action/injured_{0}.mp3", new object[] { strOccu });
-                                sprite2.PlaySpriteSound(strSoundPath, false);
+                                injuredSprite.PlaySpriteSound(strSoundPath, false);
                             }
                         }
                         // Both grid coordinates must be above 0 to knock the sprite back. A 0 in
                         // either one means no knockback.
                         if ((toHitGridX > 0) && (toHitGridY > 0))
                         {
-                            this.HitFlySprite(sprite3, new Point(toHitGridX, toHitGridY));
+                            this.HitFlySprite(victim, new Point(toHitGridX, toHitGridY));
                         }
                         // The kill notice is raised with ShowDlg false each time an update leaves
                         // life at 0 or below.
-                        if ((sprite3.VLife <= 0.0) && (this.KillSpriteNotify != null))
+                        if ((victim.VLife <= 0.0) && (this.KillSpriteNotify != null))
                         {
                             SpriteNotifyEventHandler handler = this.KillSpriteNotify;
                             GScene sender = this;
                             SpriteNotifyEventArgs e = new SpriteNotifyEventArgs
                             {
-                                RoleID = sprite3.RoleID,
-                                SpriteType = sprite3.SpriteType,
+                                RoleID = victim.RoleID,
+                                SpriteType = victim.SpriteType,
                                 ShowDlg = false,
-                                ExtensionID = sprite3.ExtensionID
+                                ExtensionID = victim.ExtensionID
                             };
                             handler(sender, e);
                         }
                     }
-                    GSprite sprite4 = null;
+                    GSprite attacker = null;
                     if (attackerRoleID != this.Leader.RoleID)
                     {
-                        sprite4 = this.FindSprite(StringUtil.substitute("Role_{0}", new object[] { attackerRoleID }));
-                        if (sprite4 == null)
+                        attacker = this.FindSprite(StringUtil.substitute("Role_{0}", new object[] { attackerRoleID }));
+                        if (attacker == null)
                         {
                             if (Global.Data.OtherRoles.ContainsKey(attackerRoleID))
                             {
@@ -135,18 +135,18 @@ namespace AldaRix.GameEngine.Scene
                     }
                     else
                     {
-                        sprite4 = this.Leader;
+                        attacker = this.Leader;
                     }
-                    if (sprite4 != null)
+                    if (attacker != null)
                     {
-                        sprite4.CheckAttackAction();
+                        attacker.CheckAttackAction();
                         // This records whoever hit the leader, whether that is a monster, another
                         // player, or the leader itself.
-                        this.AttackingMeMonsterID = sprite4.RoleID;
-                        if ((((sprite4.SpriteType == GSpriteTypes.Other) || (sprite4.SpriteType == GSpriteTypes.Unknown)) || (sprite4.SpriteType == GSpriteTypes.FakeRole)) && ((sprite4.LastAction == GActions.Attack) || (sprite4.Action == GActions.Attack)))
+                        this.AttackingMeMonsterID = attacker.RoleID;
+                        if ((((attacker.SpriteType == GSpriteTypes.Other) || (attacker.SpriteType == GSpriteTypes.Unknown)) || (attacker.SpriteType == GSpriteTypes.FakeRole)) && ((attacker.LastAction == GActions.Attack) || (attacker.Action == GActions.Attack)))
                         {
                             string strSoundPath = StringUtil.substitute("Audio/Injured/Injured.mp3", new object[0]);
-                            sprite3.PlaySpriteSound(strSoundPath, false);
+                            victim.PlaySpriteSound(strSoundPath, false);
                         }
                     }
                     // The injury time is stamped on every hit to the leader, even when the leader
@@ -178,8 +178,8 @@ namespace AldaRix.GameEngine.Scene
                     {
                         Global.Data.FakeRoles[injuredRoleID].MyRoleDataMini.LifeV = (int)injuredRoleLife;
                     }
-                    sprite3 = sprite2;
-                    if (sprite3 != null)
+                    victim = injuredSprite;
+                    if (victim != null)
                     {
                         GSprite beHitSprite = null;
                         if (attackerRoleID != this.Leader.RoleID)
@@ -193,7 +193,7 @@ namespace AldaRix.GameEngine.Scene
                         // Damage dealt by the leader does not go through BattleHandleEx here.
                         if (attackerRoleID != this.Leader.RoleID)
                         {
-                            Global.BattleHandleEx(beHitSprite, sprite2, burst, (double)injure, injuredRoleLife, 0.0, false);
+                            Global.BattleHandleEx(beHitSprite, injuredSprite, burst, (double)injure, injuredRoleLife, 0.0, false);
                         }
                         if (beHitSprite != null)
                         {
@@ -201,33 +201,33 @@ namespace AldaRix.GameEngine.Scene
                             if ((((beHitSprite.SpriteType == GSpriteTypes.Other) || (beHitSprite.SpriteType == GSpriteTypes.Unknown)) || (beHitSprite.SpriteType == GSpriteTypes.FakeRole)) && ((beHitSprite.LastAction == GActions.Attack) || (beHitSprite.Action == GActions.Attack)))
                             {
                                 string strSoundPath = StringUtil.substitute("Audio/Injured/Injured.mp3", new object[0]);
-                                sprite3.PlaySpriteSound(strSoundPath, false);
+                                victim.PlaySpriteSound(strSoundPath, false);
                             }
                         }
-                        sprite3.VLife = (int)injuredRoleLife;
-                        this.RefreshSpriteLife(sprite3);
+                        victim.VLife = (int)injuredRoleLife;
+                        this.RefreshSpriteLife(victim);
                         // Only monsters switch to the injured action, and never while they are
                         // attacking.
-                        if (((injure > 0) && (sprite3.SpriteType == GSpriteTypes.Monster)) && (sprite3.Action != GActions.Attack))
+                        if (((injure > 0) && (victim.SpriteType == GSpriteTypes.Monster)) && (victim.Action != GActions.Attack))
                         {
-                            sprite3.Action = GActions.Injured;
+                            victim.Action = GActions.Injured;
                         }
                         if ((toHitGridX > 0) && (toHitGridY > 0))
                         {
-                            this.HitFlySprite(sprite3, new Point(toHitGridX, toHitGridY));
+                            this.HitFlySprite(victim, new Point(toHitGridX, toHitGridY));
                         }
-                        if ((sprite3.VLife <= 0.0) && (this.KillSpriteNotify != null))
+                        if ((victim.VLife <= 0.0) && (this.KillSpriteNotify != null))
                         {
-                            SpriteNotifyEventHandler handler2 = this.KillSpriteNotify;
+                            SpriteNotifyEventHandler handler = this.KillSpriteNotify;
                             GScene sender = this;
-                            SpriteNotifyEventArgs args2 = new SpriteNotifyEventArgs
+                            SpriteNotifyEventArgs e = new SpriteNotifyEventArgs
                             {
-                                RoleID = sprite3.RoleID,
-                                SpriteType = sprite3.SpriteType,
+                                RoleID = victim.RoleID,
+                                SpriteType = victim.SpriteType,
                                 ShowDlg = false,
-                                ExtensionID = sprite3.ExtensionID
+                                ExtensionID = victim.ExtensionID
                             };
-                            handler2(sender, args2);
+                            handler(sender, e);
                         }
                     }
                 }
@@ -292,18 +292,18 @@ namespace AldaRix.GameEngine.Scene
                     GCDDebug.Log("复活时判断EnableChangMap");
                     return;
                 }
-                string iD = "Leader";
+                string spriteName = "Leader";
                 // Only other roles have a storyboard removed by name. The leader always uses the
                 // fixed name "Leader".
                 if (Global.Data.RoleID != roleID)
                 {
-                    iD = StringUtil.substitute("Role_{0}", new object[] { roleID });
-                    Global.RemoveStoryboard(iD);
+                    spriteName = StringUtil.substitute("Role_{0}", new object[] { roleID });
+                    Global.RemoveStoryboard(spriteName);
                 }
                 // Any existing sprite is removed before a fresh one is loaded at the revival
                 // position. For an id that is in neither OtherRoles nor SystemMonsters, the sprite
                 // is removed and nothing is reloaded.
-                GSprite sprite = this.FindSprite(iD);
+                GSprite sprite = this.FindSprite(spriteName);
                 if (sprite != null)
                 {
                     Global.RemoveObject(sprite, true);
@@ -321,7 +321,7 @@ namespace AldaRix.GameEngine.Scene
                 else
                 {
                     RoleData data = null;
-                    MonsterData data2 = null;
+                    MonsterData monsterData = null;
                     if (Global.Data.OtherRoles.ContainsKey(roleID))
                     {
                         data = Global.Data.OtherRoles[roleID];
@@ -331,10 +331,10 @@ namespace AldaRix.GameEngine.Scene
                     }
                     else if (Global.Data.SystemMonsters.ContainsKey(roleID))
                     {
-                        data2 = Global.Data.SystemMonsters[roleID];
-                        data2.LifeV = data2.MaxLifeV;
-                        data2.MagicV = data2.MaxMagicV;
-                        this.ToLoadMonster(data2, x, y, direction, false);
+                        monsterData = Global.Data.SystemMonsters[roleID];
+                        monsterData.LifeV = monsterData.MaxLifeV;
+                        monsterData.MagicV = monsterData.MaxMagicV;
+                        this.ToLoadMonster(monsterData, x, y, direction, false);
                     }
                 }
             }
@@ -373,7 +373,7 @@ namespace AldaRix.GameEngine.Scene
                 else
                 {
                     RoleData data = null;
-                    MonsterData data2 = null;
+                    MonsterData monsterData = null;
                     if (Global.Data.OtherRoles.ContainsKey(roleID))
                     {
                         data = Global.Data.OtherRoles[roleID];
@@ -382,24 +382,24 @@ namespace AldaRix.GameEngine.Scene
                     }
                     else if (Global.Data.SystemMonsters.ContainsKey(roleID))
                     {
-                        data2 = Global.Data.SystemMonsters[roleID];
-                        data2.LifeV = lifeV;
-                        data2.MagicV = magicV;
+                        monsterData = Global.Data.SystemMonsters[roleID];
+                        monsterData.LifeV = lifeV;
+                        monsterData.MagicV = magicV;
                     }
                     string name = StringUtil.substitute("Role_{0}", new object[] { roleID });
-                    GSprite sprite2 = this.FindSprite(name);
-                    if (sprite2 != null)
+                    GSprite sprite = this.FindSprite(name);
+                    if (sprite != null)
                     {
                         // A force above 0 is needed to change life on a sprite that is at 0 or
                         // below. An unchanged value skips the redraw.
-                        if ((sprite2.VLife <= 0.0) && (force <= 0))
+                        if ((sprite.VLife <= 0.0) && (force <= 0))
                         {
                             return;
                         }
-                        if (sprite2.VLife != lifeV)
+                        if (sprite.VLife != lifeV)
                         {
-                            sprite2.VLife = lifeV;
-                            this.RefreshSpriteLife(sprite2);
+                            sprite.VLife = lifeV;
+                            this.RefreshSpriteLife(sprite);
                         }
                     }
                 }
@@ -445,10 +445,10 @@ namespace AldaRix.GameEngine.Scene
                         this.Leader.LockObject = null;
                     }
                     // The radar marker is looked up by the sprite name with an "Obj" prefix.
-                    GameObject obj2 = GameObject.Find("Obj" + sprite.Name);
-                    if (obj2 != null)
+                    GameObject radarMarker = GameObject.Find("Obj" + sprite.Name);
+                    if (radarMarker != null)
                     {
-                        Global.Data.GameRadarMap.RemovePoint(obj2);
+                        Global.Data.GameRadarMap.RemovePoint(radarMarker);
                     }
                     this.AddSpriteDeadDeco(sprite);
                     Global.RemoveObject(sprite, true);
@@ -586,8 +586,8 @@ namespace AldaRix.GameEngine.Scene
                 }
                 // The level comparison must run before Level is overwritten below, or a level
                 // change would never be detected.
-                bool flag = Global.Data.roleData.Level != level;
-                if (flag)
+                bool levelChanged = Global.Data.roleData.Level != level;
+                if (levelChanged)
                 {
                     // The map shakes only on a level change, not on a plain experience gain.
                     this.StartMapShaking();
@@ -604,8 +604,8 @@ namespace AldaRix.GameEngine.Scene
                 {
                     Global.ShowTextForExpOrGold(ColorSL.ParseArgb(0xfa00), Global.GetLang(Global.GetLanguagesByName("PlayZone_Network_ExpTxt")) + " " + newExperience, 1000f, 0f, 40f);
                 }
-                // The flag tells EarnLevel whether the level actually changed.
-                Global.EarnLevel(this.Leader, flag);
+                // levelChanged tells EarnLevel whether the level actually changed.
+                Global.EarnLevel(this.Leader, levelChanged);
             }
             catch (Exception exception)
             {
@@ -801,19 +801,19 @@ namespace AldaRix.GameEngine.Scene
                 {
                     return;
                 }
-                NPCTaskState nPCTaskState = Global.GetNPCTaskState(npcID);
-                if (nPCTaskState != null)
+                NPCTaskState taskState = Global.GetNPCTaskState(npcID);
+                if (taskState != null)
                 {
                     // The cached task state is updated even when the NPC sprite is not on screen.
-                    nPCTaskState.TaskState = state;
+                    taskState.TaskState = state;
                 }
                 // Ids above 2050000000 have that amount subtracted, and any result still below
                 // 1610612736 has 1610612736 added. For example, 2050000005 becomes 5 and then
                 // 1610612741, while 1610612740 passes through unchanged. The result is the number
                 // used in the sprite name.
-                int num = (npcID > 2050000000) ? (npcID - 2050000000) : npcID;
-                num = ((num - 1610612736) >= 0) ? num : (num + 1610612736);
-                string nName = StringUtil.substitute("Role_{0}", new object[] { num });
+                int roleID = (npcID > 2050000000) ? (npcID - 2050000000) : npcID;
+                roleID = ((roleID - 1610612736) >= 0) ? roleID : (roleID + 1610612736);
+                string nName = StringUtil.substitute("Role_{0}", new object[] { roleID });
                 GSprite npc = this.FindSprite(nName);
                 if (npc == null)
                 {
@@ -836,28 +836,28 @@ namespace AldaRix.GameEngine.Scene
                 {
                     return;
                 }
-                Quaternion identity = Quaternion.identity;
+                Quaternion rotation = Quaternion.identity;
                 string nAttacckerName = (attacker != Global.Data.roleData.RoleID) ? StringUtil.substitute("Role_{0}", new object[] { attacker }) : "Leader";
                 GSprite nAtkSprite = this.FindSprite(nAttacckerName);
                 GSprite nBeHitAtkSprite = null;
                 if (nAtkSprite != null)
                 {
-                    Point point = nAtkSprite.Coordinate;
-                    Point p2 = new Point(enemyX, enemyY);
+                    Point attackerPoint = nAtkSprite.Coordinate;
+                    Point targetPoint = new Point(enemyX, enemyY);
                     // An enemy id of -1 means the hit has only a grid point and no target sprite.
                     if (-1 != enemy)
                     {
-                        string str2 = (enemy != Global.Data.roleData.RoleID) ? StringUtil.substitute("Role_{0}", new object[] { enemy }) : "Leader";
-                        nBeHitAtkSprite = this.FindSprite(str2);
+                        string enemyName = (enemy != Global.Data.roleData.RoleID) ? StringUtil.substitute("Role_{0}", new object[] { enemy }) : "Leader";
+                        nBeHitAtkSprite = this.FindSprite(enemyName);
                         if (nBeHitAtkSprite != null)
                         {
-                            p2 = nBeHitAtkSprite.Coordinate;
+                            targetPoint = nBeHitAtkSprite.Coordinate;
                         }
                     }
                     // The rotation stays identity when the attacker sprite is not found. The
                     // facing target is the enemy sprite's coordinate when that sprite exists, and
                     // otherwise the given enemy grid point.
-                    identity = Global.GetRotationByTwoPoint(point, p2);
+                    rotation = Global.GetRotationByTwoPoint(attackerPoint, targetPoint);
                 }
                 // A hit from a known attacker type on an on-screen monster shows no hit effect
                 // here.
@@ -869,7 +869,7 @@ namespace AldaRix.GameEngine.Scene
                 // target-id overload.
                 if (magicCode < 0)
                 {
-                    this.AddHitDecoration(enemy, magicCode, identity);
+                    this.AddHitDecoration(enemy, magicCode, rotation);
                 }
                 else
                 {
@@ -885,7 +885,7 @@ namespace AldaRix.GameEngine.Scene
                         {
                             if (-1 != enemy)
                             {
-                                this.AddHitDecoration(enemy, magicCode, identity);
+                                this.AddHitDecoration(enemy, magicCode, rotation);
                             }
                             else
                             {
@@ -896,7 +896,7 @@ namespace AldaRix.GameEngine.Scene
                         {
                             if (-1 != enemy)
                             {
-                                this.AddHitDecoration(enemy, magicCode, identity);
+                                this.AddHitDecoration(enemy, magicCode, rotation);
                             }
                             else
                             {

@@ -789,19 +789,19 @@ namespace AldaRix.GameEngine.Scene
             {
                 // The extra action is read before cancelling because CancelAutoFindRoad resets it
                 // to none.
-                ExtActionTypes extActionType2 = Global.Data.AutoRoadExtActionType;
+                ExtActionTypes arrivalAction = Global.Data.AutoRoadExtActionType;
 
                 CancelAutoFindRoad();
 
-                if (Leader.ExtAction != ExtActionTypes.EXTACTION_NONE || extActionType2 != ExtActionTypes.EXTACTION_NONE)
+                if (Leader.ExtAction != ExtActionTypes.EXTACTION_NONE || arrivalAction != ExtActionTypes.EXTACTION_NONE)
                 {
                     // An extra action already set on the leader takes precedence over the route's
                     // own action.
                     if (Leader.ExtAction != ExtActionTypes.EXTACTION_NONE)
-                        extActionType2 = Leader.ExtAction;
+                        arrivalAction = Leader.ExtAction;
 
                     Leader.ExtAction = ExtActionTypes.EXTACTION_NONE;
-                    ProcessExtAction(extActionType2);
+                    ProcessExtAction(arrivalAction);
                 }
 
                 return false;
