@@ -188,11 +188,6 @@ public class HuangJinZhenPin : UserControl
 
                 k++;
             }
-            a++;
-            if (a > 9)
-            {
-                a = 0;
-            }
         }
     }
 

@@ -125,10 +125,6 @@ namespace AldaRix.GameEngine.SilverLight
             {
                 return;
             }
-            if (ThisStepTime < 0)
-            {
-                return ;
-            }
             double curTicks = AldaRix.GameEngine.Logic.Global.GetCorrectLocalTime();
             // Runs at most once per 1000 ms; the first call always passes because the last tick
             // starts at 0.
