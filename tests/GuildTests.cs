@@ -35,11 +35,6 @@ public class GuildTests : InGame
             .Select(t => t.Find("Label").GetComponent<UILabel>().text).ToList();
     }
 
-    static string Hint()
-    {
-        return Super.MainWindowRoot.transform.Find("HintMainText").GetComponent<UILabel>().text;
-    }
-
     void TypeNotice(string text)
     {
         Click("FamilyNewPart/btnShowEdit");

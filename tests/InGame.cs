@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using AldaRix.Drawing;
 using AldaRix.GameEngine.Logic;
+using AldaRix.GameFramework.Logic;
 using AldaRix.GameEngine.Network;
 using AldaRix.GameEngine.Network.Protocol;
 using AldaRix.GameEngine.Scene;
@@ -92,6 +93,9 @@ public abstract class InGame : IDisposable
     protected static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
     protected static string Text(string path) { return InHud(path)?.GetComponent<UILabel>().text; }
+
+    /// <summary>The hint on the main screen, null before the first; read without Find, which would add a blank one to the window root.</summary>
+    protected static string Hint() { return Super.MainWindowRoot.GetComponentsInChildren<UILabel>(true).LastOrDefault(l => l.name == "HintMainText")?.text; }
 
     protected static void Click(string path)
     {

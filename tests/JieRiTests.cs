@@ -72,7 +72,7 @@ public class JieRiTests : InGame
         Assert.Equal(2, Rows<GCDDuiHuanTypeItem>().Length);
         Global.Data.roleData.GoodsDataList = Enumerable.Range(1, 100).Select(i => new GoodsData { Id = i, GoodsID = 1001, GCount = 1 }).ToList();
         Press(Rows<DuiHuanItem>()[0].duihuanBtn);
-        Assert.Equal(Global.GetLanguagesByName("GCDDuiHuanPart_dhsb"), Super.MainWindowRoot.transform.Find("HintMainText").GetComponent<UILabel>().text);
+        Assert.Equal(Global.GetLanguagesByName("GCDDuiHuanPart_dhsb"), Hint());
         Assert.DoesNotContain(server.Received, r => r.cmd == TCPGameServerCmds.CMD_SPR_EXCHANGE_MOJING_QIFU);
     }
 

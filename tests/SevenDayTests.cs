@@ -23,8 +23,6 @@ public class SevenDayTests : InGame
 
     static string[] Goals() { return Rows<SevenDayMubiaoItem>(i => i.mubiaotiaojianText.text); }
 
-    static string Hint() { return Super.MainWindowRoot.transform.Find("HintMainText").GetComponent<UILabel>().text; }
-
     static void Press(Component c)
     {
         UICamera.Notify(c.gameObject, "OnClick", null);
