@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network.Protocol;
-using AldaRix.GameFramework.Logic;
 using Server.Data;
 using UnityEngine;
 using Xunit;

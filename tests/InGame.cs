@@ -103,4 +103,11 @@ public abstract class InGame : IDisposable
         UICamera.Notify(InHud(path), "OnClick", null);
         Loopback.Pump(() => true);
     }
+
+    /// <summary>A click on the component's object.</summary>
+    protected static void Press(Component c)
+    {
+        UICamera.Notify(c.gameObject, "OnClick", null);
+        Loopback.Pump(() => true);
+    }
 }

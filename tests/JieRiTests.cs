@@ -3,7 +3,6 @@ using System.Linq;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network;
 using AldaRix.GameEngine.Network.Protocol;
-using AldaRix.GameFramework.Logic;
 using Server.Data;
 using Xunit;
 
@@ -23,12 +22,6 @@ public class JieRiTests : InGame
     static T[] Rows<T>() where T : UnityEngine.Component { return PlayZone.GlobalPlayZone.GetComponentsInChildren<T>(); }
 
     static bool Shown(UnityEngine.Component c) { return c.gameObject.activeInHierarchy; }
-
-    static void Press(UnityEngine.Component c)
-    {
-        UICamera.Notify(c.gameObject, "OnClick", null);
-        Loopback.Pump(() => true);
-    }
 
     void OpenShop(string used)
     {

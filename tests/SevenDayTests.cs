@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using AldaRix.GameEngine.Logic;
 using AldaRix.GameEngine.Network.Protocol;
 using AldaRix.GameEngine.SilverLight;
-using AldaRix.GameFramework.Logic;
 using Server.Data;
 using UnityEngine;
 using Xunit;
@@ -22,12 +21,6 @@ public class SevenDayTests : InGame
     }
 
     static string[] Goals() { return Rows<SevenDayMubiaoItem>(i => i.mubiaotiaojianText.text); }
-
-    static void Press(Component c)
-    {
-        UICamera.Notify(c.gameObject, "OnClick", null);
-        Loopback.Pump(() => true);
-    }
 
     void OpenSevenDay(string goals)
     {
