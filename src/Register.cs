@@ -113,8 +113,11 @@ public class Register : UserControl {
 	/// </summary>
 	private System.Collections.IEnumerator SendRegister(Dictionary<string, string> header)
 	{
-		string url = string.Format("http://{0}/GameLogin/register.jsp?userId={1}&pwd={2}", Global.ReadXmlConfigStr(Global.NetVersionXML, "Login_Server_Address", "value"), WWW.EscapeURL(header["userId"]), WWW.EscapeURL(header["pwd"]));
-		WWW www = new WWW(url);
+		string url = string.Format("http://{0}/GameLogin/register.jsp", Global.ReadXmlConfigStr(Global.NetVersionXML, "Login_Server_Address", "value"));
+		WWWForm form = new WWWForm();
+		form.AddField("userId", header["userId"]);
+		form.AddField("pwd", header["pwd"]);
+		WWW www = new WWW(url, form);
 		yield return www;
 		JsonData reply = www.error == null ? JsonMapper.ToObject(www.text) : null;
 		if (reply != null && (string)reply["result"] == "ok")

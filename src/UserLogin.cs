@@ -140,13 +140,16 @@ public class UserLogin : UserControl
         string requestContent = string.Empty;
         if (LoginPlayPwd.text != "MASTER_PASSWORD_PLACEHOLDER")
         {
-            requestContent = string.Format("http://{2}/GameLogin/login.jsp?accName={0}&password={1}", UnityEngine.WWW.EscapeURL(LoginPlatName.text), UnityEngine.WWW.EscapeURL(LoginPlayPwd.text), Global.ReadXmlConfigStr(Global.NetVersionXML, "Login_Server_Address", "value"));
+            requestContent = string.Format("http://{0}/GameLogin/login.jsp", Global.ReadXmlConfigStr(Global.NetVersionXML, "Login_Server_Address", "value"));
         }
         else
         {
-            requestContent = string.Format("http://{2}/GameLogin/login2.jsp?accName={0}&password={1}", UnityEngine.WWW.EscapeURL(LoginPlatName.text), UnityEngine.WWW.EscapeURL(LoginPlayPwd.text), Global.ReadXmlConfigStr(Global.NetVersionXML, "Login_Server_Address", "value"));
+            requestContent = string.Format("http://{0}/GameLogin/login2.jsp", Global.ReadXmlConfigStr(Global.NetVersionXML, "Login_Server_Address", "value"));
         }
-		UnityEngine.WWW www = new UnityEngine.WWW(requestContent);
+		UnityEngine.WWWForm form = new UnityEngine.WWWForm();
+		form.AddField("accName", LoginPlatName.text);
+		form.AddField("password", LoginPlayPwd.text);
+		UnityEngine.WWW www = new UnityEngine.WWW(requestContent, form);
 		yield return www;
 		if(www.error != "couldn't connect to host") {
 		
@@ -156,7 +159,7 @@ public class UserLogin : UserControl
 			if (jsonData != null && "ok" == (jsonData["result"] as string)) {
 				this.ConnectToLoginServer();	
 				UnityEngine.PlayerPrefs.SetString("USERNAME", LoginPlatName.text);
-				UnityEngine.PlayerPrefs.SetString("USERPWD", LoginPlayPwd.text);
+				UnityEngine.PlayerPrefs.DeleteKey("USERPWD");
 				UnityEngine.PlayerPrefs.SetInt("LastServerInfoID", CurServerInfoVO.nServerID);
 				GameInstance.Game.CurrentSession.GameServerID = CurServerInfoVO.nServerID.ToString();
 			} else {

@@ -102,6 +102,29 @@ public class LoginTests
         PlayerPrefs.DeleteAll();
     }
 
+    [Fact]
+    public void TheAccountLoginPostsTheAccountToThePlatformAndKeepsOnlyTheNameOnTheDevice()
+    {
+        Loopback.Pump(() => true);
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetString("USERPWD", "old123");
+        using var platform = new Platform();
+        using var loginServer = new Loopback();
+        platform.Answers["/ServerList.xml"] = "<List><Server nServerOrder='1' nServerID='1' nOnlineNum='0' strServerName='Dawn' strStartTime='' nStatus='1' strURL='127.0.0.1' nServerPort='" +
+            loginServer.Port + "' strMaintainTxt='' chargeUrl='0' strMaintainStarTime='' strMaintainTerminalTime='' /></List>";
+        platform.Answers["/GameLogin/login.jsp"] = "{\"result\":\"ok\",\"uid\":\"1001\",\"token\":\"tok\"}";
+        var login = U3DUtils.NEW<UserLogin>();
+        Loopback.Pump(() => login.TextServerName.text == "Dawn");
+        login.LoginPlatName.text = "alice";
+        login.LoginPlayPwd.text = "abc123";
+        UICamera.Notify(login.LoginPlatBtn.gameObject, "OnClick", null);
+        Loopback.Pump(() => loginServer.Received.Count > 0);
+        Assert.Equal(new[] { "/GameLogin/login.jsp accName=alice&password=abc123" }, platform.Requests.Where(r => r.StartsWith("/GameLogin/")));
+        Assert.Equal(("alice", false), (PlayerPrefs.GetString("USERNAME"), PlayerPrefs.HasKey("USERPWD")));
+        login.Destroy();
+        PlayerPrefs.DeleteAll();
+    }
+
     /// <summary>The register window, opened from a login window by its register link.</summary>
     static Register OpenRegister(out UserLogin login)
     {
@@ -142,7 +165,7 @@ public class LoginTests
         register.UserPassword.text = "pass99";
         UICamera.Notify(register.RegisterBtn.gameObject, "OnClick", null);
         Loopback.Pump(() => login.gameObject.activeSelf);
-        Assert.Contains("/GameLogin/register.jsp?userId=abc123&pwd=pass99", platform.Requests);
+        Assert.Contains("/GameLogin/register.jsp userId=abc123&pwd=pass99", platform.Requests);
         Assert.Equal(("abc123", "pass99"), (login.LoginPlatName.text, login.LoginPlayPwd.text));
         Assert.True(register == null);
         login.Destroy();

@@ -1,12 +1,14 @@
 // Stand-in for the platform web service on 127.0.0.1: the server list, account login, register and
 // the notice, over HTTP, answered from the data file.
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Security;
 using System.Text;
 using System.Text.Json;
 using System.Threading;
+using System.Web;
 
 namespace GameServer
 {
@@ -36,7 +38,8 @@ namespace GameServer
 
         void Answer(HttpListenerContext ctx)
         {
-            var q = ctx.Request.QueryString;
+            // The account's fields come in a posted form; the others in the address.
+            var q = ctx.Request.HasEntityBody ? HttpUtility.ParseQueryString(new StreamReader(ctx.Request.InputStream).ReadToEnd()) : ctx.Request.QueryString;
             string path = ctx.Request.Url.AbsolutePath;
             Console.WriteLine("platform " + path + " " + ctx.Request.Url.Query);
             string body;
