@@ -218,7 +218,7 @@ public class HuoDongDaZhuanPan : UserControl
                 m_DaZhuanPanItemList[i].m_NetImg.ImageURL = iconUrl;
                 m_DaZhuanPanItemList[i].m_NetImg.Height = m_DaZhuanPanItemList[i].m_NetImg.ItsSizeHeight * 2 / 3;
                 m_DaZhuanPanItemList[i].m_NetImg.Width = m_DaZhuanPanItemList[i].m_NetImg.ItsSizeWidth * 2 / 3;
-                m_DaZhuanPanItemList[i].m_NetImg.gameObject.transform.position = new Vector3(0, 32, 0);
+                m_DaZhuanPanItemList[i].m_NetImg.gameObject.transform.localPosition = new Vector3(0, 32, 0);
                 // Integer division means 25000 shows as 2 with the HuoDongDaZhuanPan_Wan text, and
                 // 9999 shows as it is.
                 if (m_AwardItemInfoList[i].ItemCount / 10000 > 0)
@@ -238,9 +238,9 @@ public class HuoDongDaZhuanPan : UserControl
             if (i < 8)
             {
                 m_DaZhuanPanRateList[i].m_Sprite.spriteName = m_RateInfoList[i].SpriteName;
-                // The scale is reset from the new sprite's relativeSize so each swapped ring
-                // sprite keeps its own proportions.
-                m_DaZhuanPanRateList[i].m_Sprite.gameObject.transform.localScale = m_DaZhuanPanRateList[i].m_Sprite.relativeSize;
+                // The size is reset from the new sprite so each swapped ring sprite keeps its own
+                // proportions.
+                m_DaZhuanPanRateList[i].m_Sprite.MakePixelPerfect();
             }
         }
         for (int i = 0; i < 8; i++)
@@ -646,8 +646,9 @@ public class HuoDongDaZhuanPan : UserControl
         Progress_SpriteName.Add(m_Progress5SpriteName);
         Progress_SpriteName.Add(m_Progress10SpriteName);
 
-        // The sprite is chosen from m_ProgressMaxValue as it stands before the update below. Any
-        // value other than 3, 5 or 10 falls back to the first sprite.
+        m_ProgressMaxValue = m_ExtraRateList[tempIndex].Times;
+        // The sprite is chosen from the current tier's m_ProgressMaxValue. Any value other than 3,
+        // 5 or 10 falls back to the first sprite.
         string SpriteName = Progress_SpriteName[0];
         if (m_ProgressMaxValue == 3)
             SpriteName = Progress_SpriteName[0];
@@ -659,7 +660,6 @@ public class HuoDongDaZhuanPan : UserControl
             SpriteName = Progress_SpriteName[2];
         m_ProgressTopSp.spriteName = SpriteName;
 
-        m_ProgressMaxValue = m_ExtraRateList[tempIndex].Times;
         // Progress within the current tier, for example 7 draws with Times 5 gives 2. A Times of 0
         // in config would divide by zero.
         m_ProgressValue = m_AlreadyChouQUCount % m_ProgressMaxValue;
@@ -734,7 +734,7 @@ public class HuoDongDaZhuanPan : UserControl
                     else if (i + 2 == 3)
                     {
                         m_Winner3 = true;
-                        tempNum = i + 3;
+                        tempNum = i + 2;
                     }
                     TweenPosition tp = m_WinnerListGrid.transform.GetChild(i).GetComponent<TweenPosition>();
                     // Setting a component's name renames its GameObject, and OnFinishedWinnerAni
@@ -785,7 +785,7 @@ public class HuoDongDaZhuanPan : UserControl
                     else if (i + 2 == 3)
                     {
                         m_Winner3 = true;
-                        tempNum = i + 3;
+                        tempNum = i + 2;
 
                         TweenPosition tp = m_WinnerListGrid.transform.GetChild(i).GetComponent<TweenPosition>();
                         tp.name = "WinnerListPfb" + tempNum;

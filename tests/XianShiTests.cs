@@ -40,6 +40,7 @@ public class XianShiTests : InGame
         server.Reply(TCPGameServerCmds.CMD_SPR_QUERY_DAZHUANPAN, "2:0:-:" + Start + ":" + End);
         Loopback.Pump(() => Text("DaZhuanPanPart/m_ResidueCountLab") == "Draws left: 2");
         Assert.Equal("10k", Text("m_ItemTurntableSP/Count0"));
+        Assert.Equal(Vector3.one, InHud("m_MultiplyingPowerSP/Rate0").transform.localScale);
         Click("DaZhuanPanPart/m_LotteryBtn");
         Assert.Equal("7", NextOf(TCPGameServerCmds.CMD_SPR_DAZHUANPAN_CHOUJIANG).text);
         Assert.False(Collider("DaZhuanPanPart/m_LotteryBtn"));
@@ -52,6 +53,12 @@ public class XianShiTests : InGame
         Assert.True(Collider("DaZhuanPanPart/m_LotteryBtn"));
         Assert.Equal("Draws left: 1", Text("DaZhuanPanPart/m_ResidueCountLab"));
         Assert.Equal(700, Global.Data.roleData.UserMoney);
+        // More winners slide in one after another; past three rows the newest takes the last row.
+        string[] winners = { "Sage Gems x1", "Scout Mount x1", "Hero Wings x1", "Sage Gold x5" };
+        foreach (string w in winners)
+            server.Reply(TCPGameServerCmds.CMD_SPR_DAZHUANPAN_WINNER, w);
+        foreach (string w in winners)
+            Loopback.Pump(() => Text("WinnerListPfb1/m_Info") == w);
     }
 
     [Fact]
@@ -61,6 +68,8 @@ public class XianShiTests : InGame
         Click("DaZhuanPanPart/m_LotteryBtn");
         server.Reply(TCPGameServerCmds.CMD_SPR_QUERY_DAZHUANPAN, "0:3:-:" + Start + ":" + End);
         Loopback.Pump(() => Text("DaZhuanPanPart/m_ResidueCountLab") == "Draws left: 0");
+        // Three draws done stand in the tier of five.
+        Assert.Equal("DaZhuanPan_Progress_Cao5", InHud("DaZhuanPanPart/m_ProgressTopSp").GetComponent<UISprite>().spriteName);
         Assert.DoesNotContain(server.Received, r => r.cmd == TCPGameServerCmds.CMD_SPR_DAZHUANPAN_CHOUJIANG);
         Click("DaZhuanPanPart/m_LotteryBtn");
         Assert.Null(InHud("XianShiHuoDongPart"));
